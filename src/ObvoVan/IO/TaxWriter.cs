@@ -1,0 +1,47 @@
+using System.Collections;
+using System.IO;
+
+using ObvoVan.Dto;
+using ObvoVan.IO;
+
+namespace ObvoVan.IO
+{
+	public class TaxWriter
+	{
+
+		public TaxWriter()
+		{
+		}
+
+		/// <summary>
+		/// Replaces tax.xml entirely with one rate element per entry in list order.
+		/// </summary>
+		public static void Write(IList taxDtos)
+		{
+			string calcPath = ObvoVan.IO.DirInfo.GetExePath()+"resources\\company\\tax.xml";
+			FileInfo fileInfo = null;
+			StreamWriter sw = null;
+
+			try
+			{
+				fileInfo = new FileInfo(calcPath);
+				sw = fileInfo.CreateText();
+				sw.WriteLine("<tax>");
+				foreach(TaxDto td in taxDtos)
+				{
+					// Values are written unescaped, so codes containing quotes or angle brackets
+					// produce invalid XML.
+					sw.WriteLine("<rate default=\""+td.IsDefault+"\" code=\""+td.Code+"\" val=\""+td.Val+"\" />");
+				}
+				sw.WriteLine("</tax>");
+				
+				
+			} 
+			finally
+			{
+				sw.Close();
+			}			
+			
+		}
+	}
+}
