@@ -1,5 +1,4 @@
 using Infragistics.Win;
-using Infragistics.Win.UltraWinTabControl;
 namespace ElvaTia.ChildForm {
 	/// <summary>
 	/// UI element that hosts the image renderer of an UltraPictureBox.

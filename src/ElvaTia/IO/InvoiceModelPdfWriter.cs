@@ -40,7 +40,7 @@ public class InvoiceModelPdfWriter
 			PdfWriter writer = PdfWriter.GetInstance(document, fs);
 			document.Open();
             Table headerComponents = new Table(3);
-			headerComponents.WidthPercentage = 100;
+			headerComponents.Width = 100;
 			headerComponents.BorderWidth = 0;
 			headerComponents.Cellpadding = 0;
             headerComponents.Cellspacing = 1;
@@ -95,7 +95,7 @@ public class InvoiceModelPdfWriter
 			// address line is left out when its value is null.
 			if(null != customer){
                 Table billToShip = new Table(3);
-				billToShip.WidthPercentage = 100;
+				billToShip.Width = 100;
 				billToShip.BorderWidth = 0;
 				billToShip.Cellpadding = 0;
                 billToShip.Cellspacing = 1;
@@ -157,7 +157,7 @@ public class InvoiceModelPdfWriter
             headerTable.BorderWidth = 1;
 			headerTable.Cellpadding = 1;
             headerTable.Cellspacing = 0;
-			headerTable.WidthPercentage = 100;
+			headerTable.Width = 100;
             Chunk lblQty = new Chunk("Qty", lblFont);
             Cell qty = new Cell(lblQty);
 			qty.Header = true;
@@ -217,7 +217,7 @@ public class InvoiceModelPdfWriter
 			}
  			document.Add(headerTable);
             Table totalTable = new Table(2);
-			totalTable.WidthPercentage = 100;
+			totalTable.Width = 100;
 			totalTable.BorderWidth = 0;
 			totalTable.Cellpadding = 0;
             totalTable.Cellspacing = 1;
@@ -232,7 +232,7 @@ public class InvoiceModelPdfWriter
 			
 			
             Table innerTable = new Table(2);
-			innerTable.WidthPercentage = 35;
+			innerTable.Width = 35;
 			innerTable.BorderWidth = 0;
 			innerTable.AutoFillEmptyCells = true;
             Chunk lblSubTotal = new Chunk("SubTotal: ", lblFont);
@@ -306,7 +306,7 @@ public class InvoiceModelPdfWriter
 			totalTable.AddCell(Header100Cell);
 			document.Add(totalTable);
             Table footerTable = new Table(1);
-			footerTable.WidthPercentage = 100;
+			footerTable.Width = 100;
 			footerTable.BorderWidth = 0;
 			footerTable.Cellpadding = 0;
             footerTable.Cellspacing = 2;

@@ -53,7 +53,7 @@ namespace ElvaTia.IO
                 // Three columns, but only the logo and header cells are added. If the logo fails
                 // to load, the header shifts into the first column.
                 mainTable = new Table(3);
-                mainTable.WidthPercentage = 100;
+                mainTable.Width = 100;
                 mainTable.BorderWidth = 0;
                 mainTable.Cellpadding = 0;
                 mainTable.Cellspacing = 1;
@@ -96,7 +96,7 @@ namespace ElvaTia.IO
                 {
 
                     Table custTable = new Table(3);
-                    custTable.WidthPercentage = 100;
+                    custTable.Width = 100;
                     custTable.BorderWidth = 0;
                     custTable.Cellpadding = 0;
                     custTable.Cellspacing = 1;
@@ -149,7 +149,7 @@ namespace ElvaTia.IO
                 lineTable.BorderWidth = 1;
                 lineTable.Cellpadding = 1;
                 lineTable.Cellspacing = 0;
-                lineTable.WidthPercentage = 100;
+                lineTable.Width = 100;
          
                 Chunk qtyHead = new Chunk("Qty", headerFont);
                 Cell qtyHeadCell = new Cell(qtyHead);
@@ -192,7 +192,7 @@ namespace ElvaTia.IO
 
 
                 Table notesTable = new Table(1);
-                notesTable.WidthPercentage = 100;
+                notesTable.Width = 100;
                 notesTable.BorderWidth = 0;
                 notesTable.Cellpadding = 0;
                 notesTable.Cellspacing = 2;

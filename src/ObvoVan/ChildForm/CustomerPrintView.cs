@@ -7,16 +7,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Leadit.ExtendedDataGrid;
 using ObvoVan.Dto;
-using ObvoVan.Configuration;
 using ObvoVan.Utils;
-using ObvoVan.Util;
-using ObvoVan.Resource;
-using ObvoVan.Sort;
-using ObvoVan.Exceptions;
 using ObvoVan.Model;
 using ObvoVan.IO;
-using ObvoVan.FormValidation;
-using Infragistics.Win.Misc;
 
 namespace ObvoVan.ChildForm
 {
@@ -27,7 +20,7 @@ namespace ObvoVan.ChildForm
 	{
 		private System.Windows.Forms.ListBox listBox3;
 		private System.Windows.Forms.ComboBox comboBox1;
-		private Infragistics.Win.Misc.UltraPictureBox pictureBox1;
+		private UltraPictureBox pictureBox1;
 		private ObvoVan.Controls.MyDataGrid dataGrid1;
         private System.Windows.Forms.Button button1;
         private System.Windows.Forms.Button button2;
@@ -350,7 +343,7 @@ namespace ObvoVan.ChildForm
 		{
             this.listBox3 = new System.Windows.Forms.ListBox();
             this.comboBox1 = new System.Windows.Forms.ComboBox();
-            this.pictureBox1 = new Infragistics.Win.Misc.UltraPictureBox();
+            this.pictureBox1 = new UltraPictureBox();
             this.dataGrid1 = new ObvoVan.Controls.MyDataGrid();
             this.button1 = new System.Windows.Forms.Button();
             this.button2 = new System.Windows.Forms.Button();

@@ -7,15 +7,11 @@ using System.Windows.Forms;
 using System.Threading;
 using System.IO;
 
-using Infragistics.Win;
-using Infragistics.Win.UltraWinEditors;
 
-using ObvoVan.Dao;
 using ObvoVan.Model;
 using ObvoVan.Utils;
 using ObvoVan.IO;
 using ObvoVan.Dto;
-using SimplePsd;//for PSD image
 using Leadit.ExtendedDataGrid;
 
 namespace ObvoVan.ChildForm
@@ -455,7 +451,7 @@ namespace ObvoVan.ChildForm
 			this.label3 = new System.Windows.Forms.Label();
 			this.textBox4 = new System.Windows.Forms.TextBox();
 			this.comboBox1 = new System.Windows.Forms.ComboBox();
-			this.pictureBox1 = new Infragistics.Win.UltraWinEditors.UltraPictureBox();
+			this.pictureBox1 = new UltraPictureBox();
 			this.dataGrid1 = new MyDataGrid();
 			this.dataGrid2 = new MyDataGrid();
 			this.button1 = new System.Windows.Forms.Button();

@@ -3,9 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using ObvoVan.Business;
 using ObvoVan.Dto;
-using ObvoVan.Db;
 using ObvoVan.IO;
 
 namespace ObvoVan.ChildForm

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using ObvoVan.IO;
 using ObvoVan.Dto;
 using ObvoVan.Utils;
-using ElvaTia;
 namespace ObvoVan.ChildForm
 {
 	/// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using SimplePsd;
-using MySql.Data.MySqlClient;
 using ObvoVan.IO;
 using ObvoVan.Utils;
 using ObvoVan.Model;

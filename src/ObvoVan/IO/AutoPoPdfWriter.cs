@@ -15,7 +15,7 @@ namespace ObvoVan.IO {
 		private static Font f8 = new Font(Font.HELVETICA, 8, Font.BOLDITALIC);
 		private static Font f8n = new Font(Font.HELVETICA, 8, Font.NORMAL);
 		private static Font f6n = new Font(Font.HELVETICA, 6, Font.NORMAL);
-		private static Font f12nr = new Font(Font.HELVETICA, 12, Font.NORMAL, Color.RED);
+		private static Font f12nr = new Font(Font.HELVETICA, 12, Font.NORMAL, BaseColor.Red);
 
 		public AutoPoPdfWriter(){}
 
@@ -47,7 +47,7 @@ namespace ObvoVan.IO {
 
 				//set up the header
 				Table headerTable = new Table(3);
-				headerTable.WidthPercentage = 100;
+				headerTable.Width = 100;
 				headerTable.BorderWidth = 0;
 				headerTable.Cellpadding = 0;
 				headerTable.Cellspacing = 1;
@@ -143,7 +143,7 @@ namespace ObvoVan.IO {
 			itemsTable.BorderWidth = 0;
 			itemsTable.Cellpadding = 1;
 			itemsTable.Cellspacing = 0;
-			itemsTable.WidthPercentage = 100;
+			itemsTable.Width = 100;
 
 			//Row one
 			//qty

@@ -3,7 +3,6 @@ using System.Xml;
 using System.Collections;
 
 using ObvoVan.Dto;
-using ElvaTia.DataAccess;
 
 namespace ObvoVan.IO
 {

@@ -1,4 +1,5 @@
 using System.Collections;
+using ObvoVan.Dto;
 
 namespace ObvoVan.IO
 {
@@ -48,7 +49,7 @@ namespace ObvoVan.IO
 			return catlogDetails;
 		}
 
-		public void addCatalogDetail(CatalogDetail detail) 
+		public void addCatalogDetail(CatalogDetailDto detail) 
 		{
 			catlogDetails.Add(detail);
 		}

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Windows.Forms;
 using System.IO;
-using Infragistics.Win.UltraWinGrid;
 using ObvoVan.Utils;
 using ObvoVan.Model;
 using ObvoVan.Dto;

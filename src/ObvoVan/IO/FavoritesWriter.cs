@@ -2,7 +2,6 @@ using System.Collections;
 using System.IO;
 
 using ObvoVan.Dto;
-using ElvaTia.DataAccess;
 
 namespace ObvoVan.IO
 {

@@ -5,7 +5,6 @@ namespace ObvoVan.IO
     using ObvoVan.Dto;
     using ObvoVan.Utils;
 	using System.Windows.Forms;
-	using Infragistics.Win;
 	using System.Collections;
 
 	/// <summary>

@@ -5,7 +5,6 @@ using System.Collections;
 
 using ObvoVan.Dto;
 
-using Leadit.ExtendedDataGrid.DataBinding;
 
 namespace ObvoVan.IO
 {

@@ -4,12 +4,10 @@ using System.Collections;
 using System.IO;
 using ObvoVan.Dto;
 
-using ObvoVan.Resources;
 
 using ObvoVan.Model;
 using ObvoVan.Utils;
 
-using ObvoVan.Datasets;
 
 namespace ObvoVan.IO
 {

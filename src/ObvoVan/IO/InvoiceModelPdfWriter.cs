@@ -36,7 +36,7 @@ namespace ObvoVan.IO{
 
 				//Company
 				Table header = new Table(3);
-				header.WidthPercentage = 100;
+				header.Width = 100;
 				header.BorderWidth = 0;
 				header.Cellpadding = 0;
 				header.Cellspacing = 1;
@@ -103,7 +103,7 @@ namespace ObvoVan.IO{
 				// address line only when it is not null.
 				if(null!=cust){
 					Table customer = new Table(3);
-					customer.WidthPercentage = 100;
+					customer.Width = 100;
 					customer.BorderWidth = 0;
 					customer.Cellpadding = 0;
 					customer.Cellspacing = 1;
@@ -176,7 +176,7 @@ namespace ObvoVan.IO{
 				itemTable.BorderWidth = 1;
 				itemTable.Cellpadding = 1;
 				itemTable.Cellspacing = 0;
-				itemTable.WidthPercentage = 100;
+				itemTable.Width = 100;
 
 				Chunk qtyCk = new Chunk("Qty",bigFont);
 				Cell qtyc = new Cell(qtyCk);
@@ -321,7 +321,7 @@ namespace ObvoVan.IO{
 
 				//Selecting Image Styles				
 				Table decoration = new Table(2);
-				decoration.WidthPercentage = 100;
+				decoration.Width = 100;
 				decoration.BorderWidth = 0;
 				decoration.Cellpadding = 0;
 				decoration.Cellspacing = 1;
@@ -371,7 +371,7 @@ namespace ObvoVan.IO{
 
 				//Totals
 				Table totals = new Table(2);
-				totals.WidthPercentage = 35;
+				totals.Width = 35;
 				totals.BorderWidth = 0;
 				totals.AutoFillEmptyCells = true;
 				
@@ -450,7 +450,7 @@ namespace ObvoVan.IO{
 				
 				//Agree
 				Table agree = new Table(1);
-				agree.WidthPercentage = 100;
+				agree.Width = 100;
 				agree.BorderWidth = 0;
 				agree.Cellpadding = 0;
 				agree.Cellspacing = 2;
@@ -477,7 +477,7 @@ namespace ObvoVan.IO{
 					document.Add(new Paragraph(""));
 
 					Table proofTable = new Table(1);
-					proofTable.WidthPercentage = 100;
+					proofTable.Width = 100;
 					proofTable.BorderWidth = 0;
 					proofTable.Cellpadding = 2;
 					proofTable.Cellspacing = 2;

@@ -24,7 +24,7 @@ namespace ObvoVan.IO
         private static iTextSharp.text.Font f8n = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 8, iTextSharp.text.Font.NORMAL);
         private static iTextSharp.text.Font f6n = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 6, iTextSharp.text.Font.NORMAL);
 
-        private static iTextSharp.text.Font f12nr = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 12, iTextSharp.text.Font.NORMAL, iTextSharp.text.Color.RED);
+        private static iTextSharp.text.Font f12nr = new iTextSharp.text.Font(iTextSharp.text.Font.HELVETICA, 12, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Red);
 
         public InvoiceModelPdfWriter2()
         {
@@ -76,7 +76,7 @@ namespace ObvoVan.IO
 
                 // Three-column header band: logo, company block, then the invoice or quote block.
                 Table ptable = new Table(3);
-                ptable.WidthPercentage = 100f;
+                ptable.Width = 100f;
                 ptable.BorderWidth = 0;
                 ptable.Cellpadding = 0;
                 ptable.Cellspacing = 1;
@@ -209,7 +209,7 @@ namespace ObvoVan.IO
                     // Three columns, but only bill-to and ship-to are added; the third is left for
                     // the table to handle.
                     Table ptable3 = new Table(3);
-                    ptable3.WidthPercentage = 100f;
+                    ptable3.Width = 100f;
                     ptable3.BorderWidth = 0;
                     ptable3.Cellpadding = 0;
                     ptable3.Cellspacing = 1;
@@ -313,7 +313,7 @@ namespace ObvoVan.IO
                 #region footer
                 // Two-column footer band: notes on the left, totals on the right.
                 Table ptable28 = new Table(2);
-                ptable28.WidthPercentage = 100f;
+                ptable28.Width = 100f;
                 ptable28.BorderWidth = 0;
                 ptable28.Cellpadding = 0;
                 ptable28.Cellspacing = 1;
@@ -322,7 +322,7 @@ namespace ObvoVan.IO
                 // the full left half.
                 Table ptableSummary1 = new Table(50);
                 ptableSummary1.BorderWidth = 0;
-                ptableSummary1.WidthPercentage = 100f;
+                ptableSummary1.Width = 100f;
 
                 // The "Notes: " label is printed even when the model has no notes.
                 Chunk notes = new Chunk("Notes: " + model.Notes, f8n);
@@ -338,7 +338,7 @@ namespace ObvoVan.IO
 
 
                 Table ptableSummary2 = new Table(2);
-                ptableSummary2.WidthPercentage = 100f;
+                ptableSummary2.Width = 100f;
                 ptableSummary2.BorderWidth = 0;
                 // Fills any incomplete final row of the label and value pairs with empty cells.
                 ptableSummary2.AutoFillEmptyCells = true;                
@@ -447,7 +447,7 @@ namespace ObvoVan.IO
                 document.Add(ptable28);
 
                 Table ptable30 = new Table(1);
-                ptable30.WidthPercentage = 100;
+                ptable30.Width = 100;
                 ptable30.BorderWidth = 0;
                 ptable30.Cellpadding = 0;
                 ptable30.Cellspacing = 2;
@@ -490,7 +490,7 @@ namespace ObvoVan.IO
                     document.Add(new Paragraph(""));
 
                     Table ptable50 = new Table(1);
-                    ptable50.WidthPercentage = 100;
+                    ptable50.Width = 100;
                     ptable50.BorderWidth = 0;
                     ptable50.Cellpadding = 2;
                     ptable50.Cellspacing = 2;
@@ -581,7 +581,7 @@ namespace ObvoVan.IO
             ptable5.BorderWidth = 0;
             ptable5.Cellpadding = 1;
             ptable5.Cellspacing = 0;
-            ptable5.WidthPercentage = 100;
+            ptable5.Width = 100;
 
 
             Chunk d50 = new Chunk("Qty", f12);

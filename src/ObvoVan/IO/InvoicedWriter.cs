@@ -1,5 +1,4 @@
 using System.IO;
-using ObvoVan.Dao;
 using ObvoVan.Dto;
 using ObvoVan.Model;
 using ObvoVan.Utils;

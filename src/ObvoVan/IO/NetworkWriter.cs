@@ -2,7 +2,6 @@ using System.IO;
 
 using ObvoVan.Dto;
 using ObvoVan.Model;
-using ObvoVan.Factory;
 using ObvoVan.Utils;
 
 namespace ObvoVan.IO

@@ -51,7 +51,7 @@ namespace ObvoVan.IO
 				document.Open();
 
 				Table datatable = new Table(3);
-				datatable.WidthPercentage = 100f;
+				datatable.Width = 100f;
 				datatable.BorderWidth = 0;
 				datatable.Cellpadding = 0;
 				datatable.Cellspacing = 1;
@@ -126,7 +126,7 @@ namespace ObvoVan.IO
 				garmentTable.BorderWidth = 1;
 				garmentTable.Cellpadding = 1;
 				garmentTable.Cellspacing = 0;
-				garmentTable.WidthPercentage = 100;
+				garmentTable.Width = 100;
 				
 				Chunk chunk = new Chunk("Qty", font);
 				Cell headerCell = new Cell(chunk);
@@ -243,7 +243,7 @@ namespace ObvoVan.IO
 				document.Add(garmentTable);				
 
 				Table detailCus = new Table(2);				
-				detailCus.WidthPercentage = 100;
+				detailCus.Width = 100;
 				detailCus.BorderWidth = 0;
 				detailCus.Cellpadding = 0;
 				detailCus.Cellspacing = 1;
@@ -296,7 +296,7 @@ namespace ObvoVan.IO
 				detailCus.AddCell(cellAddDesc);
 
 				Table detailSub = new Table(2);
-				detailSub.WidthPercentage = 35;
+				detailSub.Width = 35;
 				detailSub.BorderWidth = 0;
 				// Fills empty cells, so a short last row does not break the layout.
 				detailSub.AutoFillEmptyCells = true;

@@ -1,11 +1,8 @@
 using System.IO;
 
-using ObvoVan.Resources;
 using ObvoVan.Dto;
 using ObvoVan.Model;
 using ObvoVan.Utils;
-using ObvoVan.Datasets;
-using ObvoVan.Datasets.DataSet1TableAdapters;
 
 namespace ObvoVan.IO
 {

@@ -11,7 +11,6 @@ using iTextSharp.text.pdf;
 
 using ObvoVan.Dto;
 using ObvoVan.Model;
-using ObvoVan.Factory;
 using ObvoVan.Utils;
 
 namespace ObvoVan.IO
@@ -23,7 +22,7 @@ namespace ObvoVan.IO
 		private static Font f8 = new Font (Font.HELVETICA, 8, Font.BOLDITALIC);
 		private static Font f8n = new Font (Font.HELVETICA, 8, Font.NORMAL);
 		private static Font f6n = new Font (Font.HELVETICA, 6, Font.NORMAL);
-		private static Font f12nr = new Font (Font.HELVETICA, 12, Font.NORMAL, Color.RED);
+		private static Font f12nr = new Font (Font.HELVETICA, 12, Font.NORMAL, BaseColor.Red);
 	
 		public PkgPdfWriter()
 		{
@@ -65,7 +64,7 @@ namespace ObvoVan.IO
 			// The header row has three columns in order: logo, company block, then document
 			// number, date and PO.
 			Table table = new Table(3);
-			table.WidthPercentage = 100;
+			table.Width = 100;
 			table.BorderWidth = 0f;
 			table.Cellpadding = 0f;
 			table.Cellspacing = 1f;
@@ -151,7 +150,7 @@ namespace ObvoVan.IO
 			// header directly.
 			if (null != cust) {
 				Table table2 = new Table(3);
-				table2.WidthPercentage = 100;
+				table2.Width = 100;
 				table2.BorderWidth = 0f;
 				table2.Cellpadding = 0f;
 				table2.Cellspacing = 1f;
@@ -256,7 +255,7 @@ namespace ObvoVan.IO
 			table.BorderWidth = 0f;
 			table.Cellpadding = 1f;
 			table.Cellspacing = 0;
-			table.WidthPercentage = 100;
+			table.Width = 100;
 
 			Chunk qtym = new Chunk("Qty", f12);
 			Cell qtyc = new Cell(qtym);

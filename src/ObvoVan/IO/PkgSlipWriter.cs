@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Collections;
-using MySql.Data;
-using MySql.Data.MySqlClient;
 using ObvoVan.Dto;
 using ObvoVan.Utils;
 using ObvoVan.Model;

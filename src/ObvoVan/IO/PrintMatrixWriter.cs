@@ -1,6 +1,5 @@
 using System.IO;
 using System.Collections;
-using ObvoVan.Dao;
 using ObvoVan.Dto;
 using ObvoVan.Utils;
 

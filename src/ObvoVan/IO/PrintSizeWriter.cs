@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Collections;
-using ObvoVan.Dao;
 using ObvoVan.Dto;
 using ObvoVan.Utils;
 

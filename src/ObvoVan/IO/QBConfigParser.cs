@@ -5,7 +5,6 @@ namespace ObvoVan.IO
     using ObvoVan.Dto;
     using System.Xml;
 	using System.Windows.Forms;
-	using Infragistics.Win;
 
 	public class QBConfigParser
 	{

@@ -3,10 +3,7 @@ using System.Xml;
 using ObvoVan.Model;
 using ObvoVan.Utils;
 using ObvoVan.Dto;
-using ObvoVan.Dao;
 using ObvoVan.IO;
-using ObvoVan.UI;
-using ObvoVan.Exceptions;
 
 namespace ObvoVan.IO{
 	public class QbInventoryAdd{

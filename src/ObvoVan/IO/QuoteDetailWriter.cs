@@ -1,6 +1,5 @@
 using System.IO;
 using System.Collections;
-using MySql.Data.MySqlClient;
 using ObvoVan.Utils;
 using ObvoVan.Dto;
 

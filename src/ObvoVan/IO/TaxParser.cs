@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using System.IO.Compression;
-using Leadit.ExtendedDataGrid;
 using System.Xml;
-using Infragistics.Win.UltraWinGrid;
 using ObvoVan.Dto;
 
 namespace ObvoVan.IO

@@ -7,7 +7,6 @@ using ObvoVan.Model;
 using ObvoVan.Dto;
 using System.Windows.Forms;
 using System.Collections;
-using ObvoVan.Data;
 
 namespace ObvoVan.IO
 {
@@ -28,7 +27,7 @@ namespace ObvoVan.IO
         private static Font f8 = new Font(Font.HELVETICA, 8, Font.BOLDITALIC);
         private static Font f8n = new Font(Font.HELVETICA, 8, Font.NORMAL);
         private static Font f6n = new Font(Font.HELVETICA, 6, Font.NORMAL);
-        private static Font f12nr = new Font(Font.HELVETICA, 12, Font.NORMAL, Color.RED);
+        private static Font f12nr = new Font(Font.HELVETICA, 12, Font.NORMAL, BaseColor.Red);
 
         private Font f1 = new Font(Font.HELVETICA, 12, Font.BOLDITALIC);
         private Font f2 = new Font(Font.HELVETICA, 9, Font.BOLDITALIC);
@@ -93,7 +92,7 @@ namespace ObvoVan.IO
                 // The outer table has three columns on one row: the logo, the company block and
                 // the order header.
                 Table outterTable = new Table(3);
-                outterTable.WidthPercentage = 100;
+                outterTable.Width = 100;
                 outterTable.BorderWidth = 0;
                 outterTable.Cellpadding = 0;
                 outterTable.Cellspacing = 1;
@@ -264,7 +263,7 @@ namespace ObvoVan.IO
                         t.BorderWidth = 0;
                         t.Cellpadding = 1;
                         t.Cellspacing = 0;
-                        t.WidthPercentage = 100;
+                        t.Width = 100;
 
 
                         // The description and the colour each span 5 of the 10 columns, so
@@ -381,7 +380,7 @@ namespace ObvoVan.IO
                         {
 
                             Cell colorCell = new Cell();
-                            colorCell.BackgroundColor = new Color(ir.CustomColor[k].R, ir.CustomColor[k].G, ir.CustomColor[k].B);
+                            colorCell.BackgroundColor = new BaseColor(ir.CustomColor[k].R, ir.CustomColor[k].G, ir.CustomColor[k].B);
                             t.AddCell(new Cell(cr.Ink));
                             t.AddCell(colorCell);
                             t.AddCell(new Cell(cr.InkType));
@@ -459,7 +458,7 @@ namespace ObvoVan.IO
                         t.BorderWidth = 0;
                         t.Cellpadding = 1;
                         t.Cellspacing = 0;
-                        t.WidthPercentage = 100;
+                        t.Width = 100;
 
 
                         Chunk tmp = new Chunk(ir.Description, f3);
@@ -582,7 +581,7 @@ namespace ObvoVan.IO
                             Cell colorCell = new Cell();
                             // The swatch cell has no text. Only its background shows the row's
                             // colour, taken from CustomColor at the same index.
-                            colorCell.BackgroundColor = new Color(ir.CustomColor[k].R, ir.CustomColor[k].G, ir.CustomColor[k].B);
+                            colorCell.BackgroundColor = new BaseColor(ir.CustomColor[k].R, ir.CustomColor[k].G, ir.CustomColor[k].B);
                             t.AddCell(new Cell(cr.Ink));
                             t.AddCell(colorCell);
                             t.AddCell(new Cell(cr.InkType));
@@ -656,7 +655,7 @@ namespace ObvoVan.IO
             t.BorderWidth = 0;
             t.Cellpadding = 1;
             t.Cellspacing = 0;
-            t.WidthPercentage = 100;
+            t.Width = 100;
 
 
             Chunk ch1 = new Chunk("Qty", f12);
