@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Collections;
 
 using ElvaTia.Component;
+using ReadOnlyTextBoxColumn = ObvoVan.ChildForm.ReadOnlyTextBoxColumn;
 
 namespace ElvaTia.ChildForm
 {

@@ -4,6 +4,8 @@ using System.Windows.Forms;
 
 namespace ElvaTia.Component
 {
+	public delegate void BasicComboValueChanged(int whichRow, string newValue);
+
 	#region BasicComboBoxColumn Class Definition
 	
 	/// <summary>

@@ -10,6 +10,7 @@ using ElvaTia.Model;
 using ElvaTia.Utils;
 using ObvoVan.Dto;
 using ObvoVan.IO;
+using CurrencyFormat = ObvoVan.Utils.CurrencyFormat;
 
 
 public class InvoiceModelPdfWriter

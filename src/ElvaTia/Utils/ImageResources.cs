@@ -1,6 +1,7 @@
 namespace ElvaTia.Utils{
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 /// <summary>
@@ -14,6 +15,6 @@ public class ImageResources
 	public static Image GetImage(string name){
 		String dir = Application.ExecutablePath;
 		dir = dir.Substring(0,(dir.Length-12));
-		return Image.FromFile(dir + name);
+		return Image.FromStream(new MemoryStream(File.ReadAllBytes(dir + name)));
 	}
 }}

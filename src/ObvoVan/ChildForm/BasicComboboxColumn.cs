@@ -4,6 +4,8 @@ using System.Drawing;
 
 namespace ObvoVan.ChildForm
 {
+    public delegate void BasicComboValueChanged(int whichRow, string newValue);
+
     /// <summary>
     /// Drop-down editor for a DataGrid text column. It overlays a ComboBox on the cell's TextBox
     /// while editing and reports each selection through the supplied callback.

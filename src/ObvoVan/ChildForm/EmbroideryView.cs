@@ -9,6 +9,7 @@ using System.IO;
 
 
 using ObvoVan.Model;
+using ObvoVan.Controls;
 using ObvoVan.Utils;
 using ObvoVan.IO;
 using ObvoVan.Dto;

@@ -6,6 +6,7 @@ namespace ObvoVan.ChildForm
     using System.Drawing;
     using System.Windows.Forms;
     using ObvoVan;
+    using ObvoVan.Controls;
     using ObvoVan.Dto;
     using ObvoVan.IO;
     using ObvoVan.Model;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using ElvaTia.Utils;
 
 namespace ObvoVan.IO {
 	/// <summary>
@@ -208,7 +209,7 @@ namespace ObvoVan.IO {
 			Image image = null;
 			try{
 				// Only the .jpg name is tried; any failure yields null.
-				image = ChildForm.ImageResources.GetImage(CATALOG_IMAGE_PATH+id+JPG);
+				image = ImageResources.GetImage(CATALOG_IMAGE_PATH+id+JPG);
 			}catch(Exception){}
 			return image;
 		}
