@@ -1,0 +1,102 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using ObvoVan;
+using ObvoVan.IO;
+using Xunit;
+
+namespace ObvoTest
+{
+	public class StartTests
+	{
+		[Fact]
+		public void ShippedFilesLoadAndABrokenOneIsReported()
+		{
+			string src = DirInfo.GetExePath();
+			while(!Directory.Exists(src + "src/resources"))
+			{
+				src = Path.GetDirectoryName(src.TrimEnd('/')) + "/";
+			}
+			src += "src/";
+			foreach(string file in Directory.GetFiles(src + "resources", "*", SearchOption.AllDirectories))
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(DirInfo.GetExePath() + file.Substring(src.Length)));
+				File.Copy(file, DirInfo.GetExePath() + file.Substring(src.Length), true);
+			}
+			File.Copy(src + "network.obvovan", DirInfo.GetExePath() + "network.obvovan", true);
+			MethodInfo load = typeof(Program).GetMethod("LoadCaches", BindingFlags.NonPublic | BindingFlags.Static);
+
+			Assert.Equal("", load.Invoke(null, null));
+			Assert.Equal("All", CategoryCache.GetCategory(5).Description);
+			Assert.Equal(0, CatalogCache.getVendors().Count);
+			Assert.Equal(0, MarkupCache.GetMarkupDto(12));
+			Assert.Equal(0, InvoiceDetailCache.GetSortedInvoiceDetails().Count);
+			Assert.False(NetworkCache.HasClients());
+
+			Data.Write(@"resources\db\todo.xml", "<todo><invoice id=\"x\" one=\"1\" /></todo>");
+			string failed = (string)load.Invoke(null, null);
+			Assert.StartsWith("TodoCache: ", failed);
+			Assert.Single(failed.Trim().Split('\n'));
+		}
+	}
+
+	/// <summary>
+	/// Data files beside the test exe, written and read by the tests with the program's own
+	/// backslash paths.
+	/// </summary>
+	internal class Data
+	{
+		public static void Write(string path, string text)
+		{
+			Directory.CreateDirectory(DirInfo.GetExePath() + path.Substring(0, path.LastIndexOf('\\')));
+			File.WriteAllText(DirInfo.GetExePath() + path, text);
+		}
+
+		public static string[] Lines(string path)
+		{
+			return File.ReadAllLines(DirInfo.GetExePath() + path);
+		}
+
+		public static string Join(IList list)
+		{
+			return String.Join(" ", (string[])new ArrayList(list).ToArray(typeof(string)));
+		}
+
+		/// <summary>
+		/// Asserts that every text, number and flag property of actual equals that of expected;
+		/// a text left null is written, and so read back, as empty.
+		/// </summary>
+		public static void AssertSameValues(object expected, object actual)
+		{
+			foreach(PropertyInfo p in expected.GetType().GetProperties())
+			{
+				if(p.PropertyType.IsPrimitive || p.PropertyType == typeof(string))
+				{
+					object value = p.GetValue(expected, null);
+					if(value == null && p.PropertyType == typeof(string))
+					{
+						value = "";
+					}
+					Assert.True(Equals(value, p.GetValue(actual, null)), p.Name + ": " + value + " <> " + p.GetValue(actual, null));
+				}
+			}
+		}
+
+		/// <summary>
+		/// Maps each header of a tab file to the value under it on the given line.
+		/// </summary>
+		public static Hashtable Columns(string file, int line)
+		{
+			string[] lines = File.ReadAllLines(file);
+			string[] head = lines[0].Split('\t');
+			string[] values = lines[line].Split('\t');
+			Hashtable columns = new Hashtable();
+			for(int i = 0; i < values.Length; i++)
+			{
+				columns[head[i]] = values[i];
+			}
+			return columns;
+		}
+	}
+}
