@@ -120,9 +120,7 @@ namespace ObvoVan.IO
                         strings[index] = str;
                         break;
                     }
-                    // i is set to 0 and then the loop's i++ runs, so the first character of the
-                    // remaining text is never checked. A key like "a::b:c" misses the empty field.
-                    i = 0;
+                    i = -1;
                 }
             }
             return strings;
