@@ -12,9 +12,7 @@ namespace ObvoVan.IO
 		
 		public static String Write()
 		{
-			// A rooted path, so the file goes to the root of the current drive, not the exe
-			// folder.
-			String path = "\\excelTemplate.txt";
+			String path = DirInfo.GetExePath() + "excelTemplate.txt";
 			FileInfo file = new FileInfo(path);
 			StreamWriter writer = file.CreateText();
 			String hdr = "";

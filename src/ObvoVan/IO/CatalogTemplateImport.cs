@@ -72,7 +72,7 @@ namespace ObvoVan.IO{
 				bool eval = false;
 				if(c=='\t'){
 					s = str.Substring(0,i).Trim();
-					str = str.Substring(i).Trim();
+					str = str.Substring(i+1);
 					eval = true;
 				}
 
@@ -145,7 +145,7 @@ namespace ObvoVan.IO{
 				}
 				if(c=='\t'){
 					f++;
-					i = 0;
+					i = -1;
 				}
 			}
 		}
