@@ -25,6 +25,7 @@ namespace ObvoVan.IO
 				// escaped. The attribute names must match whatever reads this file.
 				sr.WriteLine("<actv date=\""           + dto.Date + 
 					"\" day=\"" + ObvoVan.Utils.XmlFormat.FormatForOutput(dto.Day) +
+					"\" time=\"" + ObvoVan.Utils.XmlFormat.FormatForOutput(dto.Time) +
 					"\" notify=\"" + dto.Notify +
 					"\" year=\"" + dto.Year +
 					"\" month=\"" + dto.Month +					
