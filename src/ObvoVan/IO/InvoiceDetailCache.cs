@@ -41,9 +41,10 @@ namespace ObvoVan.IO
 			IList dets = new ArrayList(invoiceDetails.Values);
 			foreach(InvoiceDetailDto inv in dets)
 			{
+				if(inv.Paid) continue;
 				String cus = inv.Customer;
 				// Totals are round-tripped through strings: an existing "10.50" plus NetTotal 4.25
-				// is reparsed and stored as "14.75". Paid invoices are included too.
+				// is reparsed and stored as "14.75".
 				if(unPaid.ContainsKey(cus))
 				{
 					String newOne = (String)unPaid[cus];
@@ -61,7 +62,7 @@ namespace ObvoVan.IO
 		}
 
 		/// <summary>
-		/// Returns the stored total string, or null if the customer has no invoices.
+		/// Returns the stored total string, or null if the customer has no unpaid invoices.
 		/// </summary>
 		public static String HasOutstanding(String customer)
 		{
