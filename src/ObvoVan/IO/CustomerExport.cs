@@ -33,7 +33,7 @@ namespace ObvoVan.IO{
 		}
 
 		private const string TAB = "\t";
-		private static string[] header = new string[]{"Customer Code", "Style", "Name", "Address1", "Address2", "Phone", "Fax",
+		private static string[] header = new string[]{"Customer Code", "Name", "Address1", "Address2", "Phone", "Fax",
 														"Ship To Name", "ShipToAddress", "ShipToAddress2"};
 	}
 }
