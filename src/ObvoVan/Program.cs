@@ -40,6 +40,7 @@ namespace ObvoVan
 				new Loader(CategoryCache.Cache),
 				new Loader(CatalogCache.Cache),
 				new Loader(FavoritesCache.Cache),
+				new Loader(CustomerCache.Cache),
 				new Loader(InvoiceDetailCache.Cache),
 				new Loader(MatrixCache.Cache),
 				new Loader(EmbMatrixCache.Cache),
