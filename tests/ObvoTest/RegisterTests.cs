@@ -52,11 +52,7 @@ namespace ObvoTest
 			InvoiceDetailExport.Export(file, new ArrayList(new InvoiceDetailDto[] {invoice, Invoice("1002", "Bolt", 20260110, 1, false)}));
 
 			Assert.Equal(2, System.IO.File.ReadAllLines(file).Length);
-			Hashtable row = Data.Columns(file, 1);
-			Assert.Equal("1001", row["Invoice Number"]);
-			Assert.Equal("Acme & Co", row["Customer"]);
-			Assert.Equal("20260101", row["Invoice Date"]);
-			Assert.Equal("01-10-2026", row["Due Date"]);
+			Data.AssertColumns(file, "Invoice Number", "1001", "Customer", "Acme & Co", "Invoice Date", "20260101", "Due Date", "01-10-2026");
 		}
 
 		[Fact]
@@ -121,16 +117,8 @@ namespace ObvoTest
 			string file = DirInfo.GetExePath() + "inventory.txt";
 			InventoryExport.Export(file, Stock());
 
-			Hashtable row = Data.Columns(file, 1);
-			Assert.Equal("3", row["Qty"]);
-			Assert.Equal("G200", row["Style"]);
-			Assert.Equal("Tee", row["Description"]);
-			Assert.Equal("Black", row["Color"]);
-			Assert.Equal("navy", row["Specific Color"]);
-			Assert.Equal("L", row["Size"]);
-			Assert.Equal("2.5", row["Price"]);
-			Assert.Equal("7.5", row["Ext Price"]);
-			Assert.Equal("Acme", row["Supplier"]);
+			Data.AssertColumns(file, "Qty", "3", "Style", "G200", "Description", "Tee", "Color", "Black", "Specific Color", "navy",
+				"Size", "L", "Price", "2.5", "Ext Price", "7.5", "Supplier", "Acme");
 		}
 
 		[Fact]

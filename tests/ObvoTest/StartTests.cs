@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Reflection;
+using ElvaTia.Utils;
 using ObvoVan;
 using ObvoVan.IO;
 using Xunit;
@@ -19,20 +20,25 @@ namespace ObvoTest
 				src = Path.GetDirectoryName(src.TrimEnd('/')) + "/";
 			}
 			src += "src/";
-			foreach(string file in Directory.GetFiles(src + "resources", "*", SearchOption.AllDirectories))
+			foreach(string dir in new string[] {"resources", "images"})
 			{
-				Directory.CreateDirectory(Path.GetDirectoryName(DirInfo.GetExePath() + file.Substring(src.Length)));
-				File.Copy(file, DirInfo.GetExePath() + file.Substring(src.Length), true);
+				foreach(string file in Directory.GetFiles(src + dir, "*", SearchOption.AllDirectories))
+				{
+					Directory.CreateDirectory(Path.GetDirectoryName(DirInfo.GetExePath() + file.Substring(src.Length)));
+					File.Copy(file, DirInfo.GetExePath() + file.Substring(src.Length), true);
+				}
 			}
 			File.Copy(src + "network.obvovan", DirInfo.GetExePath() + "network.obvovan", true);
 			MethodInfo load = typeof(Program).GetMethod("LoadCaches", BindingFlags.NonPublic | BindingFlags.Static);
 
 			Assert.Equal("", load.Invoke(null, null));
 			Assert.Equal("All", CategoryCache.GetCategory(5).Description);
-			Assert.Equal(0, CatalogCache.getVendors().Count);
+			Assert.Empty(CatalogCache.getVendors());
 			Assert.Equal(0, MarkupCache.GetMarkupDto(12));
-			Assert.Equal(0, InvoiceDetailCache.GetSortedInvoiceDetails().Count);
+			Assert.Empty(InvoiceDetailCache.GetSortedInvoiceDetails());
 			Assert.False(NetworkCache.HasClients());
+			Assert.Empty(CustomerCache.GetCustomerNames());
+			Assert.Equal(12, ImageResources.GetImage(@"images\yellow.gif").Width);
 
 			Data.Write(@"resources\db\todo.xml", "<todo><invoice id=\"x\" one=\"1\" /></todo>");
 			string failed = (string)load.Invoke(null, null);
@@ -84,19 +90,18 @@ namespace ObvoTest
 		}
 
 		/// <summary>
-		/// Maps each header of a tab file to the value under it on the given line.
+		/// Asserts that the first row of a tab file holds each value under its header, given as
+		/// header, value pairs.
 		/// </summary>
-		public static Hashtable Columns(string file, int line)
+		public static void AssertColumns(string file, params string[] pairs)
 		{
 			string[] lines = File.ReadAllLines(file);
-			string[] head = lines[0].Split('\t');
-			string[] values = lines[line].Split('\t');
-			Hashtable columns = new Hashtable();
-			for(int i = 0; i < values.Length; i++)
+			ArrayList head = new ArrayList(lines[0].Split('\t'));
+			string[] values = lines[1].Split('\t');
+			for(int i = 0; i < pairs.Length; i += 2)
 			{
-				columns[head[i]] = values[i];
+				Assert.Equal(pairs[i] + ": " + pairs[i + 1], pairs[i] + ": " + values[head.IndexOf(pairs[i])]);
 			}
-			return columns;
 		}
 	}
 }
