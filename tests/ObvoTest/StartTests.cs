@@ -14,21 +14,7 @@ namespace ObvoTest
 		[Fact]
 		public void ShippedFilesLoadAndABrokenOneIsReported()
 		{
-			string src = DirInfo.GetExePath();
-			while(!Directory.Exists(src + "src/resources"))
-			{
-				src = Path.GetDirectoryName(src.TrimEnd('/')) + "/";
-			}
-			src += "src/";
-			foreach(string dir in new string[] {"resources", "images"})
-			{
-				foreach(string file in Directory.GetFiles(src + dir, "*", SearchOption.AllDirectories))
-				{
-					Directory.CreateDirectory(Path.GetDirectoryName(DirInfo.GetExePath() + file.Substring(src.Length)));
-					File.Copy(file, DirInfo.GetExePath() + file.Substring(src.Length), true);
-				}
-			}
-			File.Copy(src + "network.obvovan", DirInfo.GetExePath() + "network.obvovan", true);
+			Data.CopyShippedFiles();
 			MethodInfo load = typeof(Program).GetMethod("LoadCaches", BindingFlags.NonPublic | BindingFlags.Static);
 
 			Assert.Equal("", load.Invoke(null, null));
@@ -53,6 +39,29 @@ namespace ObvoTest
 	/// </summary>
 	internal class Data
 	{
+		/// <summary>
+		/// Puts the data files the build ships back beside the test exe, over what earlier
+		/// tests wrote.
+		/// </summary>
+		public static void CopyShippedFiles()
+		{
+			string src = DirInfo.GetExePath();
+			while(!Directory.Exists(src + "src/resources"))
+			{
+				src = Path.GetDirectoryName(src.TrimEnd('/')) + "/";
+			}
+			src += "src/";
+			foreach(string dir in new string[] {"resources", "images"})
+			{
+				foreach(string file in Directory.GetFiles(src + dir, "*", SearchOption.AllDirectories))
+				{
+					Directory.CreateDirectory(Path.GetDirectoryName(DirInfo.GetExePath() + file.Substring(src.Length)));
+					File.Copy(file, DirInfo.GetExePath() + file.Substring(src.Length), true);
+				}
+			}
+			File.Copy(src + "network.obvovan", DirInfo.GetExePath() + "network.obvovan", true);
+		}
+
 		public static void Write(string path, string text)
 		{
 			Directory.CreateDirectory(DirInfo.GetExePath() + path.Substring(0, path.LastIndexOf('\\')));
