@@ -96,8 +96,8 @@ namespace ObvoTest
 			customers[customer.Name] = customer;
 			CustomerFileWriter.Write(customers);
 
-			Data.Write(InvoiceFile, Order("0000101", 0));
-			Data.Write(QuoteFile, Order("0000102", 1));
+			Data.Write(InvoiceFile, Order("0000101", 0, InvoiceFile));
+			Data.Write(QuoteFile, Order("0000102", 1, QuoteFile));
 			Hashtable register = new Hashtable();
 			register[101] = Detail("0000101", InvoiceFile, 1);
 			register[102] = Detail("0000102", QuoteFile, 4);
@@ -149,9 +149,10 @@ namespace ObvoTest
 
 		/// <summary>
 		/// A saved order in the form InvoiceModelWriter writes: 12 tees (6 S, 6 M) at 2.00 and
-		/// 50% markup, printed in 2 colours on the front and embroidered with 5000 stitches.
+		/// 50% markup, printed in 2 colours on the front and embroidered with 5000 stitches; its
+		/// FileName is the path beside the exe that it is saved at.
 		/// </summary>
-		private static string Order(string number, int type)
+		private static string Order(string number, int type, string path)
 		{
 			DateTime today = DateTime.Today;
 			string date = "day=\"" + today.Day + "\" month=\"" + today.Month + "\" year=\"" + today.Year + "\"";
@@ -159,7 +160,7 @@ namespace ObvoTest
 			string choosers = "<chooser-item chooser=\"Color 1\" A=\"255\" R=\"255\" G=\"0\" B=\"0\" ink=\"Red\" inkType=\"Plastisol\" screenNumber=\"1\" meshCount=\"110\" flash=\"False\" comments=\"\" />"
 				+ "<chooser-item chooser=\"Color 2\" A=\"255\" R=\"255\" G=\"255\" B=\"255\" ink=\"White\" inkType=\"Plastisol\" screenNumber=\"2\" meshCount=\"156\" flash=\"True\" comments=\"\" />";
 			return "<invoice><path id=\"../../\"/>"
-				+ "<details id=\"" + number + "\" type=\"" + type + "\" fileName=\"\" remoteFileName=\"\" subTotal=\"0\" discount=\"0\" discountSelection=\"1\" customTax=\"False\" ttlQty=\"False\" tax=\"0\" deposit=\"0\" shipping=\"0\" netTotal=\"0\" notes=\"Rush\" poNumber=\"PO-7\" taxCode=\"\" salesRep=\"\" complexityValue=\"0\" complexity=\"0\" />"
+				+ "<details id=\"" + number + "\" type=\"" + type + "\" fileName=\"" + path + "\" remoteFileName=\"\" subTotal=\"0\" discount=\"0\" discountSelection=\"1\" customTax=\"False\" ttlQty=\"False\" tax=\"0\" deposit=\"0\" shipping=\"0\" netTotal=\"0\" notes=\"Rush\" poNumber=\"PO-7\" taxCode=\"\" salesRep=\"\" complexityValue=\"0\" complexity=\"0\" />"
 				+ "<customer name=\"Acme Tees\" phone=\"555-0199\" fax=\"\" address=\"9 Elm St\" address2=\"\" shipToCompany=\"\" shipToAddress=\"\" shipToAddress2=\"\" />"
 				+ "<invoice-item id=\"1\" type=\"Inventory\" link=\"\" style=\"G200\" description=\"Heavy tee\" color=\"Black\" specificColor=\"\" supplier=\"Acme\" position=\"\" printSize=\"\" imagePath=\"\" imagePosition=\"0\""
 				+ " xs=\"\" s=\"6\" m=\"6\" l=\"\" xl=\"\" xxl=\"\" xxxl=\"\" xxxxl=\"\" xxxxxl=\"\" other=\"\" otherQty=\"\" totalQty=\"12\" markup=\"50\" piecePrice=\"3\" extPrice=\"36\" pricing=\"piece\""
