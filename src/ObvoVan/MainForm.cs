@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
+using System.IO;
 using System.Windows.Forms;
 using ObvoVan.ChildForm;
+using ObvoVan.Dto;
 using ObvoVan.IO;
 using ObvoVan.Model;
 
@@ -19,6 +22,7 @@ namespace ObvoVan
 		private System.Windows.Forms.MenuItem menuWorkflow;
 		private System.Windows.Forms.MenuItem menuToday;
 		private System.Windows.Forms.MenuItem menuPrintToday;
+		private System.Windows.Forms.MenuItem menuData;
 		private TodayMonitor todayMonitor;
 		/// <summary>
 		/// Handed to each invoice view and stepped by 10, as the workflow board does.
@@ -40,10 +44,11 @@ namespace ObvoVan
 			this.menuWorkflow = new System.Windows.Forms.MenuItem();
 			this.menuToday = new System.Windows.Forms.MenuItem();
 			this.menuPrintToday = new System.Windows.Forms.MenuItem();
+			this.menuData = new System.Windows.Forms.MenuItem();
 			// 
 			// mainMenu1
 			// 
-			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menuFile, this.menuView});
+			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menuFile, this.menuView, this.menuData});
 			// 
 			// menuFile
 			// 
@@ -70,6 +75,17 @@ namespace ObvoVan
 			this.menuToday.Click += new System.EventHandler(this.ShowToday);
 			this.menuPrintToday.Text = "&Print Today...";
 			this.menuPrintToday.Click += new System.EventHandler(this.PrintToday);
+			// 
+			// menuData
+			// 
+			this.menuData.Text = "&Data";
+			this.menuData.MenuItems.Add("Export &Customers...", new System.EventHandler(this.ExportCustomers));
+			this.menuData.MenuItems.Add("Export &Inventory...", new System.EventHandler(this.ExportInventory));
+			this.menuData.MenuItems.Add("Export In&voices...", new System.EventHandler(this.ExportInvoices));
+			this.menuData.MenuItems.Add("-");
+			this.menuData.MenuItems.Add("Export Catalog &Template", new System.EventHandler(this.ExportCatalogTemplate));
+			this.menuData.MenuItems.Add("Import C&atalog...", new System.EventHandler(this.ImportCatalog));
+			this.menuData.MenuItems.Add("Import &QuickBooks Customers...", new System.EventHandler(this.ImportQbCustomers));
 			// 
 			// MainForm
 			// 
@@ -134,6 +150,114 @@ namespace ObvoVan
 				ShowToday(sender, e);
 			}
 			todayMonitor.Print();
+		}
+
+		/// <summary>
+		/// The tab file to export to, or null when none is chosen.
+		/// </summary>
+		private string AskExportFile()
+		{
+			SaveFileDialog dialog = new SaveFileDialog();
+			dialog.Filter = "Tab separated text (*.txt)|*.txt";
+			return dialog.ShowDialog(this) == DialogResult.OK ? dialog.FileName : null;
+		}
+
+		private void ExportCustomers(object sender, System.EventArgs e)
+		{
+			string file = AskExportFile();
+			if(file != null)
+			{
+				CustomerExport.Export(file, new ArrayList(CustomerCache.GetAllCustomers().Values));
+				TBMessage.Info(this, "Customers exported to " + file);
+			}
+		}
+
+		private void ExportInventory(object sender, System.EventArgs e)
+		{
+			string file = AskExportFile();
+			if(file != null)
+			{
+				InventoryExport.Export(file, InventoryControlCache.GetSortedInventory());
+				TBMessage.Info(this, "Inventory exported to " + file);
+			}
+		}
+
+		private void ExportInvoices(object sender, System.EventArgs e)
+		{
+			string file = AskExportFile();
+			if(file != null)
+			{
+				InvoiceDetailExport.Export(file, new ArrayList(InvoiceDetailCache.GetAllInvoiceDetails().Values));
+				TBMessage.Info(this, "Invoices exported to " + file);
+			}
+		}
+
+		private void ExportCatalogTemplate(object sender, System.EventArgs e)
+		{
+			TBMessage.Info(this, "Catalog template written to " + CatalogTemplateExport.Write());
+		}
+
+		private void ImportCatalog(object sender, System.EventArgs e)
+		{
+			OpenFileDialog dialog = new OpenFileDialog();
+			dialog.Filter = "Tab separated text (*.txt)|*.txt";
+			if(dialog.ShowDialog(this) == DialogResult.OK)
+			{
+				TBMessage.Info(this, ImportCatalog(dialog.FileName));
+			}
+		}
+
+		/// <summary>
+		/// Reads a filled-in catalog template into the catalog of the vendor the file is named
+		/// after (Acme.txt into Acme): its styles are added to, or replace, the vendor's own.
+		/// </summary>
+		private static string ImportCatalog(string file)
+		{
+			string vendor = Path.GetFileNameWithoutExtension(file);
+			if(!CatalogCache.getVendors().Contains(vendor))
+			{
+				return vendor + " is not a vendor of the catalog list.";
+			}
+			Hashtable items = new Hashtable();
+			foreach(Hashtable styles in (IList)CatalogCache.GetCatalogs()[vendor])
+			{
+				foreach(DictionaryEntry item in styles)
+				{
+					items[item.Key] = item.Value;
+				}
+			}
+			foreach(DictionaryEntry item in CatalogTemplateImport.Import(new StreamReader(file)))
+			{
+				items[item.Key] = item.Value;
+			}
+			CatalogWriter.Write(items, vendor);
+			CatalogCache.Cache();
+			return items.Count + " styles in the catalog of " + vendor + ".";
+		}
+
+		private void ImportQbCustomers(object sender, System.EventArgs e)
+		{
+			OpenFileDialog dialog = new OpenFileDialog();
+			dialog.Filter = "QuickBooks files (*.iif)|*.iif";
+			if(dialog.ShowDialog(this) == DialogResult.OK)
+			{
+				TBMessage.Info(this, ImportQbCustomers(dialog.FileName));
+			}
+		}
+
+		/// <summary>
+		/// Adds the customers of a QuickBooks customer list (IIF) and saves them.
+		/// </summary>
+		private static string ImportQbCustomers(string file)
+		{
+			IList customers = QBCustomerParser.Parse(file);
+			foreach(CustomerDto customer in customers)
+			{
+				CustomerCache.GetAllCustomers()[customer.Name] = customer;
+			}
+			CustomerFileWriter.Write(CustomerCache.GetAllCustomers());
+			CustomerCache.Cache();
+			return customers.Count + " customers imported.";
 		}
 
 		private void Exit(object sender, System.EventArgs e)

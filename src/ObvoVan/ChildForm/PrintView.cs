@@ -662,9 +662,8 @@ namespace ObvoVan.ChildForm
         {
             string text = this.listBox3.Text;
             this.textBox3.Text = text;
-            // Only the first character is read, which works because LoadColors builds items like
-            // "4 Color"; a count of ten or more would parse as 1.
-            int numColors = int.Parse(text.Substring(0, 1));
+            // The count is the number before the space of items like "4 Color" or "10 Color".
+            int numColors = int.Parse(text.Split(' ')[0]);
             if (!this.loading)
             {
                 this.LoadColorTable(numColors);

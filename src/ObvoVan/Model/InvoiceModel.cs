@@ -283,12 +283,11 @@ namespace ObvoVan.Model
                                 if (itemsAvg.Contains(style.Id))
                                 {
                                     ObvoVan.Dto.InvAvgDto dto = (ObvoVan.Dto.InvAvgDto)itemsAvg[style.Id];
-                                    // The color count is the first character of Color only, so "3"
-                                    // and "3 colors" both give 3, a two-digit count such as "12"
-                                    // gives 1, and an empty or non-digit first character throws.
-                                    // TotalQty must parse as an integer or the whole average
-                                    // fails.
-                                    ObvoVan.Dto.PrintDetailDto detail = ObvoVan.IO.MatrixCache.GetPrintDetailDto(row.Style, Int32.Parse(row.Color.Substring(0,1)), Int32.Parse(row.TotalQty));
+                                    // The color count is the number before any space in Color, so
+                                    // "3" and "3 colors" both give 3 and "12 Color" gives 12; a
+                                    // non-numeric Color throws. TotalQty must parse as an integer
+                                    // or the whole average fails.
+                                    ObvoVan.Dto.PrintDetailDto detail = ObvoVan.IO.MatrixCache.GetPrintDetailDto(row.Style, Int32.Parse(row.Color.Split(' ')[0]), Int32.Parse(row.TotalQty));
 
                                     if (style.Print)
                                     {

@@ -764,12 +764,12 @@ namespace ObvoVan.Model
         }
 
         /// <summary>
-        /// Only the first character of Color is read as the colour count. "3 colours" gives 3, an
-        /// empty or non-digit Color throws, and counts above 9 cannot be expressed.
+        /// The number before the space in Color is the colour count: "3 colours" gives 3 and
+        /// "10 Color" gives 10; an empty or non-numeric Color throws.
         /// </summary>
         public double GetPrintPrice()
         {
-            int colors = int.Parse(this.Color.Substring(0, 1));
+            int colors = int.Parse(this.Color.Split(' ')[0]);
             PrintMarginDto dto = PrintMarginParser.Parse();
             double num2 = dto.Calculate(this.GetSelectedStylesQty(), colors);
             return num2;
@@ -1133,7 +1133,7 @@ namespace ObvoVan.Model
                     // With a quantity but no Color, the piece and extended prices are stored as 0.
                     if (this.Color.Length > 0)
                     {
-                        PrintDetailDto printDetailDto = MatrixCache.GetPrintDetailDto(this.Style, int.Parse(this.Color.Substring(0, 1)), stylesQty);
+                        PrintDetailDto printDetailDto = MatrixCache.GetPrintDetailDto(this.Style, int.Parse(this.Color.Split(' ')[0]), stylesQty);
                         price = printDetailDto.Price;
                         // Complexity is a fraction added on top of the matrix price. For example,
                         // 4.00 with Complexity 0.25 gives 5.00.
