@@ -215,6 +215,7 @@ namespace ElvaTia.ChildForm
 				// files.
 				ElvaTia.IO.DBCache.Cache();
 				LoadTypes();
+				comboBox1_SelectedIndexChanged(comboBox1, EventArgs.Empty);
 				isSaved = true;
 			}
 			catch(Exception ex) 
