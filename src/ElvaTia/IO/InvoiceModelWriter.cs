@@ -64,7 +64,7 @@ namespace ElvaTia.IO
 				"\" markup=\"" + XMLFormat.FormatForOutput(b.Markup) +
 				"\" discount=\"" + XMLFormat.FormatForOutput(b.Discount) +
 				"\" additional=\"" + b.Additional + 
-				"\" description=\"" + b.Description + 
+				"\" description=\"" + XMLFormat.FormatForOutput(b.Description) + 
 				"\" unit=\"" + b.Unit + 
 				"\" total=\"" + b.Total + 
 				"\" colors=\"" + b.Colors + 
