@@ -96,11 +96,11 @@ namespace ElvaTia.IO {
 			// qbXML checks child elements against its schema in order, so these appends must stay
 			// in the order Name, SalesDesc, SalesPrice, then the account references.
 			XmlElement Name = qbxmlDoc.CreateElement("Name");
-			Name.InnerText = fixedName;
+			Name.InnerXml = fixedName;
 			ItemInventoryAdd.AppendChild(Name);
 
 			XmlElement SalesDesc = qbxmlDoc.CreateElement("SalesDesc");
-			SalesDesc.InnerText = fixedDesc;
+			SalesDesc.InnerXml = fixedDesc;
 			ItemInventoryAdd.AppendChild(SalesDesc);
 
 			XmlElement SalesPrice = qbxmlDoc.CreateElement("SalesPrice");
