@@ -22,6 +22,7 @@ namespace ObvoVan
 		private System.Windows.Forms.MenuItem menuWorkflow;
 		private System.Windows.Forms.MenuItem menuToday;
 		private System.Windows.Forms.MenuItem menuPrintToday;
+		private System.Windows.Forms.MenuItem menuSignTypes;
 		private System.Windows.Forms.MenuItem menuData;
 		private TodayMonitor todayMonitor;
 		/// <summary>
@@ -44,6 +45,7 @@ namespace ObvoVan
 			this.menuWorkflow = new System.Windows.Forms.MenuItem();
 			this.menuToday = new System.Windows.Forms.MenuItem();
 			this.menuPrintToday = new System.Windows.Forms.MenuItem();
+			this.menuSignTypes = new System.Windows.Forms.MenuItem();
 			this.menuData = new System.Windows.Forms.MenuItem();
 			// 
 			// mainMenu1
@@ -68,13 +70,15 @@ namespace ObvoVan
 			// menuView
 			// 
 			this.menuView.Text = "&View";
-			this.menuView.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menuWorkflow, this.menuToday, this.menuPrintToday});
+			this.menuView.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {this.menuWorkflow, this.menuToday, this.menuPrintToday, this.menuSignTypes});
 			this.menuWorkflow.Text = "&Workflow";
 			this.menuWorkflow.Click += new System.EventHandler(this.ShowWorkflow);
 			this.menuToday.Text = "&Today";
 			this.menuToday.Click += new System.EventHandler(this.ShowToday);
 			this.menuPrintToday.Text = "&Print Today...";
 			this.menuPrintToday.Click += new System.EventHandler(this.PrintToday);
+			this.menuSignTypes.Text = "&Sign Types";
+			this.menuSignTypes.Click += new System.EventHandler(this.ShowSignTypes);
 			// 
 			// menuData
 			// 
@@ -150,6 +154,13 @@ namespace ObvoVan
 				ShowToday(sender, e);
 			}
 			todayMonitor.Print();
+		}
+
+		private void ShowSignTypes(object sender, System.EventArgs e)
+		{
+			ElvaTia.ChildForm.TypesForm types = new ElvaTia.ChildForm.TypesForm();
+			types.MdiParent = this;
+			types.Show();
 		}
 
 		/// <summary>

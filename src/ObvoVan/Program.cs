@@ -53,7 +53,8 @@ namespace ObvoVan
 				new Loader(PoControlCache.Cache),
 				new Loader(NetworkCache.Cache),
 				new Loader(ActivityCache.Cache),
-				new Loader(TodoCache.Cache)
+				new Loader(TodoCache.Cache),
+				new Loader(ElvaTia.IO.DBCache.Cache)
 			};
 			string failed = "";
 			foreach(Loader load in loaders)
