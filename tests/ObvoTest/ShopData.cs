@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 using System.Reflection;
 using ObvoVan;
 using ObvoVan.Dto;
@@ -26,6 +27,15 @@ namespace ObvoTest
 		public static void Write()
 		{
 			Data.CopyShippedFiles();
+			// The folders the build makes beside the program, emptied.
+			foreach(string dir in new string[] {@"records\pdf", @"resources\tmp\invoice\images", @"resources\tmp\quote\images"})
+			{
+				if(Directory.Exists(DirInfo.GetExePath() + dir))
+				{
+					Directory.Delete(DirInfo.GetExePath() + dir, true);
+				}
+				Directory.CreateDirectory(DirInfo.GetExePath() + dir);
+			}
 			CompanyDto company = new CompanyDto();
 			company.Name = "Obvo Prints";
 			company.Phone = "555-0100";
@@ -132,7 +142,10 @@ namespace ObvoTest
 			Bitmap bitmap = new Bitmap(width, height);
 			Graphics.FromImage(bitmap).Clear(color);
 			Data.Write(path, "");
-			bitmap.Save(DirInfo.GetExePath() + path, ImageFormat.Png);
+			// Bitmap.Save takes no backslash path under Mono; a FileStream does.
+			FileStream stream = new FileStream(DirInfo.GetExePath() + path, FileMode.Create);
+			bitmap.Save(stream, ImageFormat.Png);
+			stream.Close();
 		}
 
 		private static InvoiceDetailDto Detail(string number, string path, int stage)
