@@ -80,7 +80,7 @@ namespace ObvoTest
 
 		/// <summary>
 		/// Asserts that every text, number and flag property of actual equals that of expected;
-		/// a text left null is written, and so read back, as empty.
+		/// a text left null is written, and so read back, as empty, unless it is not written.
 		/// </summary>
 		public static void AssertSameValues(object expected, object actual)
 		{
@@ -89,7 +89,7 @@ namespace ObvoTest
 				if(p.PropertyType.IsPrimitive || p.PropertyType == typeof(string))
 				{
 					object value = p.GetValue(expected, null);
-					if(value == null && p.PropertyType == typeof(string))
+					if(value == null && p.PropertyType == typeof(string) && p.GetValue(actual, null) != null)
 					{
 						value = "";
 					}

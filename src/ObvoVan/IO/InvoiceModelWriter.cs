@@ -152,6 +152,8 @@ namespace ObvoVan.IO
 							"customConfigQty=\"" + row.CustomConfigQty + "\" " + 
 							"customPrintPrice=\"" + row.CustomPrintPrice + "\" " + 
 							"customEmbPrice=\"" + row.CustomEmbPrice + "\" " +
+							"addToInventory=\"" + row.AddToInventory + "\" " +
+							"addedToInv=\"" + row.AddedToInv + "\" " +
 							"isSpecial=\"" + row.IsSpecial + "\" ");
 
 				// Rows with a chooser model get print-style and chooser-item children and an end
