@@ -41,6 +41,90 @@ namespace ObvoTest
 			Assert.Equal("White", ((ChooserRow)reopened.GetInvoiceRow(1).ChooserModel.Chooser.Rows[1]).Ink);
 		}
 
+		[Fact]
+		public void InvoicePdfsShowTheOrderAndTheIndexPageLinksIt()
+		{
+			InvoiceModel model = Order();
+			string[] first = Pdf(new InvoiceModelPdfWriter().Write(model));
+			Assert.Contains("12 G200 Heavy tee 6-S 6-M Black 11.00 132.00", first);
+			Assert.Contains("Screen print 2 Color 12-G200(s) SubTotal: 132.00", first);
+
+			string[] second = Pdf(new InvoiceModelPdfWriter2().Write(model));
+			Assert.Contains("Obvo Prints 555-0100 Invoice # 0000101", second);
+			Assert.Contains("6 G200 Heavy tee S Black 3.00 18.00", second);
+			Assert.Contains("12 --- Left chest --- 5000 4.00 48.00", second);
+			Assert.Contains("NetTotal: 138.60", second);
+			Assert.Contains("<a href=\"inv0000101.pdf\" >", File.ReadAllText(PdfHtmlWriter.Write(model)));
+		}
+
+		[Fact]
+		public void WorkOrderPdfListsTheGarmentsAndAPagePerDecoration()
+		{
+			string[] text = Pdf(new WorkOrderPdfWriter().Write(Order()));
+
+			Assert.Contains("6 G200 Heavy tee M Black", text);
+			Assert.Contains("White Plastisol 2 156 True", text);
+			Assert.Contains("Gold Rayon 110", text);
+		}
+
+		[Fact]
+		public void PackingSlipXmlReadsBackAndItsPdfListsTheGarments()
+		{
+			InvoiceModel model = Order();
+			string file = exe + @"records\invoices\pkg0000101.xml";
+			PkgSlipWriter.Write(model, file);
+			InvoiceModel slip = InvoiceModelParser.Parse(file);
+			Assert.Equal("6 6 2", slip.GetInvoiceRow(0).S + " " + slip.GetInvoiceRow(0).M + " " + slip.GetInvoiceRow(1).ChooserModel.Chooser.Rows.Count);
+
+			string[] text = Pdf(new PkgPdfWriter().Write(model));
+			Assert.Contains("6 G200 Heavy tee S Black", text);
+			Assert.DoesNotContain("Screen print", String.Join("\n", text));
+		}
+
+		[Fact]
+		public void InventoryUpdateDeductsTheInvoicedGarmentsAndNotesTheLowOnes()
+		{
+			InvoiceModel model = Order();
+			CompanyDto company = CompanyCache.GetCompany();
+			company.AutoDeduct = company.NotifyIfQty = true;
+			company.NotifyQty = 5;
+			string item = "<inventory-item id=\"G200\" description=\"Heavy tee\" color=\"Black\" specificColor=\"\" supplier=\"Acme\" price=\"2\" ";
+			Data.Write(@"resources\db\inventory-control.xml", "<inventory-control>" + item + "size=\"S\" qty=\"20\" />" + item + "size=\"M\" qty=\"8\" /></inventory-control>");
+			InventoryControlCache.Cache();
+
+			IList notes = InventoryControlCache.Update(model.GetInvoiceRows());
+			Assert.Equal("M 2", ((InventoryControlDto)notes[0]).Size + " " + ((InventoryControlDto)notes[0]).Qty);
+			Assert.Single(notes);
+			Assert.Equal(14, InventoryControlCache.GetInventoryControlDto("G200", "Black", "S", "", "Acme").Qty);
+
+			InventoryControlCache.AddTo(new ArrayList(new InvoiceRow[] {model.GetInvoiceRow(0)}));
+			Assert.Equal(8, InventoryControlCache.GetInventoryControlDto("G200", "Black", "M", "", "Acme").Qty);
+		}
+
+		[Fact]
+		public void IifExportHoldsTheInvoiceAndItsBalancingSplits()
+		{
+			InvoiceModel model = Order();
+			model.Discount = 10;
+			model.DiscountSelection = 0;
+			QBInvoiceWriter.Write(exe + "qb.iif", new ArrayList(new InvoiceModel[] {model}), QBConfigParser.Parse());
+
+			double sum = 0;
+			foreach(string line in File.ReadAllLines(exe + "qb.iif"))
+			{
+				string[] cells = line.Split('\t');
+				if(cells[0].Equals("TRNS") || cells[0].Equals("SPL"))
+				{
+					sum += Double.Parse(cells[6]);
+				}
+				if(cells[0].Equals("TRNS"))
+				{
+					Assert.Equal("Acme Tees 125.4 0000101", cells[5] + " " + cells[6] + " " + cells[7]);
+				}
+			}
+			Assert.Equal(0, sum, 6);
+		}
+
 		/// <summary>
 		/// Invoice 101 with the totals of its rows: 132.00 and 5% tax.
 		/// </summary>
