@@ -82,6 +82,24 @@ namespace ObvoTest
 		}
 
 		[Fact]
+		public void PurchaseOrdersAndPoExportListTheOrdersGarments()
+		{
+			InvoiceModel model = Order();
+			string[] po = Pdf(new POPdfWriter().Write(model, "Acme"));
+			Assert.Contains("Obvo Prints PO # 0000101", po);
+			Assert.Contains("12 G200 Heavy tee 6-S 6-M Black", po);
+
+			PoControlCache.Update(model);
+			PoControlCache.Cache();
+			Assert.Equal(24, PoControlCache.GetTotalPrice("0000101"));
+			string[] auto = Pdf(new AutoPoPdfWriter().Write(PoControlCache.GetPo("0000101"), "0000101"));
+			Assert.Contains("6 G200 Heavy tee S Black", auto);
+
+			PoExport.Export(exe + "po.txt", model.GetInvoiceRows());
+			Data.AssertColumns(exe + "po.txt", "Style", "G200", "S", "6", "M", "6", "TotalQty", "12", "ExtendedPrice", "36", "Pricing", "piece");
+		}
+
+		[Fact]
 		public void InventoryUpdateDeductsTheInvoicedGarmentsAndNotesTheLowOnes()
 		{
 			InvoiceModel model = Order();

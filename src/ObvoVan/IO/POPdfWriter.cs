@@ -95,9 +95,10 @@ namespace ObvoVan.IO
 
 				Chunk chunkPO = null;
 
-				// The PO number is FileName up to its first dot, e.g. "1042.xml" gives "PO #
-				// 1042"; a name without a dot makes IndexOf return -1 and Substring throw.
-				chunkPO = new Chunk("PO # " + model.FileName.Substring(0, model.FileName.IndexOf('.')), font);
+				// The PO number is the file's name up to its first dot, e.g. "records\invoices\1042.xml"
+				// gives "PO # 1042"; a name without a dot makes IndexOf return -1 and Substring throw.
+				string poName = model.FileName.Substring(model.FileName.LastIndexOf('\\') + 1);
+				chunkPO = new Chunk("PO # " + poName.Substring(0, poName.IndexOf('.')), font);
 				
 				Cell cellPO = new Cell(chunkPO);
 				cellPO.BorderWidth = 0;
