@@ -143,6 +143,22 @@ namespace ObvoTest
 			Assert.Equal(0, sum, 6);
 		}
 
+		// Faults met by these jobs
+
+		[Fact]
+		public void PdfRowsKeepTheirColumnsWhenAColourIsEmptyOrBothAreSet()
+		{
+			InvoiceModel model = Order();
+			model.GetInvoiceRow(0).Color = "";
+			model.GetInvoiceRow(1).SpecificColor = "Navy";
+
+			string[] invoice = Pdf(new InvoiceModelPdfWriter2().Write(model));
+			Assert.Contains("6 G200 Heavy tee M 3.00 18.00", invoice);
+			Assert.Contains("12 --- Screen print --- Navy 4.00 48.00", invoice);
+			Assert.Contains("6 G200 Heavy tee M", Pdf(new PkgPdfWriter().Write(model)));
+			Assert.Contains("6 G200 Heavy tee M", Pdf(new WorkOrderPdfWriter().Write(model)));
+		}
+
 		/// <summary>
 		/// Invoice 101 with the totals of its rows: 132.00 and 5% tax.
 		/// </summary>

@@ -666,8 +666,8 @@ namespace ObvoVan.IO
                             c4.Colspan = 2;
                             ptable5.AddCell(c4);
 
-                            // A specific colour takes precedence, so at most one colour cell is
-                            // added for this size entry.
+                            // A specific colour takes precedence, so exactly one colour cell is
+                            // added for this size entry, empty when neither colour is set.
                             bool xxxx = false;
                             if (inv.SpecificColor != null && !inv.SpecificColor.Equals(""))
                             {
@@ -677,7 +677,7 @@ namespace ObvoVan.IO
                                 ptable5.AddCell(c5);
                                 xxxx = true;
                             }
-                            if (inv.Color != null && !inv.Color.Equals("") && xxxx == false)
+                            if (xxxx == false)
                             {
                                 Chunk d5 = new Chunk(inv.Color, f8n);
                                 Cell c5 = new Cell(d5);
@@ -743,7 +743,7 @@ namespace ObvoVan.IO
                             ptable5.AddCell(c5);
                             xxxx = true;
                         }
-                        if (inv.Color != null && !inv.Color.Equals(""))
+                        if (inv.Color != null && !inv.Color.Equals("") && xxxx == false)
                         {
                             Chunk d5 = new Chunk(inv.Color, f8n);
                             Cell c5 = new Cell(d5);

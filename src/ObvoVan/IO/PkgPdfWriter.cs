@@ -310,8 +310,8 @@ namespace ObvoVan.IO
 							sizec2.Colspan = 2;
 							table.AddCell(sizec2);
 							bool specialColor = false;
-							// SpecificColor takes precedence over Color; when both are empty, no
-							// color cell is added and the line is one cell short.
+							// SpecificColor takes precedence over Color; when both are empty, the
+							// color cell is left empty.
 							if (null != row.SpecificColor && (!row.SpecificColor.Equals(""))) {
 								Chunk colorcm = new Chunk(row.SpecificColor, f8n);
 								Cell colorc2 = new Cell(colorcm);
@@ -319,7 +319,7 @@ namespace ObvoVan.IO
 								table.AddCell(colorc2);
 								specialColor = true;
 							}
-							if (null != row.Color && (!row.Color.Equals("")) && (!specialColor)) {
+							if (!specialColor) {
 								Chunk colorcm = new Chunk(row.Color, f8n);
 								Cell colorc2 = new Cell(colorcm);
 								colorc2.Colspan = 1;

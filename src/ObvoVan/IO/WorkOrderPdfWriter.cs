@@ -732,7 +732,7 @@ namespace ObvoVan.IO
                                 t.AddCell(c6);
                                 specOn = true;
                             }
-                            if (ir.Color != null && ir.Color.Equals("") == false && specOn == false)
+                            if (specOn == false)
                             {
                                 Chunk c6nb = new Chunk(ir.Color, f8n);
                                 Cell c6 = new Cell(c6nb);
