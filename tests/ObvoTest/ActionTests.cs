@@ -159,6 +159,21 @@ namespace ObvoTest
 			Assert.Contains("6 G200 Heavy tee M", Pdf(new WorkOrderPdfWriter().Write(model)));
 		}
 
+		[Fact]
+		public void PdfWritersReportAFileTheyCannotOpen()
+		{
+			InvoiceModel model = Order();
+			foreach(string name in new string[] {"inv", "woi", "pkgi", "autoPo"})
+			{
+				Directory.CreateDirectory(exe + @"records\pdf\" + name + "0000101.pdf");
+			}
+
+			Assert.Contains("inv0000101.pdf", Assert.Throws<UnauthorizedAccessException>(delegate { new InvoiceModelPdfWriter2().Write(model); }).Message);
+			Assert.Contains("woi0000101.pdf", Assert.Throws<UnauthorizedAccessException>(delegate { new WorkOrderPdfWriter().Write(model); }).Message);
+			Assert.Contains("pkgi0000101.pdf", Assert.Throws<UnauthorizedAccessException>(delegate { new PkgPdfWriter().Write(model); }).Message);
+			Assert.Contains("autoPo0000101.pdf", Assert.Throws<UnauthorizedAccessException>(delegate { new AutoPoPdfWriter().Write(new ArrayList(), "0000101"); }).Message);
+		}
+
 		/// <summary>
 		/// Invoice 101 with the totals of its rows: 132.00 and 5% tax.
 		/// </summary>

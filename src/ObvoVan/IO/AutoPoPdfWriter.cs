@@ -33,13 +33,13 @@ namespace ObvoVan.IO {
 			Document document = new Document();
 			FileStream fs = null;
 			try{
-				// If the file cannot be opened, fs stays null and GetInstance below fails with an
-				// exception these catch blocks may not handle.
+				// If the file cannot be opened, the open's exception goes to the caller.
 				fs = new FileStream(fileName, FileMode.Create);
 			}catch(Exception){
 				//the file is already open
 				if (fs != null)
 					fs.Close();
+				throw;
 			}
 			try {
 				PdfWriter.GetInstance(document, fs);

@@ -62,6 +62,7 @@ namespace ObvoVan.IO
                 {
                     fileOutputStream.Close();
                 }
+                throw;
             }
             // step 2: creation of the writer
 

@@ -54,6 +54,7 @@ namespace ObvoVan.IO
 				fs = new FileStream(working, FileMode.Create); 
 			} catch(Exception e) {
 				if (fs != null) fs.Close();
+				throw;
 			}
 
 			try {

@@ -81,6 +81,7 @@ namespace ObvoVan.IO
             {
                 if (fs != null)
                     fs.Close();
+                throw;
             }
 
             try
