@@ -174,6 +174,15 @@ namespace ObvoTest
 			Assert.Contains("autoPo0000101.pdf", Assert.Throws<UnauthorizedAccessException>(delegate { new AutoPoPdfWriter().Write(new ArrayList(), "0000101"); }).Message);
 		}
 
+		[Fact]
+		public void WorkOrderOfACompanyWithoutALogoListsTheGarments()
+		{
+			InvoiceModel model = Order();
+			CompanyCache.GetCompany().ImagePath = "";
+
+			Assert.Contains("6 G200 Heavy tee S Black", Pdf(new WorkOrderPdfWriter().Write(model)));
+		}
+
 		/// <summary>
 		/// Invoice 101 with the totals of its rows: 132.00 and 5% tax.
 		/// </summary>

@@ -114,8 +114,6 @@ namespace ObvoVan.IO
                 }
                 catch (Exception e)
                 {
-                    document.Close();
-                    fs.Close();
                     Console.WriteLine(e.ToString());
                 }
 
