@@ -120,6 +120,43 @@ namespace ObvoTest
 		}
 
 		[Fact]
+		public void EmailPageShowsTheCustomerItemsAndTotalsOfTheSavedInvoice()
+		{
+			InvoiceModel model = Order();
+			InvoiceModelWriter.Write(model, exe + model.FileName, true);
+			File.Delete(exe + @"resources\tmp\invoice\invoice.html");
+			EmailParser.Parse(exe + model.FileName, 0);
+			EmailParser.WriteImagePage(model.GetInvoiceRows(), 0);
+
+			string page = File.ReadAllText(exe + @"resources\tmp\invoice\invoice.html");
+			Assert.Contains("<p>Acme Tees<br />9 Elm St", page);
+			Assert.Contains("<td>12</td><td>SP1</td><td>Screen print</td><td>2 Color</td><td align=\"right\">4.00</td><td align=\"right\">48.00</td>", page);
+			Assert.Contains("<b>138.60</b>", page);
+			Assert.Contains("Heavy tee", File.ReadAllText(exe + @"resources\tmp\invoice\garments.html"));
+		}
+
+		[Fact]
+		public void QuickBooksAnswersTheCustomerItemsAndInvoiceOfTheOrder()
+		{
+			InvoiceModel model = Order();
+			InvoiceModelWriter.Write(model, exe + model.FileName, true);
+			object invoiceAdd = Activator.CreateInstance(typeof(QbSession).Assembly.GetType("ObvoVan.IO.QbInvoiceAdd"));
+			XmlDocument invoice = (XmlDocument)invoiceAdd.GetType().GetMethod("BuildInvoice").Invoke(invoiceAdd, new object[] {model});
+			Assert.Equal(3, invoice.GetElementsByTagName("InvoiceLineAdd").Count);
+			Assert.Equal("0000101", invoice.GetElementsByTagName("RefNumber")[0].InnerText);
+
+			QbSession session = new QbSession();
+			Assert.True(session.Connect());
+			Assert.EndsWith("Customer FullName = Acme Tees", session.ProcessResponse(session.ProcessRequest(QbCustomerAdd.BuildCustomer(model.Customer)), "CustomerAddRs"));
+			foreach(XmlDocument item in QbInventoryAdd.BuildInventoryItems(model))
+			{
+				Assert.StartsWith("statusCode = 0", session.ProcessResponse(session.ProcessRequest(item), "ItemInventoryAddRs"));
+			}
+			Assert.StartsWith("statusCode = 0", session.ProcessResponse(session.ProcessRequest(invoice), "InvoiceAddRs"));
+			session.Disconnect();
+		}
+
+		[Fact]
 		public void IifExportHoldsTheInvoiceAndItsBalancingSplits()
 		{
 			InvoiceModel model = Order();
