@@ -136,8 +136,8 @@ namespace ObvoVan.Dto
 			{
 				FileUtil fUtil = new FileUtil(path);
 				String ext = fUtil.getExtension();
-				// Only an all-lower or all-upper "psd" takes the layered path; other casings go to
-				// FromFile.
+				// Only an all-lower or all-upper "psd" takes the layered path; other casings are read
+				// as a plain image.
 				if(ext.Equals("psd") || ext.Equals("PSD"))
 				{
 					image = GetPSDImage();
@@ -146,7 +146,7 @@ namespace ObvoVan.Dto
 				{
 					// The path is joined to the executable's folder by plain concatenation, so it
 					// must carry any separator the join needs.
-					image = System.Drawing.Image.FromFile(DirInfo.GetExePath() + path);
+					image = ElvaTia.Utils.ImageResources.GetImage(path);
 				}
 			}
 			catch(Exception) 

@@ -545,7 +545,7 @@ namespace ObvoVan.IO
 			CompanyDto comp = CompanyCache.GetCompany();
 			string content = "";
 
-			string imagesPath = comp.ImagePath;
+			string imagesPath = DirInfo.GetExePath() + comp.ImagePath;
 
 			FileInfo info = null;
 			bool exists = File.Exists(imagesPath);

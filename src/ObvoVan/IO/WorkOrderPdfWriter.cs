@@ -81,6 +81,7 @@ namespace ObvoVan.IO
             {
                 if (fs != null)
                     fs.Close();
+                throw;
             }
 
             try
@@ -113,8 +114,6 @@ namespace ObvoVan.IO
                 }
                 catch (Exception e)
                 {
-                    document.Close();
-                    fs.Close();
                     Console.WriteLine(e.ToString());
                 }
 
@@ -732,7 +731,7 @@ namespace ObvoVan.IO
                                 t.AddCell(c6);
                                 specOn = true;
                             }
-                            if (ir.Color != null && ir.Color.Equals("") == false && specOn == false)
+                            if (specOn == false)
                             {
                                 Chunk c6nb = new Chunk(ir.Color, f8n);
                                 Cell c6 = new Cell(c6nb);
