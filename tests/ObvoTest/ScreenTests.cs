@@ -85,6 +85,24 @@ namespace ObvoTest
 		}
 
 		[Fact]
+		public void TotalsTakeADiscountPercentOrAmountAndNoTaxForAnExemptCustomer()
+		{
+			InvoiceView view = OpenInvoice();
+			InvoiceModel model = (InvoiceModel)Field(view, "model");
+			model.Discount = 10;
+			model.DiscountSelection = 0;
+			model.Shipping = 5;
+			model.Deposit = 20;
+			Call(view, "UpdateTotals");
+			Assert.Equal("132.00 10.00 5.94 20.00 5.00 109.74", Totals(view));
+
+			model.DiscountSelection = 1;
+			model.Customer.TaxExempt = true;
+			Call(view, "UpdateTotals");
+			Assert.Equal("132.00 10.00 0.00 20.00 5.00 107.00", Totals(view));
+		}
+
+		[Fact]
 		public void TenColoursAreTenChooserRowsAndPriceAtTen()
 		{
 			InvoiceView view = OpenInvoice();
