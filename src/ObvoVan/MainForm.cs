@@ -153,7 +153,14 @@ namespace ObvoVan
 			{
 				ShowToday(sender, e);
 			}
-			todayMonitor.Print();
+			try
+			{
+				todayMonitor.Print();
+			}
+			catch(NotImplementedException)
+			{
+				TBMessage.Info(this, "The Today page cannot be printed here: this WebBrowser has no print preview.");
+			}
 		}
 
 		private void ShowSignTypes(object sender, System.EventArgs e)

@@ -97,7 +97,7 @@ namespace ObvoTest
 			Assert.Equal("132.00 10.00 5.94 20.00 5.00 109.74", Totals(view));
 
 			model.DiscountSelection = 1;
-			model.Customer.TaxExempt = true;
+			CustomerCache.GetCustomer("Acme Tees").TaxExempt = true;
 			Call(view, "UpdateTotals");
 			Assert.Equal("132.00 10.00 0.00 20.00 5.00 107.00", Totals(view));
 		}
@@ -144,19 +144,16 @@ namespace ObvoTest
 		}
 
 		[Fact]
-		public void CustomerArtOkCopiesTheChooserIntoTheArtAndSavesIt()
+		public void CustomerArtCancelDropsTheChangesAndOkSavesThem()
 		{
 			InvoiceView view = OpenInvoice();
 			Grid(view, "dataGrid1").CurrentCell = new DataGridCell(1, 0);
-			Call(view, "CustomerArt", null, null);
-			CustomerPrintView art = null;
-			foreach(Form form in Application.OpenForms)
-			{
-				if(form is CustomerPrintView)
-				{
-					art = (CustomerPrintView)form;
-				}
-			}
+			CustomerPrintView art = OpenArt(view);
+			((ListBox)Field(art, "listBox3")).SelectedItem = "4 Color";
+			((Button)Field(art, "button2")).PerformClick();
+			Assert.Equal("", ((ArtDto)CustomerCache.GetCustomer("Acme Tees").Art[0]).PrintColors);
+
+			art = OpenArt(view);
 			((ListBox)Field(art, "listBox3")).SelectedItem = "2 Color";
 			((Button)Field(art, "button1")).PerformClick();
 
@@ -240,6 +237,20 @@ namespace ObvoTest
 			view.SetDates();
 			view.Show();
 			return view;
+		}
+
+		private static CustomerPrintView OpenArt(InvoiceView view)
+		{
+			Call(view, "CustomerArt", null, null);
+			CustomerPrintView art = null;
+			foreach(Form form in Application.OpenForms)
+			{
+				if(form is CustomerPrintView)
+				{
+					art = (CustomerPrintView)form;
+				}
+			}
+			return art;
 		}
 
 		private static string Totals(InvoiceView view)

@@ -572,8 +572,8 @@ namespace ObvoVan.ChildForm
 
         private void button1_Click(object sender, System.EventArgs e)
         {
-            // Saving hands over the live arrays and table; Cancel just closes, though any colour
-            // changes already made to a reopened setup's shared objects stay in place.
+            // Saving hands over the live arrays and table; Cancel just closes, and the invoice view
+            // then reads the customers again, dropping the changes made to the shared objects.
             model.CustomColor = customColors;
             model.ChooserModel = colorChoosermodel;
             // Print size and colour count are stored as the text shown, such as "3 Color", not as
