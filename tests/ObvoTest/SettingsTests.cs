@@ -20,7 +20,7 @@ namespace ObvoTest
 			{
 				if(p.PropertyType == typeof(string))
 				{
-					p.SetValue(company, p.Name + " 1", null);
+					p.SetValue(company, p.Name + " & 1", null);
 				}
 			}
 			company.Name = "Tees & \"Co\" <Ltd>";
