@@ -86,7 +86,7 @@ namespace ObvoTest
 			quote.NetTotal = 99.5;
 			quote.Status = "Open";
 			quote.Export = true;
-			quote.Memo = "call first";
+			quote.Memo = "cups & lids";
 			Hashtable quotes = new Hashtable();
 			quotes[5] = quote;
 			QuoteDetailWriter.Write(quotes);

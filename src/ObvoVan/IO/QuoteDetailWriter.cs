@@ -34,9 +34,8 @@ namespace ObvoVan.IO
 			
 			foreach(QuoteDetailDto qd in quoteDetailList)
 			{
-				// Memo, status and dates are written without XmlFormat, so a quote or angle
-				// bracket in them ends up raw in the XML.
-				sw.WriteLine("<quote date=\""+qd.Date+"\" number=\""+qd.Number+"\" customer=\""+XmlFormat.FormatForOutput(qd.Customer)+"\" jobDate=\""+qd.JobDate+"\" dueDate=\""+qd.DueDate+"\" path=\""+XmlFormat.FormatForOutput(qd.Path)+"\" netTotal=\""+qd.NetTotal+"\" status=\""+qd.Status+"\" export=\""+qd.Export+"\" memo=\""+qd.Memo+"\" />");			
+				// Only the dates, number, net total and export flag are written without XmlFormat.
+				sw.WriteLine("<quote date=\""+qd.Date+"\" number=\""+qd.Number+"\" customer=\""+XmlFormat.FormatForOutput(qd.Customer)+"\" jobDate=\""+qd.JobDate+"\" dueDate=\""+qd.DueDate+"\" path=\""+XmlFormat.FormatForOutput(qd.Path)+"\" netTotal=\""+qd.NetTotal+"\" status=\""+XmlFormat.FormatForOutput(qd.Status)+"\" export=\""+qd.Export+"\" memo=\""+XmlFormat.FormatForOutput(qd.Memo)+"\" />");			
 			}
 
 			sw.WriteLine("</details>");
