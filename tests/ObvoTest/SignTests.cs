@@ -84,12 +84,13 @@ namespace ObvoTest
 		public void SignOrderIsWrittenAndReadBack()
 		{
 			InvoiceModel model = Order(Customers());
+			model.Notes = "Lot B & C";
 			typeof(InvoiceModelParser).Assembly.GetType("ElvaTia.IO.InvoiceModelWriter").GetMethod("Write").Invoke(null, new object[] {model});
 
 			InvoiceModel read = InvoiceModelParser.Parse(Dir + model.FileName);
 			Assert.Equal("1001", read.OrderNumber);
 			Assert.Equal(InvoiceModel.QUOTE, read.OrderType);
-			Assert.Equal("Rush", read.Notes);
+			Assert.Equal("Lot B & C", read.Notes);
 			Assert.Equal("art.png", read.ArtImagePath);
 			Assert.Equal(15, read.Dday);
 			Assert.True(read.IsDiscountPercent);

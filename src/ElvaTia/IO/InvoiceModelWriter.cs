@@ -27,14 +27,14 @@ namespace ElvaTia.IO
 			sw.WriteLine("<invoice>");
 
 			// Each value is written with its ToString form through string concatenation.
-			sw.WriteLine("<details orderNumber=\"" + model.OrderNumber + 
-				"\" fileName=\"" + model.FileName + 
+			sw.WriteLine("<details orderNumber=\"" + XMLFormat.FormatForOutput(model.OrderNumber) + 
+				"\" fileName=\"" + XMLFormat.FormatForOutput(model.FileName) + 
 				"\" orderType=\"" + model.OrderType + 
-				"\" notes=\"" + model.Notes + "\" A=\"" + model.A + "\" C=\"" + model.C + 
+				"\" notes=\"" + XMLFormat.FormatForOutput(model.Notes) + "\" A=\"" + model.A + "\" C=\"" + model.C + 
 				"\" G=\"" + model.G + "\" P=\"" + model.P +
 				"\" complexityValue=\"" + model.ComplexityValue + "\" complexity=\"" + model.Complexity + "\" />");
         
-			sw.WriteLine("<art artImagePath=\"" + model.ArtImagePath + "\" artNotes=\"" + model.ArtNotes + "\" />");
+			sw.WriteLine("<art artImagePath=\"" + XMLFormat.FormatForOutput(model.ArtImagePath) + "\" artNotes=\"" + XMLFormat.FormatForOutput(model.ArtNotes) + "\" />");
 
 			// Three dates, each stored as separate day, month and year attributes.
 			sw.WriteLine("<dates Jday=\"" + model.Jday + 
