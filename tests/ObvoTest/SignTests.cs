@@ -85,6 +85,7 @@ namespace ObvoTest
 		{
 			InvoiceModel model = Order(Customers());
 			model.Notes = "Lot B & C";
+			((InvoiceBean)model.Rows[0]).Misc = "Stakes";
 			typeof(InvoiceModelParser).Assembly.GetType("ElvaTia.IO.InvoiceModelWriter").GetMethod("Write").Invoke(null, new object[] {model});
 
 			InvoiceModel read = InvoiceModelParser.Parse(Dir + model.FileName);
@@ -101,6 +102,7 @@ namespace ObvoTest
 			Assert.Equal("13oz Vinyl", row.Type);
 			Assert.Equal(36, row.Height);
 			Assert.Equal("864", row.TotalInches);
+			Assert.Equal("Stakes", row.Misc);
 			Assert.Equal(51.84, row.Total);
 			Assert.True(row.AddDiscount);
 			Assert.Equal("Store hours & logo", ((InvoiceBean)read.Rows[1]).Description);

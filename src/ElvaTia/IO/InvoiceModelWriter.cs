@@ -61,6 +61,7 @@ namespace ElvaTia.IO
 				"\" height=\"" + b.Height +
 				"\" width=\"" + b.Width + 
 				"\" totalInches=\"" + XMLFormat.FormatForOutput(b.TotalInches) +
+				"\" misc=\"" + XMLFormat.FormatForOutput(b.Misc) +
 				"\" markup=\"" + XMLFormat.FormatForOutput(b.Markup) +
 				"\" discount=\"" + XMLFormat.FormatForOutput(b.Discount) +
 				"\" additional=\"" + b.Additional + 
