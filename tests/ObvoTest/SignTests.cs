@@ -84,12 +84,14 @@ namespace ObvoTest
 		public void SignOrderIsWrittenAndReadBack()
 		{
 			InvoiceModel model = Order(Customers());
+			model.Notes = "Lot B & C";
+			((InvoiceBean)model.Rows[0]).Misc = "Stakes";
 			typeof(InvoiceModelParser).Assembly.GetType("ElvaTia.IO.InvoiceModelWriter").GetMethod("Write").Invoke(null, new object[] {model});
 
 			InvoiceModel read = InvoiceModelParser.Parse(Dir + model.FileName);
 			Assert.Equal("1001", read.OrderNumber);
 			Assert.Equal(InvoiceModel.QUOTE, read.OrderType);
-			Assert.Equal("Rush", read.Notes);
+			Assert.Equal("Lot B & C", read.Notes);
 			Assert.Equal("art.png", read.ArtImagePath);
 			Assert.Equal(15, read.Dday);
 			Assert.True(read.IsDiscountPercent);
@@ -100,6 +102,7 @@ namespace ObvoTest
 			Assert.Equal("13oz Vinyl", row.Type);
 			Assert.Equal(36, row.Height);
 			Assert.Equal("864", row.TotalInches);
+			Assert.Equal("Stakes", row.Misc);
 			Assert.Equal(51.84, row.Total);
 			Assert.True(row.AddDiscount);
 			Assert.Equal("Store hours & logo", ((InvoiceBean)read.Rows[1]).Description);
