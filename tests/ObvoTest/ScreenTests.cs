@@ -59,6 +59,12 @@ namespace ObvoTest
 			totals["netTotal"] = 79.5;
 			view.ResetTotals(totals);
 			Assert.Equal("100.00 10.00 4.50 20.00 5.00 79.50", Totals(view));
+
+			Grid(view, "dataGrid1")[0, 6] = "8";
+			InvoiceRow row = ((InvoiceModel)Field(view, "model")).GetInvoiceRow(0);
+			Assert.Equal("14", row.TotalQty);
+			Assert.Equal(42.0, row.ExtendedPrice);
+			Assert.Equal("154.00 0.00 7.70 0.00 0.00 161.70", Totals(view));
 		}
 
 		[Fact]

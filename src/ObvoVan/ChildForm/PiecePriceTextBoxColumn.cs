@@ -36,7 +36,8 @@ namespace ObvoVan.ChildForm
 
         protected override void Edit(CurrencyManager source, int row, Rectangle bounds, bool readOnly, string instantText, bool cellIsVisible)
         {
-            invoiceRow = model.GetInvoiceRow(row);
+            // A local row: base.Edit can repaint the grid, and Paint sets the invoiceRow field.
+            InvoiceRow invoiceRow = model.GetInvoiceRow(row);
             // A hand-edited price is recorded by line type; an Inventory line also gets a custom
             // markup reset to "0". Any other type sets no flag and opens no editor.
             if (invoiceRow.Type.Equals("Inventory"))
