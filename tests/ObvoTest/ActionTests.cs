@@ -76,6 +76,7 @@ namespace ObvoTest
 			InvoiceModel slip = InvoiceModelParser.Parse(file);
 			Assert.Equal("6 6 2", slip.GetInvoiceRow(0).S + " " + slip.GetInvoiceRow(0).M + " " + slip.GetInvoiceRow(1).ChooserModel.Chooser.Rows.Count);
 
+			new PkgPdfWriter().Write(model);
 			string[] text = Pdf(new PkgPdfWriter().Write(model));
 			Assert.Contains("6 G200 Heavy tee S Black", text);
 			Assert.DoesNotContain("Screen print", String.Join("\n", text));
@@ -85,6 +86,7 @@ namespace ObvoTest
 		public void PurchaseOrdersAndPoExportListTheOrdersGarments()
 		{
 			InvoiceModel model = Order();
+			new POPdfWriter().Write(model, "Acme");
 			string[] po = Pdf(new POPdfWriter().Write(model, "Acme"));
 			Assert.Contains("Obvo Prints PO # 0000101", po);
 			Assert.Contains("12 G200 Heavy tee 6-S 6-M Black", po);
@@ -92,6 +94,7 @@ namespace ObvoTest
 			PoControlCache.Update(model);
 			PoControlCache.Cache();
 			Assert.Equal(24, PoControlCache.GetTotalPrice("0000101"));
+			new AutoPoPdfWriter().Write(PoControlCache.GetPo("0000101"), "0000101");
 			string[] auto = Pdf(new AutoPoPdfWriter().Write(PoControlCache.GetPo("0000101"), "0000101"));
 			Assert.Contains("6 G200 Heavy tee S Black", auto);
 

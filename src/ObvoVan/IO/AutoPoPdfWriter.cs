@@ -134,6 +134,7 @@ namespace ObvoVan.IO {
 			// Close runs even after a caught error, so the returned file name may point to an
 			// incomplete PDF.
 			document.Close();
+			fs.Close();
 			return fileName;
 		}
 

@@ -41,13 +41,14 @@ namespace ObvoVan.IO
 			Font font9 = new Font(Font.HELVETICA, 9, Font.BOLDITALIC);			
 
 			Document document = null;												
+			FileStream fs = null;
 
 			try 
 			{
 				document = new Document(PageSize.A4.Rotate());
-				// FileMode.Create truncates any previous file; the stream is left for the writer
-				// and document.Close to release.
-				PdfWriter.GetInstance(document, new FileStream(fileName, FileMode.Create));
+				// FileMode.Create truncates any previous file; the stream is closed after the document.
+				fs = new FileStream(fileName, FileMode.Create);
+				PdfWriter.GetInstance(document, fs);
 				document.Open();
 
 				Table datatable = new Table(3);
@@ -332,6 +333,7 @@ namespace ObvoVan.IO
 			// Close finishes the PDF; if the constructor never ran, document is still null and
 			// this throws.
 			document.Close();
+			if (fs != null) fs.Close();
 
 			return fileName;
 

@@ -238,8 +238,9 @@ namespace ObvoVan.IO
 				System.Console.Error.WriteLine(ioe.Message);
 			}
 			// Close is reached even after a DocumentException or IOException, so whatever was
-			// added so far is finished and flushed.
+			// added so far is finished and flushed; the stream is closed after it.
 			document.Close();
+			fs.Close();
 		return working;	
 	}
 
