@@ -215,12 +215,13 @@ namespace ObvoTest
 		}
 
 		[Fact]
-		public void WorkOrderOfACompanyWithoutALogoListsTheGarments()
+		public void WorkOrderAndPurchaseOrderOfACompanyWithoutALogoListTheGarments()
 		{
 			InvoiceModel model = Order();
 			CompanyCache.GetCompany().ImagePath = "";
 
 			Assert.Contains("6 G200 Heavy tee S Black", Pdf(new WorkOrderPdfWriter().Write(model)));
+			Assert.Contains("12 G200 Heavy tee 6-S 6-M Black", Pdf(new POPdfWriter().Write(model, "Acme")));
 		}
 
 		/// <summary>

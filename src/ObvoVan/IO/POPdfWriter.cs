@@ -57,12 +57,19 @@ namespace ObvoVan.IO
 				datatable.Cellpadding = 0;
 				datatable.Cellspacing = 1;
 			
-				// The logo path is relative to the executable folder; a missing image throws an
-				// IOException, which is caught below and leaves a partial PDF.
-				Image image = Image.GetInstance(DirInfo.GetExePath() + company.ImagePath);
-				Cell cellImage = new Cell(image);
-				cellImage.BorderWidth =0;
-				datatable.AddCell(cellImage);
+				// The logo path is relative to the executable folder; a logo that fails to load is
+				// only logged and the header gets no logo cell.
+				try
+				{
+					Image image = Image.GetInstance(DirInfo.GetExePath() + company.ImagePath);
+					Cell cellImage = new Cell(image);
+					cellImage.BorderWidth =0;
+					datatable.AddCell(cellImage);
+				}
+				catch (Exception e)
+				{
+					Console.WriteLine(e.ToString());
+				}
 
 				// The table settings that follow set datatable again, so this inner table keeps
 				// its default border and padding.
