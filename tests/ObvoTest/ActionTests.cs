@@ -2,7 +2,9 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.IO;
+using System.Windows.Forms;
 using System.Xml;
+using ObvoVan.ChildForm;
 using ObvoVan.Dto;
 using ObvoVan.IO;
 using ObvoVan.Model;
@@ -55,6 +57,10 @@ namespace ObvoTest
 			Assert.Contains("12 --- Left chest --- 5000 4.00 48.00", second);
 			Assert.Contains("NetTotal: 138.60", second);
 			Assert.Contains("<a href=\"inv0000101.pdf\" >", File.ReadAllText(PdfHtmlWriter.Write(model)));
+
+			CompanyCache.GetCompany().PrintLayout = "avg";
+			SignTests.Answer(DialogResult.OK, delegate { ScreenTests.Call(new InvoiceView(new Form(), model, 0), "InvoicePdf", null, null); });
+			Assert.Contains("12 G200 Heavy tee 6-S 6-M Black 11.00 132.00", Pdf(exe + @"records\pdf\inv0000101.pdf"));
 		}
 
 		[Fact]

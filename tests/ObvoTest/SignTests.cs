@@ -336,7 +336,7 @@ namespace ObvoTest
 		/// <summary>
 		/// Runs act, answers the message box it shows and returns that box's text.
 		/// </summary>
-		private static string Answer(DialogResult answer, MethodInvoker act)
+		internal static string Answer(DialogResult answer, MethodInvoker act)
 		{
 			string asked = null;
 			Timer timer = new Timer();
