@@ -132,16 +132,22 @@ namespace ObvoTest
 		public void EmailPageShowsTheCustomerItemsAndTotalsOfTheSavedInvoice()
 		{
 			InvoiceModel model = Order();
+			model.Discount = 5;
+			model.DiscountSelection = 0;
 			InvoiceModelWriter.Write(model, exe + model.FileName, true);
 			File.Delete(exe + @"resources\tmp\invoice\invoice.html");
+			Data.Write(@"resources\catalog\images\G200.jpg", "");
 			EmailParser.Parse(exe + model.FileName, 0);
+			EmailParser.WriteImagePage(model.GetInvoiceRows(), 0);
 			EmailParser.WriteImagePage(model.GetInvoiceRows(), 0);
 
 			string page = File.ReadAllText(exe + @"resources\tmp\invoice\invoice.html");
 			Assert.Contains("<p>Acme Tees<br />9 Elm St", page);
 			Assert.Contains("<td>12</td><td>SP1</td><td>Screen print</td><td>2 Color</td><td align=\"right\">4.00</td><td align=\"right\">48.00</td>", page);
 			Assert.Contains("<b>138.60</b>", page);
+			Assert.Contains("<td>Discount</td><td align=\"right\">5%</td>", page);
 			Assert.Contains("Heavy tee", File.ReadAllText(exe + @"resources\tmp\invoice\garments.html"));
+			Assert.Contains("<img src=\"images/G200.jpg\" />", File.ReadAllText(exe + @"resources\tmp\invoice\garments.html"));
 		}
 
 		[Fact]

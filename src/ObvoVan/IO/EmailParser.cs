@@ -108,9 +108,8 @@ namespace ObvoVan.IO
 				{
 					sr.WriteLine(TR);
 
-					// The picture is shown only when CopyImage returns true. It returns false when
-					// the picture is already in the tmp folder, so a second run leaves the cell
-					// blank.
+					// The picture is shown when CopyImage returns true: it is in the tmp folder,
+					// copied now or on an earlier run.
 					if (CopyImage(row.Style, type))
 					{
 						sr.WriteLine(TD);
@@ -175,7 +174,7 @@ namespace ObvoVan.IO
 				}
 			}
 
-			return successful;
+			return successful || System.IO.File.Exists(toFolder + to);
 		}
 	}
 }

@@ -27,7 +27,7 @@
 </table>
 <table cellpadding="5">
 <tr><td>Sub Total</td><td align="right"><xsl:value-of select="format-number(details/@subTotal, '0.00')"/></td></tr>
-<tr><td>Discount</td><td align="right"><xsl:value-of select="format-number(details/@discount, '0.00')"/></td></tr>
+<tr><td>Discount</td><td align="right"><xsl:choose><xsl:when test="details/@discountSelection = '0'"><xsl:value-of select="floor(details/@discount)"/>%</xsl:when><xsl:otherwise><xsl:value-of select="format-number(details/@discount, '0.00')"/></xsl:otherwise></xsl:choose></td></tr>
 <tr><td>Tax</td><td align="right"><xsl:value-of select="format-number(details/@tax, '0.00')"/></td></tr>
 <tr><td>Deposit</td><td align="right"><xsl:value-of select="format-number(details/@deposit, '0.00')"/></td></tr>
 <tr><td>Shipping</td><td align="right"><xsl:value-of select="format-number(details/@shipping, '0.00')"/></td></tr>
