@@ -159,6 +159,7 @@ namespace ObvoTest
 			XmlDocument invoice = (XmlDocument)invoiceAdd.GetType().GetMethod("BuildInvoice").Invoke(invoiceAdd, new object[] {model});
 			Assert.Equal(3, invoice.GetElementsByTagName("InvoiceLineAdd").Count);
 			Assert.Equal("0000101", invoice.GetElementsByTagName("RefNumber")[0].InnerText);
+			Assert.Contains("<Name>Hoodie &amp; Pocket</Name><SalesDesc>Hoodie &amp; Pocket</SalesDesc>", QbInventoryAdd.BuildInventoryItem("Hoodie & Pocket", "Hoodie & Pocket").OuterXml);
 
 			QbSession session = new QbSession();
 			Assert.True(session.Connect());

@@ -51,8 +51,8 @@ namespace ObvoVan.IO{
 			trans.AppendChild(inv);
 			// Child order inside ItemInventoryAdd is fixed by the qbXML schema; reordering these
 			// appends makes the request invalid.
-			inv.AppendChild(doc.CreateElement("Name")).InnerText = itemName;
-			inv.AppendChild(doc.CreateElement("SalesDesc")).InnerText = salesDesc;
+			inv.AppendChild(doc.CreateElement("Name")).InnerXml = itemName;
+			inv.AppendChild(doc.CreateElement("SalesDesc")).InnerXml = salesDesc;
 			inv.AppendChild(doc.CreateElement("SalesPrice")).InnerText = salesPrice;
 			XmlElement income = doc.CreateElement("IncomeAccountRef");
 			income.AppendChild(doc.CreateElement("FullName")).InnerText = incomeAccountRef;
