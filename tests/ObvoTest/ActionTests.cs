@@ -2,7 +2,9 @@ using System;
 using System.Collections;
 using System.Diagnostics;
 using System.IO;
+using System.Windows.Forms;
 using System.Xml;
+using ObvoVan.ChildForm;
 using ObvoVan.Dto;
 using ObvoVan.IO;
 using ObvoVan.Model;
@@ -55,6 +57,10 @@ namespace ObvoTest
 			Assert.Contains("12 --- Left chest --- 5000 4.00 48.00", second);
 			Assert.Contains("NetTotal: 138.60", second);
 			Assert.Contains("<a href=\"inv0000101.pdf\" >", File.ReadAllText(PdfHtmlWriter.Write(model)));
+
+			CompanyCache.GetCompany().PrintLayout = "avg";
+			SignTests.Answer(DialogResult.OK, delegate { ScreenTests.Call(new InvoiceView(new Form(), model, 0), "InvoicePdf", null, null); });
+			Assert.Contains("12 G200 Heavy tee 6-S 6-M Black 11.00 132.00", Pdf(exe + @"records\pdf\inv0000101.pdf"));
 		}
 
 		[Fact]
@@ -76,6 +82,7 @@ namespace ObvoTest
 			InvoiceModel slip = InvoiceModelParser.Parse(file);
 			Assert.Equal("6 6 2", slip.GetInvoiceRow(0).S + " " + slip.GetInvoiceRow(0).M + " " + slip.GetInvoiceRow(1).ChooserModel.Chooser.Rows.Count);
 
+			new PkgPdfWriter().Write(model);
 			string[] text = Pdf(new PkgPdfWriter().Write(model));
 			Assert.Contains("6 G200 Heavy tee S Black", text);
 			Assert.DoesNotContain("Screen print", String.Join("\n", text));
@@ -85,6 +92,7 @@ namespace ObvoTest
 		public void PurchaseOrdersAndPoExportListTheOrdersGarments()
 		{
 			InvoiceModel model = Order();
+			new POPdfWriter().Write(model, "Acme");
 			string[] po = Pdf(new POPdfWriter().Write(model, "Acme"));
 			Assert.Contains("Obvo Prints PO # 0000101", po);
 			Assert.Contains("12 G200 Heavy tee 6-S 6-M Black", po);
@@ -92,6 +100,7 @@ namespace ObvoTest
 			PoControlCache.Update(model);
 			PoControlCache.Cache();
 			Assert.Equal(24, PoControlCache.GetTotalPrice("0000101"));
+			new AutoPoPdfWriter().Write(PoControlCache.GetPo("0000101"), "0000101");
 			string[] auto = Pdf(new AutoPoPdfWriter().Write(PoControlCache.GetPo("0000101"), "0000101"));
 			Assert.Contains("6 G200 Heavy tee S Black", auto);
 
@@ -123,16 +132,22 @@ namespace ObvoTest
 		public void EmailPageShowsTheCustomerItemsAndTotalsOfTheSavedInvoice()
 		{
 			InvoiceModel model = Order();
+			model.Discount = 5;
+			model.DiscountSelection = 0;
 			InvoiceModelWriter.Write(model, exe + model.FileName, true);
 			File.Delete(exe + @"resources\tmp\invoice\invoice.html");
+			Data.Write(@"resources\catalog\images\G200.jpg", "");
 			EmailParser.Parse(exe + model.FileName, 0);
+			EmailParser.WriteImagePage(model.GetInvoiceRows(), 0);
 			EmailParser.WriteImagePage(model.GetInvoiceRows(), 0);
 
 			string page = File.ReadAllText(exe + @"resources\tmp\invoice\invoice.html");
 			Assert.Contains("<p>Acme Tees<br />9 Elm St", page);
 			Assert.Contains("<td>12</td><td>SP1</td><td>Screen print</td><td>2 Color</td><td align=\"right\">4.00</td><td align=\"right\">48.00</td>", page);
 			Assert.Contains("<b>138.60</b>", page);
+			Assert.Contains("<td>Discount</td><td align=\"right\">5%</td>", page);
 			Assert.Contains("Heavy tee", File.ReadAllText(exe + @"resources\tmp\invoice\garments.html"));
+			Assert.Contains("<img src=\"images/G200.jpg\" />", File.ReadAllText(exe + @"resources\tmp\invoice\garments.html"));
 		}
 
 		[Fact]
@@ -144,6 +159,7 @@ namespace ObvoTest
 			XmlDocument invoice = (XmlDocument)invoiceAdd.GetType().GetMethod("BuildInvoice").Invoke(invoiceAdd, new object[] {model});
 			Assert.Equal(3, invoice.GetElementsByTagName("InvoiceLineAdd").Count);
 			Assert.Equal("0000101", invoice.GetElementsByTagName("RefNumber")[0].InnerText);
+			Assert.Contains("<Name>Hoodie &amp; Pocket</Name><SalesDesc>Hoodie &amp; Pocket</SalesDesc>", QbInventoryAdd.BuildInventoryItem("Hoodie & Pocket", "Hoodie & Pocket").OuterXml);
 
 			QbSession session = new QbSession();
 			Assert.True(session.Connect());
@@ -212,12 +228,13 @@ namespace ObvoTest
 		}
 
 		[Fact]
-		public void WorkOrderOfACompanyWithoutALogoListsTheGarments()
+		public void WorkOrderAndPurchaseOrderOfACompanyWithoutALogoListTheGarments()
 		{
 			InvoiceModel model = Order();
 			CompanyCache.GetCompany().ImagePath = "";
 
 			Assert.Contains("6 G200 Heavy tee S Black", Pdf(new WorkOrderPdfWriter().Write(model)));
+			Assert.Contains("12 G200 Heavy tee 6-S 6-M Black", Pdf(new POPdfWriter().Write(model, "Acme")));
 		}
 
 		/// <summary>

@@ -41,13 +41,14 @@ namespace ObvoVan.IO
 			Font font9 = new Font(Font.HELVETICA, 9, Font.BOLDITALIC);			
 
 			Document document = null;												
+			FileStream fs = null;
 
 			try 
 			{
 				document = new Document(PageSize.A4.Rotate());
-				// FileMode.Create truncates any previous file; the stream is left for the writer
-				// and document.Close to release.
-				PdfWriter.GetInstance(document, new FileStream(fileName, FileMode.Create));
+				// FileMode.Create truncates any previous file; the stream is closed after the document.
+				fs = new FileStream(fileName, FileMode.Create);
+				PdfWriter.GetInstance(document, fs);
 				document.Open();
 
 				Table datatable = new Table(3);
@@ -56,12 +57,19 @@ namespace ObvoVan.IO
 				datatable.Cellpadding = 0;
 				datatable.Cellspacing = 1;
 			
-				// The logo path is relative to the executable folder; a missing image throws an
-				// IOException, which is caught below and leaves a partial PDF.
-				Image image = Image.GetInstance(DirInfo.GetExePath() + company.ImagePath);
-				Cell cellImage = new Cell(image);
-				cellImage.BorderWidth =0;
-				datatable.AddCell(cellImage);
+				// The logo path is relative to the executable folder; a logo that fails to load is
+				// only logged and the header gets no logo cell.
+				try
+				{
+					Image image = Image.GetInstance(DirInfo.GetExePath() + company.ImagePath);
+					Cell cellImage = new Cell(image);
+					cellImage.BorderWidth =0;
+					datatable.AddCell(cellImage);
+				}
+				catch (Exception e)
+				{
+					Console.WriteLine(e.ToString());
+				}
 
 				// The table settings that follow set datatable again, so this inner table keeps
 				// its default border and padding.
@@ -332,6 +340,7 @@ namespace ObvoVan.IO
 			// Close finishes the PDF; if the constructor never ran, document is still null and
 			// this throws.
 			document.Close();
+			if (fs != null) fs.Close();
 
 			return fileName;
 
