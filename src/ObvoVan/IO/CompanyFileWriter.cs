@@ -6,8 +6,8 @@ namespace ObvoVan.IO{
 	public class CompanyFileWriter{
 		/// <summary>
 		/// Rewrites company.xml in full on each save, so every setting must be set on cdto. All
-		/// text is escaped, but numbers and flags
-		/// are written as their ToString values. The attribute names, including
+		/// text is escaped; numbers and flags are written as their ToString values. The attribute
+		/// names, including
 		/// "defaultEmbMatrx" and "cOGSAccountRef", must match whatever reads the file back.
 		/// </summary>
 		public static bool Write(CompanyDto cdto){
