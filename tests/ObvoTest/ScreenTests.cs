@@ -176,14 +176,7 @@ namespace ObvoTest
 		{
 			InvoiceView view = OpenInvoice();
 			Call(view, "WorkflowState", ((MenuItem)Field(view, "menuState")).MenuItems[2], null);
-			StateView state = null;
-			foreach(Form form in Application.OpenForms)
-			{
-				if(form is StateView)
-				{
-					state = (StateView)form;
-				}
-			}
+			StateView state = (StateView)SignTests.Open("StateView");
 			Grid(state, "dataGrid1").CurrentCell = new DataGridCell(3, 0);
 			Call(state, "button1_Click", null, null);
 
@@ -248,15 +241,7 @@ namespace ObvoTest
 		private static CustomerPrintView OpenArt(InvoiceView view)
 		{
 			Call(view, "CustomerArt", null, null);
-			CustomerPrintView art = null;
-			foreach(Form form in Application.OpenForms)
-			{
-				if(form is CustomerPrintView)
-				{
-					art = (CustomerPrintView)form;
-				}
-			}
-			return art;
+			return (CustomerPrintView)SignTests.Open("CustomerPrintView");
 		}
 
 		private static string Totals(InvoiceView view)

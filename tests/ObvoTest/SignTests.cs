@@ -313,16 +313,20 @@ namespace ObvoTest
 			return form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
-		private static Form Open(string type)
+		/// <summary>
+		/// The last opened form of the type named.
+		/// </summary>
+		internal static Form Open(string type)
 		{
+			Form open = null;
 			foreach(Form f in Application.OpenForms)
 			{
 				if(f.GetType().Name == type)
 				{
-					return f;
+					open = f;
 				}
 			}
-			return null;
+			return open;
 		}
 
 		/// <summary>
