@@ -60,6 +60,7 @@ namespace ObvoTest
 			view.ResetTotals(totals);
 			Assert.Equal("100.00 10.00 4.50 20.00 5.00 79.50", Totals(view));
 
+			Record.Exception(() => Grid(view, "dataGrid1")[0, 6] = "x");
 			Grid(view, "dataGrid1")[0, 6] = "8";
 			InvoiceRow row = ((InvoiceModel)Field(view, "model")).GetInvoiceRow(0);
 			Assert.Equal("14", row.TotalQty);
