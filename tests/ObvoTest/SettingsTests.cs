@@ -157,6 +157,16 @@ namespace ObvoTest
 		}
 
 		[Fact]
+		public void QBConfigParserReadsWhatQBConfigWriterWrites()
+		{
+			QBConfigDto qb = new QBConfigDto();
+			qb.SalesAcctName = "Sales & Services";
+			qb.SalesTaxAcctName = "Tax <State>";
+			QBConfigWriter.Write(qb);
+			Data.AssertSameValues(qb, QBConfigParser.Parse());
+		}
+
+		[Fact]
 		public void PrintDetailsCacheReadsEveryPrintList()
 		{
 			PrintSizeWriter.Write(new ArrayList(new PrintSizeDto[] {new PrintSizeDto("Full"), new PrintSizeDto(" "), new PrintSizeDto("Chest & back")}));

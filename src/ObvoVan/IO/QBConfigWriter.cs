@@ -32,12 +32,12 @@ namespace ObvoVan.IO {
 			// These attribute names are the stored format; whatever reads qbconfig.xml must use
 			// the same spellings.
 			w.WriteLine(
-				"<config slsAcctNme=\""+dto.SalesAcctName+
-				"\" slsAcctNum=\""+dto.SalesAcctNumber+ 
-				"\" acctRecAcctNme=\""+dto.AcctRecAcctName+
-				"\" acctRecAcctNum=\""+dto.AcctRecAccNumber+
-				"\" slsTxAcctNme=\""+dto.SalesTaxAcctName+
-				"\" slsTxAcctNum=\""+dto.SalesTaxAcctNumber+
+				"<config slsAcctNme=\""+XmlFormat.FormatForOutput(dto.SalesAcctName)+
+				"\" slsAcctNum=\""+XmlFormat.FormatForOutput(dto.SalesAcctNumber)+ 
+				"\" acctRecAcctNme=\""+XmlFormat.FormatForOutput(dto.AcctRecAcctName)+
+				"\" acctRecAcctNum=\""+XmlFormat.FormatForOutput(dto.AcctRecAccNumber)+
+				"\" slsTxAcctNme=\""+XmlFormat.FormatForOutput(dto.SalesTaxAcctName)+
+				"\" slsTxAcctNum=\""+XmlFormat.FormatForOutput(dto.SalesTaxAcctNumber)+
 				"\" />"
 			);  
 			w.WriteLine("</qbconfig>");
