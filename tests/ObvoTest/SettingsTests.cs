@@ -143,7 +143,7 @@ namespace ObvoTest
 		public void TaxParserReadsWhatTaxWriterWrites()
 		{
 			TaxDto ca = new TaxDto();
-			ca.Code = "CA";
+			ca.Code = "S&U \"CA\"";
 			ca.Val = 7.25;
 			ca.IsDefault = true;
 			TaxDto none = new TaxDto();

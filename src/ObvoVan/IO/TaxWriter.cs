@@ -29,9 +29,7 @@ namespace ObvoVan.IO
 				sw.WriteLine("<tax>");
 				foreach(TaxDto td in taxDtos)
 				{
-					// Values are written unescaped, so codes containing quotes or angle brackets
-					// produce invalid XML.
-					sw.WriteLine("<rate default=\""+td.IsDefault+"\" code=\""+td.Code+"\" val=\""+td.Val+"\" />");
+					sw.WriteLine("<rate default=\""+td.IsDefault+"\" code=\""+ObvoVan.Utils.XmlFormat.FormatForOutput(td.Code)+"\" val=\""+td.Val+"\" />");
 				}
 				sw.WriteLine("</tax>");
 				
