@@ -37,7 +37,7 @@ namespace ObvoVan.IO
 			} 
 			finally
 			{
-				sw.Close();
+				if(sw != null) sw.Close();
 			}			
 			
 		}
