@@ -48,7 +48,7 @@ namespace ObvoVan.IO
 				foreach(CatalogDetailDto cdd in colorSizes)
 				{
 					// Sizes are stored upper-cased, so lookups by size need the same case.
-					sw.WriteLine("<detail color=\""+XmlFormat.FormatForOutput(cdd.Color)+"\" size=\""+XmlFormat.FormatForOutput(cdd.Size).ToUpper()+"\" casePrice=\""+cdd.CasePrice+"\" dozenPrice=\""+cdd.DozenPrice+"\" piecePrice=\""+cdd.PiecePrice+"\" />");	
+					sw.WriteLine("<detail color=\""+XmlFormat.FormatForOutput(cdd.Color)+"\" size=\""+XmlFormat.FormatForOutput((cdd.Size ?? "").ToUpper())+"\" casePrice=\""+cdd.CasePrice+"\" dozenPrice=\""+cdd.DozenPrice+"\" piecePrice=\""+cdd.PiecePrice+"\" />");	
 				}
 				sw.WriteLine("</style>");
 			}
