@@ -19,18 +19,24 @@ namespace ObvoVan.IO
 		{
 			FileInfo file = new FileInfo(DirInfo.GetExePath() +"resources\\details\\print\\inkType.xml");
 			StreamWriter writer = file.CreateText();
-			writer.WriteLine("<ink-type>");
-			
-			foreach(ObvoVan.Dto.InkTypeDto dto in dtos)
+			try
 			{
-				// Blank entries are skipped; a null InkType throws here.
-				if(!dto.InkType.Trim().Equals(""))
+				writer.WriteLine("<ink-type>");
+			
+				foreach(ObvoVan.Dto.InkTypeDto dto in dtos)
 				{
-					writer.WriteLine("<it id=\"" + ObvoVan.Utils.XmlFormat.FormatForOutput(dto.InkType) + "\" />");
+					// Blank entries are skipped; a null InkType throws here.
+					if(!dto.InkType.Trim().Equals(""))
+					{
+						writer.WriteLine("<it id=\"" + ObvoVan.Utils.XmlFormat.FormatForOutput(dto.InkType) + "\" />");
+					}
 				}
+				writer.WriteLine("</ink-type>");
 			}
-			writer.WriteLine("</ink-type>");
-			writer.Close();
+			finally
+			{
+				writer.Close();
+			}
 			return true;
 		}
 	}

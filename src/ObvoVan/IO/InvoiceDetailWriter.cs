@@ -20,38 +20,44 @@ namespace ObvoVan.IO
             FileInfo fileInfo = new FileInfo(DirInfo.GetExePath() + "resources\\db\\invoice.xml");
 
             StreamWriter sw = fileInfo.CreateText();
-            IList invoices = new ArrayList(invoiceDetails.Values);
-            sw.WriteLine("<details>");
-            foreach (InvoiceDetailDto dto in invoices)
+            try
             {
-                // Only free-text fields pass through FormatForOutput; numbers, dates and flags are
-                // written with their default ToString.
-                sw.WriteLine("<invoice date=\"" + dto.Date + "\" number=\"" + dto.Number +
-                    "\" customer=\"" + XmlFormat.FormatForOutput(dto.Customer) +
-                    "\" jobDate=\"" + dto.JobDate + "\" dueDate=\"" + dto.DueDate +
-                    "\" path=\"" + XmlFormat.FormatForOutput(dto.Path) + "\" remotePath=\"" + XmlFormat.FormatForOutput(dto.RemotePath) +
-                    "\" netTotal=\"" + dto.NetTotal + "\" status=\"" + dto.Status +
-                    "\" export=\"" + dto.Export + "\" paid=\"" + dto.Paid +
-                    "\" paidAmount=\"" + dto.PaidAmount + "\" tax=\"" + dto.Tax +
-                    "\" memo=\"" + XmlFormat.FormatForOutput(dto.Memo) + "\" grandTotal=\"" + dto.GrandTotal +
-                    "\" artWork=\"" + dto.ArtWork + "\" design=\"" + dto.Design +
-                    "\" goods=\"" + dto.Goods + "\" production=\"" + dto.Production +
-                    "\" >");
-                IList payments = dto.Payments;
-                // An invoice with null Payments is written with no payment children.
-                if (payments != null)
+                IList invoices = new ArrayList(invoiceDetails.Values);
+                sw.WriteLine("<details>");
+                foreach (InvoiceDetailDto dto in invoices)
                 {
-                    foreach (PaymentDto pdto in payments)
+                    // Only free-text fields pass through FormatForOutput; numbers, dates and flags are
+                    // written with their default ToString.
+                    sw.WriteLine("<invoice date=\"" + dto.Date + "\" number=\"" + dto.Number +
+                        "\" customer=\"" + XmlFormat.FormatForOutput(dto.Customer) +
+                        "\" jobDate=\"" + dto.JobDate + "\" dueDate=\"" + dto.DueDate +
+                        "\" path=\"" + XmlFormat.FormatForOutput(dto.Path) + "\" remotePath=\"" + XmlFormat.FormatForOutput(dto.RemotePath) +
+                        "\" netTotal=\"" + dto.NetTotal + "\" status=\"" + dto.Status +
+                        "\" export=\"" + dto.Export + "\" paid=\"" + dto.Paid +
+                        "\" paidAmount=\"" + dto.PaidAmount + "\" tax=\"" + dto.Tax +
+                        "\" memo=\"" + XmlFormat.FormatForOutput(dto.Memo) + "\" grandTotal=\"" + dto.GrandTotal +
+                        "\" artWork=\"" + dto.ArtWork + "\" design=\"" + dto.Design +
+                        "\" goods=\"" + dto.Goods + "\" production=\"" + dto.Production +
+                        "\" >");
+                    IList payments = dto.Payments;
+                    // An invoice with null Payments is written with no payment children.
+                    if (payments != null)
                     {
-                        sw.WriteLine("<payment amount=\"" +
-                            pdto.Amount + "\" method=\"" + XmlFormat.FormatForOutput(pdto.Method) +
-                             "\" date=\"" + XmlFormat.FormatForOutput(pdto.Date) + "\" memo=\"" + XmlFormat.FormatForOutput(pdto.Memo) + "\"/>");
+                        foreach (PaymentDto pdto in payments)
+                        {
+                            sw.WriteLine("<payment amount=\"" +
+                                pdto.Amount + "\" method=\"" + XmlFormat.FormatForOutput(pdto.Method) +
+                                 "\" date=\"" + XmlFormat.FormatForOutput(pdto.Date) + "\" memo=\"" + XmlFormat.FormatForOutput(pdto.Memo) + "\"/>");
+                        }
                     }
+                    sw.WriteLine("</invoice>");
                 }
-                sw.WriteLine("</invoice>");
+                sw.WriteLine("</details>");
             }
-            sw.WriteLine("</details>");
-            sw.Close();
+            finally
+            {
+                sw.Close();
+            }
             return true;
         }
         

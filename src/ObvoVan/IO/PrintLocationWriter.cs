@@ -19,18 +19,24 @@ namespace ObvoVan.IO
 		{
 			FileInfo file = new FileInfo(DirInfo.GetExePath() +"resources\\details\\print\\printPosition.xml");
 			StreamWriter writer = file.CreateText();
-			writer.WriteLine("<print-position>");
-			
-			foreach(ObvoVan.Dto.PrintLocationDto dto in dtos)
+			try
 			{
-				// Blank entries are skipped; a null PrintLocation throws here.
-				if(!dto.PrintLocation.Trim().Equals(""))
+				writer.WriteLine("<print-position>");
+			
+				foreach(ObvoVan.Dto.PrintLocationDto dto in dtos)
 				{
-					writer.WriteLine("<pp id=\"" + ObvoVan.Utils.XmlFormat.FormatForOutput(dto.PrintLocation) + "\" />");
+					// Blank entries are skipped; a null PrintLocation throws here.
+					if(!dto.PrintLocation.Trim().Equals(""))
+					{
+						writer.WriteLine("<pp id=\"" + ObvoVan.Utils.XmlFormat.FormatForOutput(dto.PrintLocation) + "\" />");
+					}
 				}
+				writer.WriteLine("</print-position>");
 			}
-			writer.WriteLine("</print-position>");
-			writer.Close();
+			finally
+			{
+				writer.Close();
+			}
 			return true;
 		}
 	}

@@ -12,13 +12,16 @@ namespace ObvoVan.IO{
 			FileInfo file = new FileInfo(DirInfo.GetExePath() + "resources\\matrix\\print\\" + details.Id + ".xml");
 			StreamWriter writer = file.CreateText(); 
 			
-			writer.WriteLine("<matrix>");
-			writer.WriteLine("<details id=\"" + XmlFormat.FormatForOutput(details.Id) + "\" description=\"" + XmlFormat.FormatForOutput(details.Description) + "\" maxcolors=\"" + details.MaxColors + "\" />");
-			foreach(PrintDetailDto printDetail in matrixData){
-				writer.WriteLine("<param color=\"" + printDetail.Color + "\" break-point=\"" + printDetail.BreakPoint + "\" price=\"" + printDetail.Price + "\" />");
+			try{
+				writer.WriteLine("<matrix>");
+				writer.WriteLine("<details id=\"" + XmlFormat.FormatForOutput(details.Id) + "\" description=\"" + XmlFormat.FormatForOutput(details.Description) + "\" maxcolors=\"" + details.MaxColors + "\" />");
+				foreach(PrintDetailDto printDetail in matrixData){
+					writer.WriteLine("<param color=\"" + printDetail.Color + "\" break-point=\"" + printDetail.BreakPoint + "\" price=\"" + printDetail.Price + "\" />");
+				}
+				writer.WriteLine("</matrix>");
+			}finally{
+				writer.Close();
 			}
-			writer.WriteLine("</matrix>");
-			writer.Close();
 
 			return true;
 		}
