@@ -5,7 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 
 /// <summary>
-/// Drops the last 12 characters of the executable path; name is appended directly after them.
+/// Drops the file name from the executable path; name is appended directly after the folder.
 /// </summary>
 public class ImageResources 
 {
@@ -14,7 +14,7 @@ public class ImageResources
 	}
 	public static Image GetImage(string name){
 		String dir = Application.ExecutablePath;
-		dir = dir.Substring(0,(dir.Length-12));
+		dir = dir.Substring(0,(dir.Length-Path.GetFileName(dir).Length));
 		return Image.FromStream(new MemoryStream(File.ReadAllBytes(dir + name)));
 	}
 }}

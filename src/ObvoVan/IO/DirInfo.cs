@@ -67,7 +67,7 @@ namespace ObvoVan.IO
 			string appPath  = null;
 			appPath  = Application.ExecutablePath;
 			// Remove file name
-			appPath = appPath.Substring(0,appPath.Length - 12); 
+			appPath = appPath.Substring(0,appPath.Length - Path.GetFileName(appPath).Length); 
 			return appPath;
 		}
 		 

@@ -50,9 +50,9 @@ namespace ObvoVan.IO
 		public static string GetPath()
 		{
 			string path = Application.ExecutablePath;
-			// Drops the last 12 characters of the executable path, assuming the file name is
-			// exactly that long, to leave the folder with its trailing separator.
-			path = path.Substring( 0, path.Length - 12 );
+			// Drops the executable's file name from its path, to leave the folder with its
+			// trailing separator.
+			path = path.Substring( 0, path.Length - System.IO.Path.GetFileName( path ).Length );
 			return path;
 		}
 	}
