@@ -225,6 +225,8 @@ namespace ObvoTest
 			Assert.Contains("woi0000101.pdf", Assert.Throws<UnauthorizedAccessException>(delegate { new WorkOrderPdfWriter().Write(model); }).Message);
 			Assert.Contains("pkgi0000101.pdf", Assert.Throws<UnauthorizedAccessException>(delegate { new PkgPdfWriter().Write(model); }).Message);
 			Assert.Contains("autoPo0000101.pdf", Assert.Throws<UnauthorizedAccessException>(delegate { new AutoPoPdfWriter().Write(new ArrayList(), "0000101"); }).Message);
+			Directory.Delete(exe + @"records\pdf", true);
+			Assert.Contains("po0000101.pdf", Assert.Throws<DirectoryNotFoundException>(delegate { new POPdfWriter().Write(model, "Acme"); }).Message);
 		}
 
 		[Fact]

@@ -138,6 +138,8 @@ namespace ObvoTest
 			Assert.Contains("Acme Signs", text);
 			Assert.Contains("Banners 13oz Vinyl 24\" x 36\"", text);
 			Assert.Contains("Grommets every 2 ft", text);
+			model.ArtImagePath = "gone.png";
+			Assert.Contains("gone.png", Assert.Throws<FileNotFoundException>(delegate { new WorkOrderPdfWriter().Write(model); }).Message);
 		}
 
 		[Fact]

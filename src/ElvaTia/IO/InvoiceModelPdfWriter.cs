@@ -328,19 +328,18 @@ public class InvoiceModelPdfWriter
 			document.Add(footerTable);
 		}
 		catch(DocumentException de){
-			document.Close();
-			fs.Close();
 			System.Console.Error.WriteLine(de.Message);
+			throw;
 		}
 		catch(IOException ioe){
+			System.Console.Error.WriteLine(ioe.Message);
+			throw;
+		}
+		finally{
+			// The document is closed before the stream so its content is flushed into the file first.
 			document.Close();
 			fs.Close();
-			System.Console.Error.WriteLine(ioe.Message);
 		}
-		
-		// The document is closed before the stream so its content is flushed into the file first.
-		document.Close();
-		fs.Close();
 
 		return path;
 	}

@@ -16,9 +16,8 @@ namespace ElvaTia.IO
         }
   
         /// <summary>
-        /// Builds the work order PDF for one invoice or quote and returns its path. The path is
-        /// returned even when a DocumentException or IOException stopped the layout, so the file
-        /// may be partial.
+        /// Builds the work order PDF for one invoice or quote and returns its path. A
+        /// DocumentException or IOException that stops the layout goes to the caller.
         /// </summary>
         public string Write(InvoiceModel model)
         {
@@ -226,16 +225,15 @@ namespace ElvaTia.IO
                 doc.Add(notesTable);
 
             } catch (DocumentException de) {
-                doc.Close();
-                fs.Close();
                 Console.Error.WriteLine(de.Message);
+                throw;
             } catch (IOException ioe) {
+                Console.Error.WriteLine(ioe.Message);
+                throw;
+            } finally {
                 doc.Close();
                 fs.Close();
-                Console.Error.WriteLine(ioe.Message);
             }
-            doc.Close();
-            fs.Close();
                                                
             return path;
         }

@@ -128,13 +128,15 @@ namespace ObvoVan.IO {
 				document.Add(BuildItems(poItems));
 			} catch (iTextSharp.text.DocumentException de) {
 				Console.Error.WriteLine(de.Message);
+				throw;
 			} catch (IOException ioe) {
 				Console.Error.WriteLine(ioe.Message);
+				throw;
+			} finally {
+				// Close runs however the layout ends, so the file is not left open.
+				document.Close();
+				fs.Close();
 			}
-			// Close runs even after a caught error, so the returned file name may point to an
-			// incomplete PDF.
-			document.Close();
-			fs.Close();
 			return fileName;
 		}
 

@@ -550,23 +550,21 @@ namespace ObvoVan.IO
             }
             catch (DocumentException de)
             {
-                // On a document or IO error the document and stream are closed here, the message
-                // goes to standard error, and the path is still returned.
-                document.Close();
-                fileOutputStream.Close();
+                // A document or IO error goes to standard error and on to the caller.
                 Console.Error.WriteLine(de.Message);
+                throw;
             }
             catch (IOException ioe)
             {
+                Console.Error.WriteLine(ioe.Message);
+                throw;
+            }
+            finally
+            {
+                // Closing the document writes out the PDF; the stream is closed after it.
                 document.Close();
                 fileOutputStream.Close();
-                Console.Error.WriteLine(ioe.Message);
-                                
             }
-
-            // Closing the document writes out the PDF; the stream is closed after it.
-            document.Close();
-            fileOutputStream.Close();
             return file;
         }
 

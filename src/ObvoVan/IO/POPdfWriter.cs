@@ -10,8 +10,7 @@ using ObvoVan.Utils;
 namespace ObvoVan.IO
 {
 	/// <summary>
-	/// Builds a landscape A4 purchase order PDF under records\pdf and returns its path, even when
-	/// writing failed.
+	/// Builds a landscape A4 purchase order PDF under records\pdf and returns its path.
 	/// </summary>
 	public class POPdfWriter
 	{
@@ -330,17 +329,20 @@ namespace ObvoVan.IO
 			catch(DocumentException de ) 
 			{
 				Console.Error.WriteLine(de.Message);
+				throw;
 			}
 			catch(IOException ioe) 
 			{
 				Console.Error.WriteLine(ioe.Message);
+				throw;
 			}
-
-
-			// Close finishes the PDF; if the constructor never ran, document is still null and
-			// this throws.
-			document.Close();
-			if (fs != null) fs.Close();
+			finally
+			{
+				// Close finishes the PDF; if the constructor never ran, document is still null and
+				// this throws.
+				document.Close();
+				if (fs != null) fs.Close();
+			}
 
 			return fileName;
 

@@ -29,8 +29,7 @@ namespace ObvoVan.IO
 		}
 
 		/// <summary>
-		/// Builds the packing slip for one invoice or quote and returns the target file path,
-		/// whether or not the PDF was written.
+		/// Builds the packing slip for one invoice or quote and returns the target file path.
 		/// </summary>
 		public string Write(InvoiceModel model)
 		{
@@ -233,14 +232,18 @@ namespace ObvoVan.IO
 
 			catch (DocumentException de) {
 				System.Console.Error.WriteLine(de.Message);
+				throw;
 			}
 			catch (IOException ioe) {
 				System.Console.Error.WriteLine(ioe.Message);
+				throw;
 			}
-			// Close is reached even after a DocumentException or IOException, so whatever was
-			// added so far is finished and flushed; the stream is closed after it.
-			document.Close();
-			fs.Close();
+			finally {
+				// Close is reached however the layout ends, so whatever was added so far is
+				// finished and flushed; the stream is closed after it.
+				document.Close();
+				fs.Close();
+			}
 		return working;	
 	}
 

@@ -228,19 +228,19 @@ namespace ObvoVan.IO
             }
             catch (DocumentException de)
             {
-                document.Close();
-                fs.Close(); 
                 Console.Error.WriteLine(de.Message);
+                throw;
             }
             catch (IOException ioe)
             {
+                Console.Error.WriteLine(ioe.Message);
+                throw;
+            }
+            finally
+            {
                 document.Close();
                 fs.Close();
-                Console.Error.WriteLine(ioe.Message);
             }
-
-            document.Close();
-            fs.Close();          
             return dir;
         }
 
