@@ -52,9 +52,9 @@ namespace ObvoVan.IO{
 					//no logo
 				}
 				Table comTable = new Table(1);
-				header.BorderWidth = 0;
-				header.Cellpadding = 0;
-				header.Cellspacing = 1;
+				comTable.BorderWidth = 0;
+				comTable.Cellpadding = 0;
+				comTable.Cellspacing = 1;
 
 				Cell com = new Cell(company.Name);
 				com.BorderWidth = 0;

@@ -110,9 +110,9 @@ namespace ObvoVan.IO
 
                 #region company
                 Table ptableComp = new Table(1);
-                ptable.BorderWidth = 0;
-                ptable.Cellpadding = 0;
-                ptable.Cellspacing = 1;
+                ptableComp.BorderWidth = 0;
+                ptableComp.Cellpadding = 0;
+                ptableComp.Cellspacing = 1;
 
                 string comLn0 = cDto.Name;
                 // The phone number is appended to the name line only when present, separated by a

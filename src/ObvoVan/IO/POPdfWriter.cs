@@ -70,12 +70,10 @@ namespace ObvoVan.IO
 					Console.WriteLine(e.ToString());
 				}
 
-				// The table settings that follow set datatable again, so this inner table keeps
-				// its default border and padding.
 				Table table = new Table(1);
-				datatable.BorderWidth = 0;
-				datatable.Cellpadding = 0;
-				datatable.Cellspacing = 1;
+				table.BorderWidth = 0;
+				table.Cellpadding = 0;
+				table.Cellspacing = 1;
 				Cell cellName = new Cell(company.Name);
 				cellName.BorderWidth=0;
 				table.AddCell(cellName);

@@ -86,9 +86,9 @@ namespace ObvoVan.IO
 			}
 
 			Table comptable = new Table(1);
-			table.BorderWidth = 0f;
-			table.Cellpadding = 0f;
-			table.Cellspacing = 1f;
+			comptable.BorderWidth = 0f;
+			comptable.Cellpadding = 0f;
+			comptable.Cellspacing = 1f;
 
 
 			string comp2 = cdto.Name;

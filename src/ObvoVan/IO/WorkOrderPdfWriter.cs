@@ -121,9 +121,9 @@ namespace ObvoVan.IO
                 // This single column stacks the company name, both address lines and the phone
                 // number.
                 Table innerTable = new Table(1);
-                outterTable.BorderWidth = 0;
-                outterTable.Cellpadding = 0;
-                outterTable.Cellspacing = 1;
+                innerTable.BorderWidth = 0;
+                innerTable.Cellpadding = 0;
+                innerTable.Cellspacing = 1;
 
                 Cell c = new Cell(company.Name);
                 c.BorderWidth = 0;
