@@ -52,9 +52,9 @@ namespace ObvoVan.IO{
 					//no logo
 				}
 				Table comTable = new Table(1);
-				header.BorderWidth = 0;
-				header.Cellpadding = 0;
-				header.Cellspacing = 1;
+				comTable.BorderWidth = 0;
+				comTable.Cellpadding = 0;
+				comTable.Cellspacing = 1;
 
 				Cell com = new Cell(company.Name);
 				com.BorderWidth = 0;
@@ -517,17 +517,15 @@ namespace ObvoVan.IO{
 					document.Add(proofTable);
 				}
 			}catch(DocumentException de){
-				document.Close();
-				fs.Close();
 				Console.Error.WriteLine(de.Message);
+				throw;
 			}catch(IOException ioe){
+				Console.Error.WriteLine(ioe.Message);
+				throw;
+			}finally{
 				document.Close();
 				fs.Close();
-				Console.Error.WriteLine(ioe.Message);
 			}
-			
-			document.Close();
-			fs.Close();
 			return file;
 		}
 	}

@@ -110,9 +110,9 @@ namespace ObvoVan.IO
 
                 #region company
                 Table ptableComp = new Table(1);
-                ptable.BorderWidth = 0;
-                ptable.Cellpadding = 0;
-                ptable.Cellspacing = 1;
+                ptableComp.BorderWidth = 0;
+                ptableComp.Cellpadding = 0;
+                ptableComp.Cellspacing = 1;
 
                 string comLn0 = cDto.Name;
                 // The phone number is appended to the name line only when present, separated by a
@@ -550,23 +550,21 @@ namespace ObvoVan.IO
             }
             catch (DocumentException de)
             {
-                // On a document or IO error the document and stream are closed here, the message
-                // goes to standard error, and the path is still returned.
-                document.Close();
-                fileOutputStream.Close();
+                // A document or IO error goes to standard error and on to the caller.
                 Console.Error.WriteLine(de.Message);
+                throw;
             }
             catch (IOException ioe)
             {
+                Console.Error.WriteLine(ioe.Message);
+                throw;
+            }
+            finally
+            {
+                // Closing the document writes out the PDF; the stream is closed after it.
                 document.Close();
                 fileOutputStream.Close();
-                Console.Error.WriteLine(ioe.Message);
-                                
             }
-
-            // Closing the document writes out the PDF; the stream is closed after it.
-            document.Close();
-            fileOutputStream.Close();
             return file;
         }
 

@@ -10,8 +10,7 @@ using ObvoVan.Utils;
 namespace ObvoVan.IO
 {
 	/// <summary>
-	/// Builds a landscape A4 purchase order PDF under records\pdf and returns its path, even when
-	/// writing failed.
+	/// Builds a landscape A4 purchase order PDF under records\pdf and returns its path.
 	/// </summary>
 	public class POPdfWriter
 	{
@@ -71,12 +70,10 @@ namespace ObvoVan.IO
 					Console.WriteLine(e.ToString());
 				}
 
-				// The table settings that follow set datatable again, so this inner table keeps
-				// its default border and padding.
 				Table table = new Table(1);
-				datatable.BorderWidth = 0;
-				datatable.Cellpadding = 0;
-				datatable.Cellspacing = 1;
+				table.BorderWidth = 0;
+				table.Cellpadding = 0;
+				table.Cellspacing = 1;
 				Cell cellName = new Cell(company.Name);
 				cellName.BorderWidth=0;
 				table.AddCell(cellName);
@@ -330,17 +327,20 @@ namespace ObvoVan.IO
 			catch(DocumentException de ) 
 			{
 				Console.Error.WriteLine(de.Message);
+				throw;
 			}
 			catch(IOException ioe) 
 			{
 				Console.Error.WriteLine(ioe.Message);
+				throw;
 			}
-
-
-			// Close finishes the PDF; if the constructor never ran, document is still null and
-			// this throws.
-			document.Close();
-			if (fs != null) fs.Close();
+			finally
+			{
+				// Close finishes the PDF; if the constructor never ran, document is still null and
+				// this throws.
+				document.Close();
+				if (fs != null) fs.Close();
+			}
 
 			return fileName;
 

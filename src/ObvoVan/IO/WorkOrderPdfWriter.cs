@@ -121,9 +121,9 @@ namespace ObvoVan.IO
                 // This single column stacks the company name, both address lines and the phone
                 // number.
                 Table innerTable = new Table(1);
-                outterTable.BorderWidth = 0;
-                outterTable.Cellpadding = 0;
-                outterTable.Cellspacing = 1;
+                innerTable.BorderWidth = 0;
+                innerTable.Cellpadding = 0;
+                innerTable.Cellspacing = 1;
 
                 Cell c = new Cell(company.Name);
                 c.BorderWidth = 0;
@@ -228,19 +228,19 @@ namespace ObvoVan.IO
             }
             catch (DocumentException de)
             {
-                document.Close();
-                fs.Close(); 
                 Console.Error.WriteLine(de.Message);
+                throw;
             }
             catch (IOException ioe)
             {
+                Console.Error.WriteLine(ioe.Message);
+                throw;
+            }
+            finally
+            {
                 document.Close();
                 fs.Close();
-                Console.Error.WriteLine(ioe.Message);
             }
-
-            document.Close();
-            fs.Close();          
             return dir;
         }
 
