@@ -35,6 +35,7 @@ namespace ObvoTest
 			SignData();
 			TypesForm form = new TypesForm();
 			form.Show();
+			Assert.Equal("Please select a row", Answer(DialogResult.OK, ((Button)Field(form, "button3")).PerformClick));
 			((ComboBox)Field(form, "comboBox1")).SelectedIndex = 1;
 			((Button)Field(form, "button1")).PerformClick();
 			Form input = Open("NewTypeInputForm");
@@ -58,9 +59,15 @@ namespace ObvoTest
 			Assert.Equal(48, saved.Width);
 			Assert.Equal(96, saved.Height);
 
+			grid[1, 0] = "Mesh Banner";
+			grid.Refresh();
+			Click(grid, 1, 2);
+			Assert.Equal("Cost/Sq.In. of Mesh Banner", Open("SQCalculator").Text);
+			Open("SQCalculator").Close();
 			grid.CurrentCell = new DataGridCell(1, 0);
-			Assert.Equal("Are you sure you want to delete Mesh Vinyl?", Answer(DialogResult.Yes, ((Button)Field(form, "button3")).PerformClick));
+			Assert.Equal("Are you sure you want to delete Mesh Banner?", Answer(DialogResult.Yes, ((Button)Field(form, "button3")).PerformClick));
 			Assert.False(Types().ContainsKey("Mesh Vinyl"));
+			Assert.False(Types().ContainsKey("Mesh Banner"));
 			Assert.True(Types().ContainsKey("13oz Vinyl"));
 			form.Dispose();
 		}

@@ -258,14 +258,15 @@ namespace ElvaTia.ChildForm
 		private void DeleteType()
 		{
 			int rowNum = this.dataGridView1.CurrentCell.RowNumber;
-			// Column 0 is the Type column, which is also the key in the types table.
-			string type = (string)this.dataGridView1[rowNum, 0];
-			if(rowNum < 0) 
+			// The grid shows one row per bean of the types table, so a row past its count is no row.
+			if(this.types == null || rowNum < 0 || rowNum >= this.types.Count) 
 			{
 				SBMessage.Info(this, "Please select a row");
 			}
 			else
 			{
+				// Column 0 is the Type column, the name the row shows.
+				string type = (string)this.dataGridView1[rowNum, 0];
 				DialogResult dr = SBMessage.Question(this, "Are you sure you want to delete " + type + "?");
 				if(dr == DialogResult.No) 
 				{
@@ -277,8 +278,14 @@ namespace ElvaTia.ChildForm
 				}
 				else if(dr == DialogResult.Yes) 
 				{
-					this.types.Remove(type);
 					CurrencyManager cm = (CurrencyManager)this.BindingContext[this.dataGridView1.DataSource, this.dataGridView1.DataMember];
+					// The row's bean is removed under the key it was loaded or added with, since a
+					// name edited in the grid does not change its key.
+					foreach(DictionaryEntry entry in new Hashtable(this.types))
+					{
+						if(entry.Value == cm.List[rowNum])
+							this.types.Remove(entry.Key);
+					}
 					cm.List.RemoveAt(rowNum);
 					cm.Refresh();
 					// Deleting saves at once, so the removal and any other pending edits are
@@ -290,9 +297,9 @@ namespace ElvaTia.ChildForm
 		private void CalculatorClicked(object sender, Leadit.ExtendedDataGrid.LinkLabelColumnEventArgs e)
 		{
 			int rowNum = this.dataGridView1.CurrentCell.RowNumber;
-			string type = (string)this.dataGridView1[rowNum, 0];
-			// Looked up by the clicked row's type name; the calculator edits this bean in place.
-			ElvaTia.Bean.TypeBean bean = (ElvaTia.Bean.TypeBean)types[type];
+			// The clicked row's own bean, as its type name may have been edited since it was keyed;
+			// the calculator edits this bean in place.
+			ElvaTia.Bean.TypeBean bean = (ElvaTia.Bean.TypeBean)((IList)this.dataGridView1.DataSource)[rowNum];
 			SQCalculator sic = new SQCalculator(bean);
 			sic.Disposed +=new EventHandler(sic_Disposed);
 			sic.Show();
