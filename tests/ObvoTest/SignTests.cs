@@ -73,6 +73,16 @@ namespace ObvoTest
 		}
 
 		[Fact]
+		public void PictureBoxOwnerFindsTheElementItsImageIsDrawnIn()
+		{
+			UltraPictureBox box = new UltraPictureBox();
+			box.Image = new Bitmap(8, 8);
+			box.DrawToBitmap(new Bitmap(20, 20), new Rectangle(0, 0, 20, 20));
+			object owner = typeof(UltraPictureBox).GetProperty("EditorOwner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+			Assert.NotNull(owner.GetType().GetMethod("GetEditorElement").Invoke(owner, new object[] {null}));
+		}
+
+		[Fact]
 		public void SignPricesAreLookedUpByCategoryTypeQuantityAndMisc()
 		{
 			SignData();

@@ -830,7 +830,7 @@ namespace ElvaTia.ChildForm
 
 				// The as cast yields null if the found descendant is not an
 				// EmbeddableUIElementBase.
-				return element.GetDescendant( typeof( EmbeddableEditorBase ) ) as EmbeddableUIElementBase;
+				return element.GetDescendant( typeof( EmbeddableUIElementBase ) ) as EmbeddableUIElementBase;
 			}
 		}
 	}

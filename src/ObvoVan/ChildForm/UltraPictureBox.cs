@@ -1062,7 +1062,7 @@ namespace ObvoVan.ChildForm
 
 				// get the element via its descendants and return (EmbeddableUIElementBase)
 				//
-				return mainUIElement.GetDescendant( typeof(EmbeddableEditorBase) ) as EmbeddableUIElementBase;
+				return mainUIElement.GetDescendant( typeof(EmbeddableUIElementBase) ) as EmbeddableUIElementBase;
 			}
 		}
 		#endregion // UltraPictureBoxEmbeddableEditorOwner Helper class
