@@ -54,6 +54,7 @@ namespace ObvoTest
 			Assert.Equal(2, MatrixCache.GetMatrixDetail("P1").MaxColors);
 			Assert.Equal(6, MatrixCache.GetPrintDetailDto("P1", 2, 30).Price);
 			Assert.Equal(3.25, MatrixCache.GetPrintDetailDto("P1", 1, 100).Price);
+			Assert.Equal(6, MatrixCache.GetPrintDetailDto("P1", 2, 6).Price);
 		}
 
 		[Fact]
@@ -71,6 +72,7 @@ namespace ObvoTest
 			Assert.Equal(1000, EmbMatrixCache.GetMatrixDetail("E1").Divisor);
 			Assert.Equal(4, EmbMatrixCache.GetEmbDetailDto("E1", 30).Price);
 			Assert.Equal(2.5, EmbMatrixCache.GetEmbDetailDto("E1", 60).Price);
+			Assert.Equal(4, EmbMatrixCache.GetEmbDetailDto("E1", 6).Price);
 			Assert.Equal(0, EmbMatrixCache.GetEmbDetailDto("E9", 60).Price);
 		}
 

@@ -85,7 +85,8 @@ namespace ElvaTia.IO
         /// <summary>
         /// A band runs from its start up to but not including the next start. For example, with
         /// keys 1, 10 and 50, a quantity of 12 gets the percent for band 10. The last band has no
-        /// upper limit. A quantity of 0 always returns 0.
+        /// upper limit, and a quantity below the first start takes the first band. A quantity of 0
+        /// always returns 0.
         /// </summary>
         public static int GetDiscount(int quantity)
         {
@@ -104,7 +105,7 @@ namespace ElvaTia.IO
                 else
                 {
                     int end = Convert.ToInt16(sortedKeys[i+1]);
-                    if ( quantity >= start && quantity < end )
+                    if ( (quantity >= start || i == 0) && quantity < end )
                     {
                         MarkupBean bean = (MarkupBean)markupBeans[Convert.ToString(start)];
                         return Convert.ToInt16(bean.Percent);

@@ -61,8 +61,8 @@ namespace ObvoVan.IO
 
 		/// <summary>
 		/// Rows must be in ascending break point order. With breaks 12, 24, 48: quantity 30 picks
-		/// the 24 row, 100 picks the last row. A quantity below the first break matches nothing and
-		/// gives null; an unknown matrix gives a zero detail.
+		/// the 24 row, 100 picks the last row. A quantity below the first break takes the first row;
+		/// an unknown matrix gives a zero detail.
 		/// </summary>
 		public static EmbDetailDto GetEmbDetailDto(string matrix, int quantity)
 		{
@@ -83,7 +83,7 @@ namespace ObvoVan.IO
 				EmbDetailDto embDetail2 = (EmbDetailDto)embMatrix[ix+1];
 				int upperRange = embDetail2.BreakPoint;
 				
-				if(quantity >= lowerRange && quantity<upperRange)
+				if((quantity >= lowerRange || ix==0) && quantity<upperRange)
 					return embDetail;
 			}
 			

@@ -77,8 +77,8 @@ namespace ObvoVan.IO
 
 		/// <summary>
 		/// Picks the row whose break point range holds qty; rows must be in rising break point
-		/// order. With break points 12, 24, 48, qty 30 gives the 24 row, and qty 60 gives the last
-		/// row.
+		/// order. With break points 12, 24, 48, qty 30 gives the 24 row, qty 60 gives the last row
+		/// and qty 6 the first.
 		/// </summary>
 		public static PrintDetailDto GetPrintDetailDto(string matrixName, int color, int qty)
 		{
@@ -100,7 +100,7 @@ namespace ObvoVan.IO
 				PrintDetailDto nextDetailDto = (PrintDetailDto)	detailForColor[i+1];
 				int nextBreakPoint = nextDetailDto.BreakPoint;
 
-				if(qty >= breakPoint && qty < nextBreakPoint)
+				if((qty >= breakPoint || i==0) && qty < nextBreakPoint)
 					return detailDto;
 			}		
 			return detailDto;
