@@ -42,6 +42,8 @@ namespace ObvoTest
 			Assert.Equal(36, detail.DozenPrice);
 			Assert.Equal(400, detail.CasePrice);
 			Assert.Null(CatalogCache.getDetailById("Acme", "G200", "Red", "XL"));
+			CatalogCache.getInActiveCatalog("Acme")["G200"] = cap;
+			Assert.Same(tee, CatalogCache.FindBestRate("G200")["Acme"]);
 		}
 
 		[Fact]

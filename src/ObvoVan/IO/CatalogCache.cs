@@ -231,9 +231,8 @@ namespace ObvoVan.IO {
 				if (active.Contains(style)){
 					map.Add(vendor, active[style]);
 				}
-				// A style present in both of one vendor's catalogs makes this second Add throw on
-				// the duplicate vendor key.
-				if (inactive.Contains(style)){
+				// A style present in both of one vendor's catalogs is taken from the active one.
+				else if (inactive.Contains(style)){
 					map.Add(vendor, inactive[style]);
 				}
 			}
