@@ -60,9 +60,16 @@ namespace ObvoTest
 			view.ResetTotals(totals);
 			Assert.Equal("100.00 10.00 4.50 20.00 5.00 79.50", Totals(view));
 
+			InvoiceModel saved = ShopData.Invoice();
+			saved.UpdatePricesSpecial();
+			Assert.Equal(132.0, saved.SubTotal);
+			InvoiceRow row = saved.GetInvoiceRow(0);
+			row.M = "0";
+			Assert.Equal(2.0, row.GetInventoryPiecePrice());
+			row = ((InvoiceModel)Field(view, "model")).GetInvoiceRow(0);
 			Record.Exception(() => Grid(view, "dataGrid1")[0, 6] = "x");
+			Assert.Equal(3.0, row.PiecePrice);
 			Grid(view, "dataGrid1")[0, 6] = "8";
-			InvoiceRow row = ((InvoiceModel)Field(view, "model")).GetInvoiceRow(0);
 			Assert.Equal("14", row.TotalQty);
 			Assert.Equal(42.0, row.ExtendedPrice);
 			Assert.Equal("154.00 0.00 7.70 0.00 0.00 161.70", Totals(view));
@@ -148,6 +155,11 @@ namespace ObvoTest
 			Assert.Equal(12, ((PrintStyle)row.SelectedStyles[0]).Qty);
 			Assert.Equal(8.0, row.PiecePrice);
 			Assert.Equal(96.0, row.ExtendedPrice);
+			emb = new EmbroideryView(model, 2, view);
+			emb.Show();
+			((TextBox)Field(emb, "textBox3")).Text = "10000 st";
+			Call(emb, "button1_Click", null, null);
+			Assert.Equal(0.0, row.ExtendedPrice);
 		}
 
 		[Fact]

@@ -334,11 +334,10 @@ namespace ObvoVan.Model
                                         // Scales the matrix price by Color divided by the matrix
                                         // Divisor. For example, Color "5000" with Divisor 1000 and
                                         // a price of 1.20 gives 6.00. If Color does not parse, the
-                                        // exception is swallowed and the unscaled matrix price is
-                                        // kept.
+                                        // price is 0, as UpdateEmbroideryPrice charges for the row.
                                         price = Double.Parse(row.Color) / matrixDto.Divisor * price;
                                     }
-                                    catch (Exception) { }
+                                    catch (Exception) { price = 0; }
                                     if (style.Print)
                                     {
                                         if (!row.CustomEmbPrice)
@@ -508,6 +507,7 @@ namespace ObvoVan.Model
                     return;
                 }
             }
+            this.subTotal = price;
         }
 
         public IList GetSelectedStyles()

@@ -416,7 +416,7 @@ namespace ObvoVan.Model
             }
             set
             {
-                value.Replace('%', ' ');
+                value = value.Replace('%', ' ');
                 base["Total Qty"] = value.Trim();
             }
         }
@@ -791,12 +791,13 @@ namespace ObvoVan.Model
         }
 
         /// <summary>
-        /// Adds the raw price of all ten size slots and divides by the number of sizes with a
-        /// nonzero count. With no such size the divisor is 0, and the double division gives
-        /// Infinity or NaN instead of throwing.
+        /// Adds the raw price of all ten size slots, unused ones zeroed first, and divides by the
+        /// number of sizes with a nonzero count. With no such size the divisor is 0, and the
+        /// double division gives Infinity or NaN instead of throwing.
         /// </summary>
         public double GetInventoryPiecePrice()
         {
+            int selectedQty = this.GetSelectedQty();
             double num = 0.0;
             num += this.XsPrice.GetPrice(this.Pricing);
             num += this.SmPrice.GetPrice(this.Pricing);
@@ -808,7 +809,6 @@ namespace ObvoVan.Model
             num += this.XXXXLPrice.GetPrice(this.Pricing);
             num += this.XXXXXLPrice.GetPrice(this.Pricing);
             num += this.OtherPrice.GetPrice(this.Pricing);
-            int selectedQty = this.GetSelectedQty();
             return (num / ((double) selectedQty));
         }
 
@@ -1094,8 +1094,8 @@ namespace ObvoVan.Model
         }
 
         /// <summary>
-        /// Print pricing. Every failure is written to the console and the method returns 0.
-        /// PiecePrice and ExtendedPrice may then be left as they were before the call.
+        /// Print pricing. Every failure is written to the console and the method returns 0, which
+        /// ExtendedPrice then shows too; PiecePrice may be left as it was before the call.
         /// </summary>
         public double UpdatePrintPrice()
         {
@@ -1156,6 +1156,7 @@ namespace ObvoVan.Model
             catch (Exception exception)
             {
                 Console.WriteLine(exception.ToString());
+                this.ExtendedPrice = 0.0;
                 return 0.0;
             }
         }
@@ -1220,6 +1221,7 @@ namespace ObvoVan.Model
             catch (Exception exception)
             {
                 Console.WriteLine(exception.ToString());
+                this.ExtendedPrice = 0.0;
                 return 0.0;
             }
         }
@@ -1267,8 +1269,8 @@ namespace ObvoVan.Model
         /// Brings the row's styles in line with the invoice-wide list. For matching Ids, Style and
         /// CatalogColor are copied, and Qty too unless the row style has CustomQty. Invoice styles
         /// the row lacks are added with Print off, so they do not count until the user enables
-        /// them. The added objects are the same instances held by the invoice list, so later edits
-        /// show in both places. A duplicate Id in either list makes Hashtable.Add throw.
+        /// them. The invoice builds its list afresh on each call, so the added objects belong to
+        /// this row alone. A duplicate Id in either list makes Hashtable.Add throw.
         /// </summary>
         private void ReconfigureCustomStyleQtys()
         {
@@ -1359,8 +1361,9 @@ namespace ObvoVan.Model
 
         /// <summary>
         /// Weighted average of the marked-up size prices, plus Complexity. For example, 2 S at 10
-        /// and 1 XL at 13 give (20 + 13) / 3 = 11. With Complexity 0.1 the result is 12.10. Any
-        /// exception is swallowed, and the sum reached so far is returned as the price.
+        /// and 1 XL at 13 give (20 + 13) / 3 = 11. With Complexity 0.1 the result is 12.10. If any
+        /// step throws, such as a size that is not a number or a used size without a price, the
+        /// stored piece price is returned unchanged.
         /// </summary>
         public double RealPiecePrice()
         {
@@ -1419,6 +1422,7 @@ namespace ObvoVan.Model
             }
             catch (Exception)
             {
+                priceAvg = this.PiecePrice;
             }
             return priceAvg;
         }
