@@ -80,7 +80,7 @@ namespace ObvoTest
 		public void MarkupCacheTiersWhatMarkupWriterWrites()
 		{
 			ArrayList tiers = new ArrayList();
-			string[,] values = {{"1", "50"}, {"12", "40"}, {"48", "30"}, {" ", "99"}};
+			string[,] values = {{"6", "50"}, {"12", "40"}, {"48", "30"}, {" ", "99"}};
 			for(int i = 0; i < values.GetLength(0); i++)
 			{
 				MarkupDto dto = new MarkupDto();
@@ -93,6 +93,7 @@ namespace ObvoTest
 
 			Assert.Equal(3, MarkupCache.GetAllMarkups().Count);
 			Assert.Equal(50, MarkupCache.GetMarkupDto(11));
+			Assert.Equal(50, MarkupCache.GetMarkupDto(2));
 			Assert.Equal(40, MarkupCache.GetMarkupDto(20));
 			Assert.Equal(30, MarkupCache.GetMarkupDto(100));
 			Assert.Equal(0, MarkupCache.GetMarkupDto(0));

@@ -36,7 +36,8 @@ namespace ObvoVan.IO
 
 		/// <summary>
 		/// Returns the percent of the highest tier start not above the quantity; with tiers 1, 12
-		/// and 48, a quantity of 20 uses the tier at 12 and 100 uses the tier at 48.
+		/// and 48, a quantity of 20 uses the tier at 12 and 100 uses the tier at 48. A quantity below
+		/// the first start takes the first tier.
 		/// </summary>
 		public static int GetMarkupDto(int quantity)
 		{
@@ -48,15 +49,15 @@ namespace ObvoVan.IO
 				int cur = Convert.ToInt16(sortedKeys[i]);
 				MarkupDto dto;
 				
-				// The last tier covers every larger quantity, and also any quantity below the
-				// first start once the loop reaches it.
+				// The last tier covers every larger quantity; a quantity below the first start
+				// takes the first tier.
 				if(i == sortedKeys.Count-1)
 				{	//LAST ONE
 					dto = (MarkupDto)markupDtos[Convert.ToString(cur)];
 					return Convert.ToInt16(dto.Percent); 
 				}
 				int next = Convert.ToInt16(sortedKeys[i+1]);
-				if(quantity >= cur && quantity < next) {
+				if((quantity >= cur || i == 0) && quantity < next) {
 					dto = (MarkupDto)markupDtos[Convert.ToString(cur)];
 					return Convert.ToInt16(dto.Percent); 
 				}
