@@ -74,6 +74,11 @@ namespace ObvoTest
 			InvoiceView view = OpenInvoice();
 			InvoiceModel model = (InvoiceModel)Field(view, "model");
 			PrintView print = new PrintView(model, 1, view);
+			print.Show();
+			((CustomColor[])Field(print, "customColors"))[1].B = 0;
+			Call(print, "button2_Click", null, null);
+			Assert.Equal(255, model.GetInvoiceRow(1).CustomColor[1].B);
+			print = new PrintView(model, 1, view);
 			print.Closed += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), view, "SetUpClosed");
 			print.Show();
 
@@ -133,6 +138,11 @@ namespace ObvoTest
 			InvoiceView view = OpenInvoice();
 			InvoiceModel model = (InvoiceModel)Field(view, "model");
 			EmbroideryView emb = new EmbroideryView(model, 2, view);
+			emb.Show();
+			((CustomColor[])Field(emb, "customColors"))[1].B = 0;
+			Call(emb, "button2_Click", null, null);
+			Assert.Equal(255, model.GetInvoiceRow(2).CustomColor[1].B);
+			emb = new EmbroideryView(model, 2, view);
 			emb.Show();
 			((ListBox)Field(emb, "listBox1")).SelectedItem = "Front";
 			((TextBox)Field(emb, "textBox3")).Text = "10000";

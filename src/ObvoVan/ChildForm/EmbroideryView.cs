@@ -151,10 +151,12 @@ namespace ObvoVan.ChildForm
 			imageFileBack = invoiceRow.ImagePath;
 
 			colorChoosermodel = invoiceRow.ChooserModel;
-			customColors = invoiceRow.CustomColor;
+			// The colours are copies, so a colour picked and then cancelled does not reach the row.
+			customColors = new CustomColor[invoiceRow.CustomColor.Length];
 			colorDialog1 = new ColorDialog[customColors.Length];
 			for(int x=0; x < customColors.Length; x++)
 			{
+				customColors[x] = new CustomColor(invoiceRow.CustomColor[x].A, invoiceRow.CustomColor[x].R, invoiceRow.CustomColor[x].G, invoiceRow.CustomColor[x].B);
 				colorDialog1[x] = new ColorDialog();
 			}
 				
@@ -996,7 +998,7 @@ namespace ObvoVan.ChildForm
 							
 							for(int x=0; x < art.CustomColor2.Length; x++)
 							{
-								customColors[x] = art.CustomColor2[x];
+								customColors[x] = new CustomColor(art.CustomColor2[x].A, art.CustomColor2[x].R, art.CustomColor2[x].G, art.CustomColor2[x].B);
 							}
 
 							colorChoosermodel = new ColorChooserModel();

@@ -135,12 +135,14 @@ namespace ObvoVan.ChildForm
             // clone is the only copy of the state before the dialog opened.
             this.colorChoosermodelClone = (ColorChooserModel) this.invoiceRow.ChooserModel.Clone();
             this.imageFileBack = this.invoiceRow.ImagePath;
-            this.customColors = this.invoiceRow.CustomColor;
+            // The colours are copies, so a colour picked and then cancelled does not reach the row.
+            this.customColors = new CustomColor[this.invoiceRow.CustomColor.Length];
             // One ColorDialog per custom colour, indexed by chooser row number, so this array must
             // always have the same length as customColors.
             this.colorDialog1 = new ColorDialog[this.customColors.Length];
             for (int i = 0; i < this.customColors.Length; i++)
             {
+                this.customColors[i] = new CustomColor(this.invoiceRow.CustomColor[i].A, this.invoiceRow.CustomColor[i].R, this.invoiceRow.CustomColor[i].G, this.invoiceRow.CustomColor[i].B);
                 this.colorDialog1[i] = new ColorDialog();
             }
             this.dataGrid1.DataSource = this.colorChoosermodel.Chooser;
@@ -852,7 +854,7 @@ namespace ObvoVan.ChildForm
                         this.customColors = new CustomColor[dto.CustomColor.Length];
                         for (int j = 0; j < dto.CustomColor.Length; j++)
                         {
-                            this.customColors[j] = dto.CustomColor[j];
+                            this.customColors[j] = new CustomColor(dto.CustomColor[j].A, dto.CustomColor[j].R, dto.CustomColor[j].G, dto.CustomColor[j].B);
                         }
                         this.colorChoosermodel = new ColorChooserModel();
                         this.colorChoosermodel.AddTables();
