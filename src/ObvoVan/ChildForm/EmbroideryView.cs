@@ -1201,8 +1201,10 @@ namespace ObvoVan.ChildForm
 					}
 				}
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
+				Console.WriteLine(ex.ToString());
+				TBMessage.Warn(this, "Error adding image to customer art.");
 			}
 		}
 		

@@ -825,7 +825,7 @@ namespace ObvoVan.ChildForm
                 System.IO.FileInfo info = new System.IO.FileInfo(@from);
                 ArtDto dto = CustomerCache.LookupArtConfig(customerName, info.Name);
                 // The row takes the relative art path before the file is copied, so it is set even
-                // if the copy fails silently.
+                // if the copy fails.
                 this.invoiceRow.ImagePath = ObvoVan.IO.DirInfo.GetCustomerArtPath(customerName) + @"\" + info.Name;
                 if (dto == null)
                 {
@@ -1050,7 +1050,7 @@ namespace ObvoVan.ChildForm
 
         /// <summary>
         /// Copies the image only if the target does not exist, and registers art only when the copy
-        /// happens and the model has a customer. Any failure is swallowed.
+        /// happens and the model has a customer. A failure is shown to the user.
         /// </summary>
         private void CopyImage(string from, string to)
         {
@@ -1065,8 +1065,10 @@ namespace ObvoVan.ChildForm
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                Console.WriteLine(exception.ToString());
+                TBMessage.Warn(this, "Error adding image to customer art.");
             }
         }
 
@@ -1086,7 +1088,7 @@ namespace ObvoVan.ChildForm
             System.IO.FileInfo info = new System.IO.FileInfo(file);
             IList art = CustomerCache.GetCustomer(customer).Art;
             // Assumes the customer already has at least one art entry; an empty list throws here,
-            // and CopyImage swallows it.
+            // and CopyImage reports it.
             dto = (ArtDto) art[0];
             if ((dto.Path != null) && !dto.Path.Equals(""))
             {
