@@ -66,6 +66,11 @@ namespace ObvoTest
 			Assert.Equal("14", row.TotalQty);
 			Assert.Equal(42.0, row.ExtendedPrice);
 			Assert.Equal("154.00 0.00 7.70 0.00 0.00 161.70", Totals(view));
+
+			InvoiceModel model = (InvoiceModel)Field(view, "model");
+			model.Invoice.AddInvoiceRow((InvoiceRow)model.Invoice.NewRow());
+			typeof(TypeComboBoxColumn).GetMethod("Paint", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] {typeof(Graphics), typeof(Rectangle), typeof(CurrencyManager), typeof(int), typeof(Brush), typeof(Brush), typeof(bool)}, null)
+				.Invoke(Grid(view, "dataGrid1").TableStyles[0].GridColumnStyles[0], new object[] {Graphics.FromImage(new Bitmap(80, 20)), new Rectangle(0, 0, 80, 20), view.BindingContext[model.Invoice], 3, Brushes.White, Brushes.Black, false});
 		}
 
 		[Fact]

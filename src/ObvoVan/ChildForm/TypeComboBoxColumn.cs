@@ -127,10 +127,11 @@ namespace ObvoVan.ChildForm
 			InvoiceRow row = (InvoiceRow)model.Invoice.Rows[RowNum];
 			CatalogItemDto dto = row.GetCatalogItemDto();
 			
-			string text =  (string)GetColumnValueAtRow(Source, RowNum);
+			string text =  Convert.ToString(GetColumnValueAtRow(Source, RowNum));
 			g.FillRectangle(BackBrush,Bounds.X,Bounds.Y,Bounds.Width,Bounds.Height);
 			System.Drawing.Font font = new System.Drawing.Font( FontFamily.GenericSansSerif, (float)8.25);
 			g.DrawString(text, font, System.Drawing.Brushes.Black, Bounds.X, Bounds.Y);
+			font.Dispose();
 		}
 	}
 }
