@@ -34,6 +34,7 @@ namespace ObvoVan.ChildForm
             g.FillRectangle(BackBrush, Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height);
             Font Fnt = new Font(FontFamily.GenericSansSerif, 8.25f);
             base.Paint(g, Bounds, Source, rowNum, BackBrush, ForeBrush, AlignToRight);
+            Fnt.Dispose();
         }
 
         /// <summary>

@@ -32,6 +32,8 @@ namespace ObvoVan.ChildForm
 
             // The text is always drawn in black, whatever ForeBrush the grid passes in.
             g.DrawString(s, font, Brushes.Black, Bounds.X, Bounds.Y);
+            lgb.Dispose();
+            font.Dispose();
 
         }
 

@@ -63,8 +63,9 @@ namespace ObvoVan.ChildForm
 				}
 
 				g.FillRectangle(BackBrush,Bounds.X,Bounds.Y,Bounds.Width,Bounds.Height);
-				// The image file is loaded from disk on every paint of every cell.
-				g.DrawImage(System.Drawing.Image.FromFile(file),Bounds.X,Bounds.Y);
+				// The image file is loaded from disk on every paint of every cell, and released once drawn.
+				using(System.Drawing.Image image = System.Drawing.Image.FromFile(file))
+					g.DrawImage(image,Bounds.X,Bounds.Y);
 
 			}
 	}

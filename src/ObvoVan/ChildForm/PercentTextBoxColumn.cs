@@ -29,6 +29,7 @@ namespace ObvoVan.ChildForm
             // An empty value draws nothing except the background.
             if (!s.Equals(""))
                 g.DrawString(s + "%", font, ForeBrush, Bounds.X, Bounds.Y);
+            font.Dispose();
         }
 
 

@@ -32,6 +32,7 @@ namespace ObvoVan.ChildForm
             Font font = new Font(FontFamily.GenericSansSerif, 8.25f);
 
             base.Paint(g, Bounds, Source, rowNum, BackBrush, ForeBrush, AlignToRight);
+            font.Dispose();
         }
 
         protected override void Edit(CurrencyManager source, int row, Rectangle bounds, bool readOnly, string instantText, bool cellIsVisible)

@@ -279,6 +279,8 @@ namespace ObvoVan.ChildForm
 
 			Font font = new Font(FontFamily.GenericSansSerif, 8.25f);
 			g.DrawString("", font, Brushes.Black, Bounds.X, Bounds.Y);
+			b.Dispose();
+			font.Dispose();
 		}
 		
 		/// <summary>

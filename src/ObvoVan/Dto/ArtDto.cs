@@ -180,6 +180,7 @@ namespace ObvoVan.Dto
 			int[] arr = new int[2];
 			arr[0] = image.Width;
 			arr[1] = image.Height;
+			image.Dispose();
 			return arr;
 		}
 		
