@@ -185,6 +185,17 @@ namespace ObvoTest
 			Assert.Equal("Full", saved.PrintSize);
 			Assert.Equal(2, saved.ChooserModel.Chooser.Rows.Count);
 			Assert.Equal(2, saved.CustomColor.Length);
+
+			art = OpenArt(view);
+			((ListBox)Field(art, "listBox3")).SelectedItem = "4 Color";
+			Grid(art, "dataGrid1")[1, 7] = "x";
+			((CustomColor[])Field(art, "customColors"))[1].R = 0;
+			((Button)Field(art, "button2")).PerformClick();
+			art = OpenArt(view);
+			Assert.Equal("2 Color", ((ListBox)Field(art, "listBox3")).Text);
+			Assert.Equal(2, ((ColorChooserModel)Field(art, "colorChoosermodel")).Chooser.Rows.Count);
+			Assert.Equal(2, ((CustomColor[])Field(art, "customColors")).Length);
+			Assert.Equal("", Grid(art, "dataGrid1")[1, 7].ToString());
 		}
 
 		[Fact]
