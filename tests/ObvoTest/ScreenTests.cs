@@ -73,6 +73,11 @@ namespace ObvoTest
 			Assert.Equal("14", row.TotalQty);
 			Assert.Equal(42.0, row.ExtendedPrice);
 			Assert.Equal("154.00 0.00 7.70 0.00 0.00 161.70", Totals(view));
+
+			InvoiceModel model = (InvoiceModel)Field(view, "model");
+			model.Invoice.AddInvoiceRow((InvoiceRow)model.Invoice.NewRow());
+			typeof(TypeComboBoxColumn).GetMethod("Paint", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] {typeof(Graphics), typeof(Rectangle), typeof(CurrencyManager), typeof(int), typeof(Brush), typeof(Brush), typeof(bool)}, null)
+				.Invoke(Grid(view, "dataGrid1").TableStyles[0].GridColumnStyles[0], new object[] {Graphics.FromImage(new Bitmap(80, 20)), new Rectangle(0, 0, 80, 20), view.BindingContext[model.Invoice], 3, Brushes.White, Brushes.Black, false});
 		}
 
 		[Fact]
@@ -81,6 +86,11 @@ namespace ObvoTest
 			InvoiceView view = OpenInvoice();
 			InvoiceModel model = (InvoiceModel)Field(view, "model");
 			PrintView print = new PrintView(model, 1, view);
+			print.Show();
+			((CustomColor[])Field(print, "customColors"))[1].B = 0;
+			Call(print, "button2_Click", null, null);
+			Assert.Equal(255, model.GetInvoiceRow(1).CustomColor[1].B);
+			print = new PrintView(model, 1, view);
 			print.Closed += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), view, "SetUpClosed");
 			print.Show();
 
@@ -141,6 +151,11 @@ namespace ObvoTest
 			InvoiceModel model = (InvoiceModel)Field(view, "model");
 			EmbroideryView emb = new EmbroideryView(model, 2, view);
 			emb.Show();
+			((CustomColor[])Field(emb, "customColors"))[1].B = 0;
+			Call(emb, "button2_Click", null, null);
+			Assert.Equal(255, model.GetInvoiceRow(2).CustomColor[1].B);
+			emb = new EmbroideryView(model, 2, view);
+			emb.Show();
 			((ListBox)Field(emb, "listBox1")).SelectedItem = "Front";
 			((TextBox)Field(emb, "textBox3")).Text = "10000";
 			((ComboBox)Field(emb, "comboBox1")).SelectedItem = "3 Color";
@@ -182,6 +197,17 @@ namespace ObvoTest
 			Assert.Equal("Full", saved.PrintSize);
 			Assert.Equal(2, saved.ChooserModel.Chooser.Rows.Count);
 			Assert.Equal(2, saved.CustomColor.Length);
+
+			art = OpenArt(view);
+			((ListBox)Field(art, "listBox3")).SelectedItem = "4 Color";
+			Grid(art, "dataGrid1")[1, 7] = "x";
+			((CustomColor[])Field(art, "customColors"))[1].R = 0;
+			((Button)Field(art, "button2")).PerformClick();
+			art = OpenArt(view);
+			Assert.Equal("2 Color", ((ListBox)Field(art, "listBox3")).Text);
+			Assert.Equal(2, ((ColorChooserModel)Field(art, "colorChoosermodel")).Chooser.Rows.Count);
+			Assert.Equal(2, ((CustomColor[])Field(art, "customColors")).Length);
+			Assert.Equal("", Grid(art, "dataGrid1")[1, 7].ToString());
 		}
 
 		[Fact]

@@ -135,12 +135,14 @@ namespace ObvoVan.ChildForm
             // clone is the only copy of the state before the dialog opened.
             this.colorChoosermodelClone = (ColorChooserModel) this.invoiceRow.ChooserModel.Clone();
             this.imageFileBack = this.invoiceRow.ImagePath;
-            this.customColors = this.invoiceRow.CustomColor;
+            // The colours are copies, so a colour picked and then cancelled does not reach the row.
+            this.customColors = new CustomColor[this.invoiceRow.CustomColor.Length];
             // One ColorDialog per custom colour, indexed by chooser row number, so this array must
             // always have the same length as customColors.
             this.colorDialog1 = new ColorDialog[this.customColors.Length];
             for (int i = 0; i < this.customColors.Length; i++)
             {
+                this.customColors[i] = new CustomColor(this.invoiceRow.CustomColor[i].A, this.invoiceRow.CustomColor[i].R, this.invoiceRow.CustomColor[i].G, this.invoiceRow.CustomColor[i].B);
                 this.colorDialog1[i] = new ColorDialog();
             }
             this.dataGrid1.DataSource = this.colorChoosermodel.Chooser;
@@ -823,7 +825,7 @@ namespace ObvoVan.ChildForm
                 System.IO.FileInfo info = new System.IO.FileInfo(@from);
                 ArtDto dto = CustomerCache.LookupArtConfig(customerName, info.Name);
                 // The row takes the relative art path before the file is copied, so it is set even
-                // if the copy fails silently.
+                // if the copy fails.
                 this.invoiceRow.ImagePath = ObvoVan.IO.DirInfo.GetCustomerArtPath(customerName) + @"\" + info.Name;
                 if (dto == null)
                 {
@@ -852,7 +854,7 @@ namespace ObvoVan.ChildForm
                         this.customColors = new CustomColor[dto.CustomColor.Length];
                         for (int j = 0; j < dto.CustomColor.Length; j++)
                         {
-                            this.customColors[j] = dto.CustomColor[j];
+                            this.customColors[j] = new CustomColor(dto.CustomColor[j].A, dto.CustomColor[j].R, dto.CustomColor[j].G, dto.CustomColor[j].B);
                         }
                         this.colorChoosermodel = new ColorChooserModel();
                         this.colorChoosermodel.AddTables();
@@ -1048,7 +1050,7 @@ namespace ObvoVan.ChildForm
 
         /// <summary>
         /// Copies the image only if the target does not exist, and registers art only when the copy
-        /// happens and the model has a customer. Any failure is swallowed.
+        /// happens and the model has a customer. A failure is shown to the user.
         /// </summary>
         private void CopyImage(string from, string to)
         {
@@ -1063,8 +1065,10 @@ namespace ObvoVan.ChildForm
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                Console.WriteLine(exception.ToString());
+                TBMessage.Warn(this, "Error adding image to customer art.");
             }
         }
 
@@ -1084,7 +1088,7 @@ namespace ObvoVan.ChildForm
             System.IO.FileInfo info = new System.IO.FileInfo(file);
             IList art = CustomerCache.GetCustomer(customer).Art;
             // Assumes the customer already has at least one art entry; an empty list throws here,
-            // and CopyImage swallows it.
+            // and CopyImage reports it.
             dto = (ArtDto) art[0];
             if ((dto.Path != null) && !dto.Path.Equals(""))
             {
