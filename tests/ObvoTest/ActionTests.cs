@@ -126,6 +126,9 @@ namespace ObvoTest
 
 			InventoryControlCache.AddTo(new ArrayList(new InvoiceRow[] {model.GetInvoiceRow(0)}));
 			Assert.Equal(8, InventoryControlCache.GetInventoryControlDto("G200", "Black", "M", "", "Acme").Qty);
+			model.GetInvoiceRow(0).Color = "White";
+			InventoryControlCache.AddTo(new ArrayList(new InvoiceRow[] {model.GetInvoiceRow(0), model.GetInvoiceRow(0)}));
+			Assert.Equal(12, InventoryControlCache.GetInventoryControlDto("G200", "White", "S", "", "Acme").Qty);
 		}
 
 		[Fact]

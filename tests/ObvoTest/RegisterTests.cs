@@ -109,6 +109,9 @@ namespace ObvoTest
 			Assert.Equal("Caps & Co Acme", Data.Join(InventoryControlCache.GetAllSuppliers()));
 			Assert.Equal("navy", Data.Join(InventoryControlCache.GetAllSpecificColors()));
 			Assert.Single(InventoryControlCache.GetByMemo1("shelf <2>"));
+
+			InventoryControlCache.AutoAddTo(new ArrayList(new PoItemDto[] {PoItem("S", 2, 2), PoItem("S", 3, 2)}));
+			Assert.Equal(5, InventoryControlCache.GetInventoryControlDto("G200", "Black", "S", "navy", "Acme").Qty);
 		}
 
 		[Fact]

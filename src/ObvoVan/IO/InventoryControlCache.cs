@@ -455,10 +455,11 @@ namespace ObvoVan.IO
 					dto.Supplier = poItem.Supplier;
 					dto.SpecificColor = poItem.SpecificColor;
 					dto.Qty = poItem.Qty;
-					// Added without rebuilding the maps, so a second PO item with the same key in
-					// this list is added again as a new entry, and that duplicate key makes the
-					// final Cache() throw in Sort().
+					// Written and reloaded at once, as Update does, so a second PO item with the
+					// same key in this list finds this entry and adds to its quantity.
 					InventoryControlCache.inventory.Add(dto);					
+					InventoryControlWriter.Write(GetInventory());
+					InventoryControlCache.Cache();
 				}
 			}
 			//write out the file
@@ -504,9 +505,11 @@ namespace ObvoVan.IO
 							toAdd.Supplier = ir.Supplier;
 							toAdd.SpecificColor = ir.SpecificColor;
 							toAdd.Qty = qty;
-							// As in AutoAddTo, new entries are not in the detail map until the
-							// Cache() below, so repeats of a key in one call create duplicates.
+							// As in AutoAddTo, a new entry is written and reloaded at once, so a
+							// repeat of its key in this call adds to its quantity.
 							InventoryControlCache.inventory.Add(toAdd);
+							InventoryControlWriter.Write(GetInventory());
+							InventoryControlCache.Cache();
 						}
 					}
 				}
