@@ -97,8 +97,13 @@ namespace ObvoTest
 		[Fact]
 		public void InventoryControlCacheQueriesWhatInventoryControlWriterWrites()
 		{
+			// The file is the same on a machine with a decimal comma.
+			System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
 			InventoryControlWriter.Write(Stock());
 			InventoryControlCache.Cache();
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+			Assert.Contains("price=\"2.5\"", System.IO.File.ReadAllText(DirInfo.GetExePath() + @"resources\db\inventory-control.xml"));
 
 			Data.AssertSameValues(Stock()[0], InventoryControlCache.GetInventoryControlDto("G200", "Black", "L", "NAVY", "Acme"));
 			Assert.True(InventoryControlCache.ContainsDto("G200", "White", "M", "", "Acme"));

@@ -114,9 +114,9 @@ namespace ObvoVan.IO
 								
 								if(reader.Name.Equals("price"))
 								{
-									// double.Parse uses the current culture, so a decimal comma or
-									// point in the file must match the machine's settings.
-									price	= double.Parse(reader.Value.Trim());
+									// The file's price has a decimal point whatever the machine's
+									// settings, as InventoryControlWriter writes it.
+									price	= double.Parse(reader.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
 								}
 							}
 							

@@ -36,7 +36,7 @@ namespace ObvoVan.IO
 					"\" memo1=\"" + XmlFormat.FormatForOutput(dto.Memo1) +
 					"\" memo2=\"" + XmlFormat.FormatForOutput(dto.Memo2) +
 					"\" memo3=\"" + XmlFormat.FormatForOutput(dto.Memo3) +
-					"\" price=\"" + dto.Price + "\" />");
+					"\" price=\"" + dto.Price.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\" />");
 			}
 			w.WriteLine("</inventory-control>");
 			w.Close();
