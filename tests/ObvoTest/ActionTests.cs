@@ -100,6 +100,10 @@ namespace ObvoTest
 			PoControlCache.Update(model);
 			PoControlCache.Cache();
 			Assert.Equal(24, PoControlCache.GetTotalPrice("0000101"));
+			model.GetInvoiceRow(0).L = "3";
+			Assert.ThrowsAny<Exception>(delegate { PoControlCache.Update(model); });
+			Assert.Equal(24, PoControlCache.GetTotalPrice("0000101"));
+			model.GetInvoiceRow(0).L = "";
 			new AutoPoPdfWriter().Write(PoControlCache.GetPo("0000101"), "0000101");
 			string[] auto = Pdf(new AutoPoPdfWriter().Write(PoControlCache.GetPo("0000101"), "0000101"));
 			Assert.Contains("6 G200 Heavy tee S Black", auto);

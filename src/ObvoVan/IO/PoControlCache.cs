@@ -93,16 +93,13 @@ namespace ObvoVan.IO
 		}
 
 		/// <summary>
-		/// Rebuilds the invoice's PO from scratch: old rows are dropped first so the Add below
-		/// cannot hit a duplicate key.
+		/// Rebuilds the invoice's PO from scratch: old rows are dropped once the new ones are
+		/// built, so a failed lookup keeps them and the Add below cannot hit a duplicate key.
 		/// </summary>
 		public static void Update(InvoiceModel model)
 		{
 			
 			string invoicenumber = model.InvoiceNumber;
-
-			if(allPos.ContainsKey(invoicenumber))
-				allPos.Remove(invoicenumber);
 
 			IList rows = model.GetInvoiceRows();
 			IList newPo = new ArrayList();
@@ -135,6 +132,9 @@ namespace ObvoVan.IO
 					}
 				}
 			}
+
+			if(allPos.ContainsKey(invoicenumber))
+				allPos.Remove(invoicenumber);
 
 			allPos.Add(invoicenumber, newPo);
 			// Persists the whole map after every update, not just this invoice.
