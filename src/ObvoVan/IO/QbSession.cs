@@ -126,15 +126,23 @@ namespace ObvoVan.IO
 		public void Disconnect()
 		{
 			// The session ends before the connection closes; it is skipped if BeginSession never
-			// returned a ticket.
-			if (rp != null && ticket != null) 
+			// returned a ticket. The connection is closed and the fields cleared even when ending
+			// the session fails.
+			try
 			{
-				rp.EndSession(ticket);
+				if (rp != null && ticket != null) 
+				{
+					rp.EndSession(ticket);
+				}
 			}
-			
-			if (rp != null)
+			finally
 			{
-				rp.CloseConnection();
+				if (rp != null)
+				{
+					rp.CloseConnection();
+				}
+				rp = null;
+				ticket = null;
 			}
 
 		}
