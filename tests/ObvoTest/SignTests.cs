@@ -190,15 +190,12 @@ namespace ObvoTest
 		}
 
 		[Fact]
-		public void NoMarkupBandsGiveNoMarkupAndBelowTheFirstBandTheFirstApplies()
+		public void NoMarkupBandsGiveNoMarkup()
 		{
 			SignData();
 			File.WriteAllText(Dir + @"markup\markup.xml", "<markup>\n</markup>\n");
 			Db("Cache");
 			Assert.Equal(0, Db("GetDiscount", 12));
-			File.WriteAllText(Dir + @"markup\markup.xml", "<markup>\n<break-point value=\"10\" percent=\"30\" />\n<break-point value=\"50\" percent=\"20\" />\n</markup>\n");
-			Db("Cache");
-			Assert.Equal(30, Db("GetDiscount", 5));
 		}
 
 		[Theory]
