@@ -5,6 +5,7 @@ using System.Xml;
 using System.Xml.Xsl;
 using System.Xml.XPath;
 using System.Text;
+using ObvoVan.Model;
 
 namespace ObvoVan.IO
 {
@@ -43,7 +44,7 @@ namespace ObvoVan.IO
 
                 switch (type)
 				{
-					case 0:
+					case InvoiceModel.INVOICE:
 						// invoice.
 			
 						FileInfo infoFile = new FileInfo(DirInfo.GetExePath() + "resources\\tmp\\invoice\\invoice.html");
@@ -53,7 +54,7 @@ namespace ObvoVan.IO
 
 						sr.Close();			
 						break;
-					case 1:
+					case InvoiceModel.QUOTE:
 						// quote.
 						infoFile = new FileInfo(DirInfo.GetExePath() + "resources\\tmp\\quote\\quote.html");
 						sr = infoFile.CreateText();
@@ -76,10 +77,10 @@ namespace ObvoVan.IO
 			String path = null;
 			switch (type)
 			{
-				case 0:
+				case InvoiceModel.INVOICE:
 					path = DirInfo.GetExePath() + "resources\\tmp\\invoice\\garments.html";
 					break;
-				case 1:
+				case InvoiceModel.QUOTE:
 					path = DirInfo.GetExePath() + "resources\\tmp\\quote\\garments.html";
 					break;
 			}
@@ -153,10 +154,10 @@ namespace ObvoVan.IO
 			String toFolder = null;
 			switch (type)
 			{
-				case 0:
+				case InvoiceModel.INVOICE:
 					toFolder = DirInfo.GetExePath() + "resources\\tmp\\invoice\\images\\";				
 					break;
-				case 1:
+				case InvoiceModel.QUOTE:
 					toFolder = DirInfo.GetExePath() + "resources\\tmp\\quote\\images\\";				
 					break;
 			}
