@@ -42,7 +42,7 @@ namespace ObvoTest
 			Data.AssertSameValues(art.CustomColor2[0], readArt.CustomColor2[0]);
 			Assert.Equal("Bolt", CustomerCache.GetCustomer("Bolt").Code);
 			Assert.Equal(acme.Name, Data.Join(CustomerCache.GetNonProspectCustomerNames()));
-			Assert.Same(read, CustomerCache.GetCustomerNameByPhone(acme.Phone));
+			Assert.Same(read, CustomerCache.GetCustomerByPhone(acme.Phone));
 		}
 
 		[Fact]

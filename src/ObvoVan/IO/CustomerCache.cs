@@ -46,7 +46,7 @@ namespace ObvoVan.IO
 			return new ArrayList(customerPhones.Keys);
 		}
 
-		public static CustomerDto GetCustomerNameByPhone(string phone)
+		public static CustomerDto GetCustomerByPhone(string phone)
 		{
 			if(phone==null)return null;
 			return (CustomerDto)customerPhones[phone];		
