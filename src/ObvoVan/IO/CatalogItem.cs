@@ -11,11 +11,11 @@ namespace ObvoVan.IO
 
 		private string id;
 		private string description;
-		private IList catlogDetails;
+		private IList catalogDetails;
 
 		public CatalogItem()
 		{
-			catlogDetails = new ArrayList();
+			catalogDetails = new ArrayList();
 		}
 		public void setId(string id) 
 		{
@@ -41,17 +41,17 @@ namespace ObvoVan.IO
 		/// Stores the given list itself, not a copy, so later changes through either reference are
 		/// shared.
 		/// </summary>
-		public void setCatlogDetails(IList catalogDetails) {
-			catlogDetails = catalogDetails;
+		public void setCatalogDetails(IList catalogDetails) {
+			this.catalogDetails = catalogDetails;
 		}
 
 		public IList getCatalogDetails() {
-			return catlogDetails;
+			return catalogDetails;
 		}
 
 		public void addCatalogDetail(CatalogDetailDto detail) 
 		{
-			catlogDetails.Add(detail);
+			catalogDetails.Add(detail);
 		}
 	}
 }
