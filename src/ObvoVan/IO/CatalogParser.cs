@@ -14,8 +14,8 @@ namespace ObvoVan.IO
 		public static IList Parse(string filename)
 		{
 			XmlTextReader reader = null;
-			Hashtable hash = new Hashtable();
-			Hashtable hashInactive = new Hashtable();
+			Hashtable activeItems = new Hashtable();
+			Hashtable inactiveItems = new Hashtable();
 			IList catalogs = new ArrayList();
 			try
 			{
@@ -31,7 +31,7 @@ namespace ObvoVan.IO
 				string description = null;
 				bool active = true;
 
-				string catalogName = null;
+				string categoryName = null;
 				string addMark = null;
 				string addDollar = null;
 
@@ -92,7 +92,7 @@ namespace ObvoVan.IO
 									}
 									if (reader.Name.Equals("category"))
 									{
-										catalogName = reader.Value.Trim();
+										categoryName = reader.Value.Trim();
 									}
 									if (reader.Name.Equals("addMark"))
 									{
@@ -143,11 +143,11 @@ namespace ObvoVan.IO
 							{
 								int markNum = 0;
 								double dollarNum = 0;
-								CategoryDto catalog = null;
-								if(catalogName == null)
-									catalog = CategoryCache.GetCategory(0);
+								CategoryDto category = null;
+								if(categoryName == null)
+									category = CategoryCache.GetCategory(0);
 								else
-									catalog = CategoryCache.GetCategory(catalogName);
+									category = CategoryCache.GetCategory(categoryName);
 								
 								if(addMark != null && !addMark.Trim().Equals("")){
 									try{
@@ -166,14 +166,14 @@ namespace ObvoVan.IO
 									}
 								}
 								
-								CatalogItemDto dto = new CatalogItemDto(style, description, details, catalog, markNum, dollarNum);
+								CatalogItemDto dto = new CatalogItemDto(style, description, details, category, markNum, dollarNum);
 								dto.Active = active;
 								// Hashtable.Add throws on a repeated style id within the same
 								// list, which aborts the parse.
 								if (dto.Active)
-									hash.Add(dto.Style, dto); 
+									activeItems.Add(dto.Style, dto); 
 								else
-									hashInactive.Add(dto.Style, dto);
+									inactiveItems.Add(dto.Style, dto);
 
 							}
 							break;
@@ -186,8 +186,8 @@ namespace ObvoVan.IO
 					reader.Close();
 			}
 			// Callers get inactive items at index 0 and active items at index 1.
-			catalogs.Insert(0, hashInactive);
-			catalogs.Insert(1, hash);
+			catalogs.Insert(0, inactiveItems);
+			catalogs.Insert(1, activeItems);
 			return catalogs;
 		}
 	}
