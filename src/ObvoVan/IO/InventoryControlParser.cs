@@ -49,7 +49,7 @@ namespace ObvoVan.IO
 							string description = null;
 							string color	= null;
 							string specificColor	= null;
-							string size_	= null;
+							string size	= null;
 							string supplier	= null;
 							double price	= 0;
 							string memo1	= null;
@@ -89,7 +89,7 @@ namespace ObvoVan.IO
 								
 								if(reader.Name.Equals("size"))
 								{
-									size_	= reader.Value.Trim();
+									size	= reader.Value.Trim();
 								}
 								
 								if(reader.Name.Equals("supplier"))
@@ -122,19 +122,19 @@ namespace ObvoVan.IO
 							
 							if(parse)
 							{
-								InventoryControlDto g = new InventoryControlDto();
-								g.Id = id;
-								g.Qty = qty;
-								g.Description = description;
-								g.Color = color;
-								g.SpecificColor = specificColor;
-								g.Size = size_;
-								g.Price = price;
-								g.Supplier = supplier;
-								g.Memo1 = memo1;
-								g.Memo2 = memo2;
-								g.Memo3 = memo3;
-								invControlRecords.Add(g);			
+								InventoryControlDto dto = new InventoryControlDto();
+								dto.Id = id;
+								dto.Qty = qty;
+								dto.Description = description;
+								dto.Color = color;
+								dto.SpecificColor = specificColor;
+								dto.Size = size;
+								dto.Price = price;
+								dto.Supplier = supplier;
+								dto.Memo1 = memo1;
+								dto.Memo2 = memo2;
+								dto.Memo3 = memo3;
+								invControlRecords.Add(dto);			
 							}
 							break;
 					}
