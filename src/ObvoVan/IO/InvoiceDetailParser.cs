@@ -21,7 +21,7 @@ namespace ObvoVan.IO
 		public static Hashtable Parse(string filename)
 		{
 			XmlTextReader tr = null;
-			Hashtable ht = new Hashtable();
+			Hashtable invoices = new Hashtable();
 
 			try {
 
@@ -59,10 +59,10 @@ namespace ObvoVan.IO
 								payment = true;
 							}
 		
-							int date =0; string cust=null, number=null, 
+							int date =0; string customer=null, number=null, 
 								path="", remotePath="", status="0";
 							int jobDate = 0, dueDate = 0;
-							double total=0, grandTotal=0, paidAmount=0, tax=0;
+							double netTotal=0, grandTotal=0, paidAmount=0, tax=0;
 		
 							bool export = false, paid = false;
 		
@@ -97,8 +97,8 @@ namespace ObvoVan.IO
 										dto.Number = number;
 									}
 									if (tr.Name.Equals("customer")) {
-										cust = tr.Value.Trim();
-										dto.Customer = cust;
+										customer = tr.Value.Trim();
+										dto.Customer = customer;
 									}
 									if (tr.Name.Equals("path")) {
 										path = tr.Value.Trim();
@@ -110,9 +110,9 @@ namespace ObvoVan.IO
 									}
 									if (tr.Name.Equals("netTotal")) {
 										try {
-											total = double.Parse(tr.Value.Trim());
+											netTotal = double.Parse(tr.Value.Trim());
 										} catch (Exception e) {}
-										dto.NetTotal = total;
+										dto.NetTotal = netTotal;
 									}
 									if (tr.Name.Equals("status")) {
 										status = tr.Value.Trim();
@@ -226,7 +226,7 @@ namespace ObvoVan.IO
 								// A non-numeric invoice number throws here and no invoices are
 								// returned.
 								int num = int.Parse(dto.Number);
-								ht.Add(num,dto);
+								invoices.Add(num,dto);
 							}
 							break;
 						}
@@ -237,7 +237,7 @@ namespace ObvoVan.IO
 				if (tr != null)
 				tr.Close();
 			}
-			return ht;
+			return invoices;
 		} //end of parse
 
 
