@@ -42,21 +42,21 @@ namespace ObvoVan.IO
 			foreach(InvoiceDetailDto inv in dets)
 			{
 				if(inv.Paid) continue;
-				String cus = inv.Customer;
+				String customer = inv.Customer;
 				// Totals are round-tripped through strings: an existing "10.50" plus NetTotal 4.25
 				// is reparsed and stored as "14.75".
-				if(unPaid.ContainsKey(cus))
+				if(unPaid.ContainsKey(customer))
 				{
-					String newOne = (String)unPaid[cus];
-					double val = double.Parse(newOne);
-					val += inv.NetTotal;
-					String newTot = CurrencyFormat.StripDollarSignStr(val);
-					unPaid[cus] = newTot;
+					String oldTotal = (String)unPaid[customer];
+					double total = double.Parse(oldTotal);
+					total += inv.NetTotal;
+					String newTot = CurrencyFormat.StripDollarSignStr(total);
+					unPaid[customer] = newTot;
 				}
 				else
 				{
 					String newTot = CurrencyFormat.StripDollarSignStr(inv.NetTotal);
-					unPaid.Add(cus, newTot);
+					unPaid.Add(customer, newTot);
 				}
 			}
 		}
@@ -122,29 +122,29 @@ namespace ObvoVan.IO
 		}
 		
 		/// <summary>
-		/// dte is parsed as an int and compared to the int date fields. The flags pick which of
+		/// date is parsed as an int and compared to the int date fields. The flags pick which of
 		/// due, job and invoice date may match; Contains stops an invoice that matches several from
 		/// being listed twice.
 		/// </summary>
-		public static IList GetSortedInvoiceDetailsByExactDate(String dte, bool chk1, bool chk2, bool chk3)
+		public static IList GetSortedInvoiceDetailsByExactDate(String date, bool matchDueDate, bool matchJobDate, bool matchInvoiceDate)
 		{
 			ArrayList det = new ArrayList(invoiceDetails.Keys);
-			int from = Int32.Parse(dte);
+			int from = Int32.Parse(date);
 			ArrayList tmp = new ArrayList();
 			foreach(int num in det)
 			{
 				InvoiceDetailDto dto = (InvoiceDetailDto)invoiceDetails[num];
-				if(dto.DueDate == from && chk1)
+				if(dto.DueDate == from && matchDueDate)
 				{
 					tmp.Add(num);
 				}
-				if(dto.JobDate == from && chk2)
+				if(dto.JobDate == from && matchJobDate)
 				{
 					if(!tmp.Contains(num)){
 						tmp.Add(num);
 					}
 				}
-				if(dto.Date == from && chk3)
+				if(dto.Date == from && matchInvoiceDate)
 				{
 					if(!tmp.Contains(num)){
 						tmp.Add(num);
@@ -155,12 +155,12 @@ namespace ObvoVan.IO
 		}
 
 		/// <summary>
-		/// Keeps due dates on or after dte; despite the name, only DueDate is checked.
+		/// Keeps due dates on or after date; despite the name, only DueDate is checked.
 		/// </summary>
-		public static IList GetSortedInvoiceDetailsByDate(String dte)
+		public static IList GetSortedInvoiceDetailsByDate(String date)
 		{
 			ArrayList det = new ArrayList(invoiceDetails.Keys);
-			int from = Int32.Parse(dte);
+			int from = Int32.Parse(date);
 			ArrayList tmp = new ArrayList();
 			foreach(int num in det)
 			{
@@ -173,10 +173,10 @@ namespace ObvoVan.IO
 			return Reverse(tmp);
 		}
 
-		public static IList GetSortedInvoiceDetailsByDueDate(String dte)
+		public static IList GetSortedInvoiceDetailsByDueDate(String date)
 		{
 			ArrayList det = new ArrayList(invoiceDetails.Keys);
-			int from = Int32.Parse(dte);
+			int from = Int32.Parse(date);
 			ArrayList tmp = new ArrayList();
 			foreach(int num in det)
 			{
