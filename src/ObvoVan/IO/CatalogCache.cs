@@ -34,14 +34,14 @@ namespace ObvoVan.IO {
 			vendors = new ArrayList();
 			//parse catalogs
 			IList names = CatalogsParser.Parse(DirInfo.GetExePath()+"resources\\catalog\\catalogs.xml");
-			IList clgs;
+			IList catalog;
 			foreach (String name in names){
 				//parse a catalog
-				clgs = CatalogParser.Parse(DirInfo.GetExePath()+"resources\\catalog\\"+name+".xml");
+				catalog = CatalogParser.Parse(DirInfo.GetExePath()+"resources\\catalog\\"+name+".xml");
 				//put the catalog in the hash
-				catalogs.Add(name, clgs);
+				catalogs.Add(name, catalog);
 				//the array has a hashtable with all the details by id
-				ConfigureDetailsMap(name, clgs);
+				ConfigureDetailsMap(name, catalog);
 				vendors.Add(name);
 			}
 		}
