@@ -33,9 +33,9 @@ namespace ObvoVan.IO
 			string fileName;
 			IList matrix;
 			EmbMatrixDetailDto matrixDetails;
-			foreach(string s in matrixNames)
+			foreach(string matrixName in matrixNames)
 			{
-				fileName = DirInfo.GetExePath()+@"resources\matrix\emb\"+s+".xml";
+				fileName = DirInfo.GetExePath()+@"resources\matrix\emb\"+matrixName+".xml";
 				matrix = EmbMatrixParser.Parse(fileName);
 				// Details come from the parser's last parse, so this must follow the Parse call
 				// for the same file.
@@ -80,8 +80,8 @@ namespace ObvoVan.IO
 					return embDetail;
 
 				int lowerRange = embDetail.BreakPoint;
-				EmbDetailDto embDetail2 = (EmbDetailDto)embMatrix[ix+1];
-				int upperRange = embDetail2.BreakPoint;
+				EmbDetailDto nextDetail = (EmbDetailDto)embMatrix[ix+1];
+				int upperRange = nextDetail.BreakPoint;
 				
 				if((quantity >= lowerRange || ix==0) && quantity<upperRange)
 					return embDetail;

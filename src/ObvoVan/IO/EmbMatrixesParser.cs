@@ -49,20 +49,20 @@ namespace ObvoVan.IO
 							}
 
 							// Read, attributes.
-							String attVal = null;		
+							String id = null;		
 							// Moving through the attributes leaves the reader on an attribute. The
 							// next Read still moves on to the following node.
 							while (reader.MoveToNextAttribute())
 							{
 								if (reader.Name.Equals("id"))
 								{
-									attVal = reader.Value.Trim();
+									id = reader.Value.Trim();
 								}
 							}	
                              
 							if (startParse)
 							{
-                                embMatrixList.Add(attVal);
+                                embMatrixList.Add(id);
 							}
 							break;
 					}
