@@ -52,26 +52,26 @@ namespace ObvoVan.IO
         /// </summary>
         public static IList GetThreadColorDtos()
         {
-            IList tmp = new ArrayList();
+            IList dtos = new ArrayList();
             ThreadColorDto dto;
             foreach (string name in GetThreadColors())
             {
                 dto = new ThreadColorDto(name);
-                tmp.Add(dto);
+                dtos.Add(dto);
             }
-            return tmp;
+            return dtos;
         }
 
         public static IList GetThreadTypeDtos()
         {
-            IList tmp = new ArrayList();
+            IList dtos = new ArrayList();
             ThreadTypeDto dto;
             foreach (string name in GetThreadTypes())
             {
                 dto = new ThreadTypeDto(name);
-                tmp.Add(dto);
+                dtos.Add(dto);
             }
-            return tmp;
+            return dtos;
         }
     }
 }
