@@ -19,8 +19,8 @@ namespace ObvoVan.IO{
 
 		private static Hashtable catalog;
 
-		public static Hashtable Import(StreamReader re){
-			if(re == null){
+		public static Hashtable Import(StreamReader reader){
+			if(reader == null){
 				return null;
 			}
 
@@ -29,7 +29,7 @@ namespace ObvoVan.IO{
 			string line=null;
 			int rowCounter = 0;
 
-			while((line=re.ReadLine())!=null){
+			while((line=reader.ReadLine())!=null){
 				// The first line is a header and is skipped.
 				if(rowCounter==0){
 					rowCounter++;
@@ -41,7 +41,7 @@ namespace ObvoVan.IO{
 				rowCounter++;
 			}
 
-			re.Close();
+			reader.Close();
 
 			return catalog;
 		}
@@ -63,9 +63,9 @@ namespace ObvoVan.IO{
 			CatalogItemDto item=null;
 			
 			string style="";
-			string colorName = "";
+			string description = "";
 			CatalogDetailDto detail = new CatalogDetailDto();
-			int f = 0;
+			int field = 0;
 			for(int i=0;i<str.Length;i++){
 				char c = str[i];
 				string s = null;
@@ -77,13 +77,13 @@ namespace ObvoVan.IO{
 				}
 
 				if(eval){
-					switch(f){
+					switch(field){
 						case STYLE:
 							style = s;
 							// Lines sharing a style add details to one item. The first line for
 							// that style creates the item.
 							if(!catalog.ContainsKey(style)){
-								item = new CatalogItemDto(style,colorName,new ArrayList(),new CategoryDto(0,"All"),0,0.0);
+								item = new CatalogItemDto(style,description,new ArrayList(),new CategoryDto(0,"All"),0,0.0);
 								item.Active = true;
 								catalog.Add(style,item);
 							}
@@ -137,14 +137,14 @@ namespace ObvoVan.IO{
 
 				// A detail is stored only once all seven fields have been read, so shorter lines
 				// add nothing.
-				if(f>CASE){				
+				if(field>CASE){				
 					item = (CatalogItemDto)catalog[style];
 
 					item.CatalogDetails.Add(detail);
 					return;
 				}
 				if(c=='\t'){
-					f++;
+					field++;
 					i = -1;
 				}
 			}
