@@ -35,13 +35,13 @@ namespace ObvoVan.IO
             displayMap = new Hashtable();
             displayList = new ArrayList(favorites.Keys);
 
-            foreach(string s in displayList)
+            foreach(string key in displayList)
             {
-                CatalogItemDto dto = (CatalogItemDto)favorites[s];
-                string[] arr = ParseKey(s);
+                CatalogItemDto dto = (CatalogItemDto)favorites[key];
+                string[] keyFields = ParseKey(key);
                 // The display text is the padded first key field, then the description, then the
                 // fourth key field, e.g. "G200       Heavy Tee  Black".
-                displayMap.Add(Pad(arr[0])+dto.Description+"  "+arr[3], s);
+                displayMap.Add(Pad(keyFields[0])+dto.Description+"  "+keyFields[3], key);
             }
             displayList = new ArrayList(displayMap.Keys);
             displayList.Sort();
@@ -105,25 +105,25 @@ namespace ObvoVan.IO
         /// </summary>
         public static string[] ParseKey(string str)
         {
-            string[] strings = new string[4];
+            string[] fields = new string[4];
             int index = 0;
             for(int i = 0; i < str.Length; i++)
             {
                 char ch = str[i];
                 if(ch == ':')
                 {
-                    strings[index] = str.Substring(0, i);
+                    fields[index] = str.Substring(0, i);
                     str = str.Substring(i+1);
                     index++;
                     if(index == 3)
                     {
-                        strings[index] = str;
+                        fields[index] = str;
                         break;
                     }
                     i = -1;
                 }
             }
-            return strings;
+            return fields;
         }
     }
 }
