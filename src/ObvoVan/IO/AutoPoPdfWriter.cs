@@ -215,15 +215,15 @@ namespace ObvoVan.IO {
 					size2.Colspan = 1;
 					itemsTable.AddCell(size2);
 					//specific color
-					Chunk colorChunk2 = new Chunk(row.SpecificColor, f8n);
+					Chunk specificColorChunk = new Chunk(row.SpecificColor, f8n);
+					Cell specificColor = new Cell(specificColorChunk);
+					specificColor.Colspan = 1;
+					itemsTable.AddCell(specificColor);
+					//color
+					Chunk colorChunk2 = new Chunk(row.Color, f8n);
 					Cell color2 = new Cell(colorChunk2);
 					color2.Colspan = 1;
 					itemsTable.AddCell(color2);
-					//color
-					Chunk scChunk2 = new Chunk(row.Color, f8n);
-					Cell sc2 = new Cell(scChunk2);
-					sc2.Colspan = 1;
-					itemsTable.AddCell(sc2);
 				}
 			}
 			return itemsTable;
