@@ -64,8 +64,7 @@ namespace ObvoVan.IO
 
 		public static string GetExePath()
 		{
-			string appPath  = null;
-			appPath  = Application.ExecutablePath;
+			string appPath  = Application.ExecutablePath;
 			// Remove file name
 			appPath = appPath.Substring(0,appPath.Length - Path.GetFileName(appPath).Length); 
 			return appPath;
