@@ -350,17 +350,17 @@ namespace ObvoVan.IO
 		public static IList Update(IList invoiceRows){
 			IList notes = new ArrayList();
 			Hashtable sizes;
-			IList ss;
+			IList sizeNames;
 			int qty;
 			ObvoVan.Dto.InventoryControlDto dto;
 
 			foreach (ObvoVan.Model.InvoiceRow ir in invoiceRows){
 				if (ir.Type != null && ir.Type.Equals("Inventory")){//nothing happens if it's not inventory
 					sizes = ir.GetControlQty();
-					ss = new ArrayList(sizes.Keys);
+					sizeNames = new ArrayList(sizes.Keys);
 			
 					//deduct or add all sizes to inventory control
-					foreach (String size in ss){
+					foreach (String size in sizeNames){
 						// The lookup key upper-cases the specific color, so the row's case does
 						// not matter for matching.
 						if (InventoryControlCache.ContainsDto(ir.Style, ir.Color, size, ir.SpecificColor, ir.Supplier)){
@@ -474,17 +474,17 @@ namespace ObvoVan.IO
 		/// <param name="invoiceRows"></param>
 		public static void AddTo(IList invoiceRows){
 			Hashtable sizes;
-			IList ss;
+			IList sizeNames;
 			int qty;
 			ObvoVan.Dto.InventoryControlDto dto, toAdd;
 
 			// Unlike Update, rows of every type are counted here.
 			foreach (ObvoVan.Model.InvoiceRow ir in invoiceRows){
 				sizes = ir.GetControlQty();
-				ss = new ArrayList(sizes.Keys);
+				sizeNames = new ArrayList(sizes.Keys);
 			
 				//add all sizes to inventory control
-				foreach (String size in ss){
+				foreach (String size in sizeNames){
 					qty = (int) sizes[size];
 					if (InventoryControlCache.ContainsDto(ir.Style, ir.Color, size, ir.SpecificColor, ir.Supplier)){
 						//add to inventory dto
