@@ -118,7 +118,7 @@ namespace ObvoVan.IO
 		public static IList GetSortedInvoiceDetails()
 		{
 			ArrayList det = new ArrayList(invoiceDetails.Keys);
-			return Reverse(det);
+			return NewestFirst(det);
 		}
 		
 		/// <summary>
@@ -151,7 +151,7 @@ namespace ObvoVan.IO
 					}
 				}
 			}
-			return Reverse(tmp);
+			return NewestFirst(tmp);
 		}
 
 		/// <summary>
@@ -170,7 +170,7 @@ namespace ObvoVan.IO
 					tmp.Add(num);
 				}
 			}
-			return Reverse(tmp);
+			return NewestFirst(tmp);
 		}
 
 		public static IList GetSortedInvoiceDetailsByDueDate(String date)
@@ -186,7 +186,7 @@ namespace ObvoVan.IO
 					tmp.Add(num);
 				}
 			}
-			return Reverse(tmp);
+			return NewestFirst(tmp);
 		}
 
 		public static IList GetSortedInvoiceDetailsByDate(String from, String to)
@@ -204,7 +204,7 @@ namespace ObvoVan.IO
 					tmp.Add(num);
 				}
 			}
-			return Reverse(tmp);
+			return NewestFirst(tmp);
 		}
 
 		public static IList GetSortedInvoiceDetailsByWaiting()
@@ -221,7 +221,7 @@ namespace ObvoVan.IO
 					tmp.Add(num);
 				}
 			}
-			return Reverse(tmp);
+			return NewestFirst(tmp);
 		}
 		
 		public static IList GetSortedInvoiceDetailsByScheduled()
@@ -236,7 +236,7 @@ namespace ObvoVan.IO
 					tmp.Add(num);
 				}
 			}
-			return Reverse(tmp);
+			return NewestFirst(tmp);
 		}
 		
 		public static IList GetSortedInvoiceDetailsInProcess()
@@ -251,7 +251,7 @@ namespace ObvoVan.IO
 					tmp.Add(num);
 				}
 			}
-			return Reverse(tmp);
+			return NewestFirst(tmp);
 		}
 
 		public static IList GetSortedInvoiceDetailsFinished()
@@ -266,7 +266,7 @@ namespace ObvoVan.IO
 					tmp.Add(num);
 				}
 			}
-			return Reverse(tmp);
+			return NewestFirst(tmp);
 		}
 
 		public static IList GetSortedInvoiceDetailsCancelled()
@@ -282,7 +282,7 @@ namespace ObvoVan.IO
 					tmp.Add(num);
 				}
 			}
-			return Reverse(tmp);
+			return NewestFirst(tmp);
 		}
 
 		public static IList GetSortedInvoiceDetailsHalted()
@@ -297,14 +297,14 @@ namespace ObvoVan.IO
 					tmp.Add(num);
 				}
 			}
-			return Reverse(tmp);
+			return NewestFirst(tmp);
 		}
 
 		/// <summary>
 		/// Sorts the numbers ascending then walks backwards, so the newest (highest) invoice number
 		/// comes first. Returns DTOs, not numbers.
 		/// </summary>
-		private static IList Reverse(ArrayList details)
+		private static IList NewestFirst(ArrayList details)
 		{
 			IList invoices = new ArrayList();
 			details.Sort();
