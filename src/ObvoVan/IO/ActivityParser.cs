@@ -17,7 +17,7 @@ namespace ObvoVan.IO
 		public static Hashtable Parse()
 		{ 
 			XmlTextReader reader = null;
-			Hashtable plist = new Hashtable();
+			Hashtable activitiesByDate = new Hashtable();
 
 			try 
 			{
@@ -134,15 +134,15 @@ namespace ObvoVan.IO
 							
 							// An activity without a date attribute has a null key, and the
 							// Hashtable throws on it.
-							if(plist.Contains(date))
+							if(activitiesByDate.Contains(date))
 							{							
-								((IList)plist[date]).Add(dto);																
+								((IList)activitiesByDate[date]).Add(dto);																
 							}
 							else 
 							{								
 								IList group = new ArrayList();
 								group.Add(dto);
-								plist.Add(date, group);
+								activitiesByDate.Add(date, group);
 							}
 						}
 					}
@@ -152,7 +152,7 @@ namespace ObvoVan.IO
 			{
 				if (reader != null) reader.Close();
 			}
-			return plist;
+			return activitiesByDate;
 		}
 
 	}
