@@ -60,9 +60,9 @@ namespace ObvoVan.IO
 						if(isCategory)
 						{
 							// A missing or non-numeric id throws; a duplicate id makes Add throw.
-							int i = int.Parse(id);
-							CategoryDto dto = new CategoryDto(i, name);
-							categories.Add(i, dto);
+							int categoryId = int.Parse(id);
+							CategoryDto dto = new CategoryDto(categoryId, name);
+							categories.Add(categoryId, dto);
 						}
 					}
 				}
