@@ -223,11 +223,11 @@ namespace ObvoVan.IO {
 			Hashtable map = new Hashtable();
 			//go through all the catalogs
 			foreach (String vendor in vendors){
-				IList vendor_catalog = (IList) catalogs[vendor];
+				IList vendorCatalog = (IList) catalogs[vendor];
 				//get the hashtable of active items
-				Hashtable active = (Hashtable) vendor_catalog[1];
+				Hashtable active = (Hashtable) vendorCatalog[1];
 				//get the hashtable of inactive items
-				Hashtable inactive = (Hashtable) vendor_catalog[0];
+				Hashtable inactive = (Hashtable) vendorCatalog[0];
 				if (active.Contains(style)){
 					map.Add(vendor, active[style]);
 				}
