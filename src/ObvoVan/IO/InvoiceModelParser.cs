@@ -63,10 +63,10 @@ namespace ObvoVan.IO
                 bool isFile = false;
 
                 // lists to hold temp data of items, styles and custom colors
-				IList itemList = null;
 				IList styleList = null;
+				IList customColors = null;
 				ColorChooserModel chooserModel = null;
-				InvoiceRow inum = null;
+				InvoiceRow row = null;
 				IList fileList = new ArrayList();
 
 				/* style and type of invoice */
@@ -85,20 +85,20 @@ namespace ObvoVan.IO
 				{
 					// When an item closes, its styles and chooser colours collected since the
 					// opening tag are attached to that item's row. A closing tag without an
-					// opening one leaves inum null and throws.
+					// opening one leaves row null and throws.
 					if(reader.NodeType == XmlNodeType.EndElement && reader.Name.Equals("invoice-item"))
 					{
 						// set the style array and color array
-						inum.SelectedStyles = itemList;
-						inum.ChooserModel = chooserModel;
+						row.SelectedStyles = styleList;
+						row.ChooserModel = chooserModel;
 						// Copies the custom colours into an array in document order, matching the
 						// order of the chooser rows added alongside them.
-						CustomColor[] custom = new CustomColor[styleList.Count];
-						for(int i = 0; i < styleList.Count; i++)
+						CustomColor[] custom = new CustomColor[customColors.Count];
+						for(int i = 0; i < customColors.Count; i++)
 						{
-							custom[i] = (CustomColor)styleList[i];
+							custom[i] = (CustomColor)customColors[i];
 						}
-						inum.CustomColor = custom;
+						row.CustomColor = custom;
 					}
 
 					// Invoice Files
@@ -126,12 +126,12 @@ namespace ObvoVan.IO
 						isScheduleDate = false;
 						isWorkflow = false;
                         isFile = false;
-						itemList = new ArrayList();
 						styleList = new ArrayList();
+						customColors = new ArrayList();
 						chooserModel = new ColorChooserModel();
 						chooserModel.AddTables();
-						inum = (InvoiceRow)model.Invoice.NewRow();
-						model.Invoice.AddInvoiceRow(inum);
+						row = (InvoiceRow)model.Invoice.NewRow();
+						model.Invoice.AddInvoiceRow(row);
 					}
 					
 					if(reader.NodeType == XmlNodeType.Element && reader.Name.Equals("print-style"))
@@ -306,10 +306,10 @@ namespace ObvoVan.IO
 					string catalogColor = null;
 					int qty = 0;
 					string comments = null;
-					int height = 0;
-					int width = 0;
-					int r = 0;
-					int g = 0;
+					int alpha = 0;
+					int red = 0;
+					int green = 0;
+					int blue = 0;
 					string ink = null;
 					string inkType = null;
 					string screenNumber = null;
@@ -337,7 +337,7 @@ namespace ObvoVan.IO
 					double discount = 0.0;
 					int discountSelection = 0;
 					bool customTax = false;
-					bool allAddedToInvoice = false;
+					bool totalInvCount = false;
 					double tax = 0.0;
 					double deposit = 0.0;
 					double shipping = 0.0;
@@ -378,7 +378,7 @@ namespace ObvoVan.IO
                             {
                                 string tmp = reader.Value.Trim();
                                 if (tmp.Equals("True"))
-                                    allAddedToInvoice = true;
+                                    totalInvCount = true;
                             }
                             if (reader.Name.Equals("tax"))
                                 tax = Double.Parse(reader.Value.Trim());
@@ -568,17 +568,14 @@ namespace ObvoVan.IO
 						{
 							if(reader.Name.Equals("chooser"))
 								link = reader.Value.Trim();
-							// The colour attributes are stored under other local names: A goes to
-							// height, R to width, G to r and B to g. Together they are passed, in
-							// A, R, G, B order, to the CustomColor constructor.
 							if(reader.Name.Equals("A"))
-								height = Int32.Parse(reader.Value.Trim());
+								alpha = Int32.Parse(reader.Value.Trim());
 							if(reader.Name.Equals("R"))
-                                width = Int32.Parse(reader.Value.Trim());
+                                red = Int32.Parse(reader.Value.Trim());
 							if(reader.Name.Equals("G"))
-                                r = Int32.Parse(reader.Value.Trim());
+                                green = Int32.Parse(reader.Value.Trim());
 							if(reader.Name.Equals("B"))
-                                g = Int32.Parse(reader.Value.Trim());
+                                blue = Int32.Parse(reader.Value.Trim());
 							if(reader.Name.Equals("ink"))
 								ink = reader.Value.Trim();
 							if(reader.Name.Equals("inkType"))
@@ -670,27 +667,27 @@ namespace ObvoVan.IO
                     // InvoiceItemDataObject
                     if (isItem)
                     {
-                        inum.Id = id;
-                        inum.Link = link;
-                        inum.Type = type;
-                        inum.Style = style;
-                        inum.Description = description;
-                        inum.Color = color;
-                        inum.SpecificColor = specificColor;
-                        inum.Supplier = supplier;
-                        inum.Position = position;
-                        inum.PrintSize = printSize;
-                        inum.ImagePath = imagePath;
-                        inum.ImagePosition = imagePosition;
-                        inum.XS = xs;
-                        inum.S = s;
-                        inum.M = m;
-                        inum.L = l;
-                        inum.XL = xl;
-                        inum.XXL = xxl;
-                        inum.XXXL = xxxl;
-                        inum.XXXXL = xxxxl;
-                        inum.XXXXXL = xxxxxl;
+                        row.Id = id;
+                        row.Link = link;
+                        row.Type = type;
+                        row.Style = style;
+                        row.Description = description;
+                        row.Color = color;
+                        row.SpecificColor = specificColor;
+                        row.Supplier = supplier;
+                        row.Position = position;
+                        row.PrintSize = printSize;
+                        row.ImagePath = imagePath;
+                        row.ImagePosition = imagePosition;
+                        row.XS = xs;
+                        row.S = s;
+                        row.M = m;
+                        row.L = l;
+                        row.XL = xl;
+                        row.XXL = xxl;
+                        row.XXXL = xxxl;
+                        row.XXXXL = xxxxl;
+                        row.XXXXXL = xxxxxl;
 
                         if (!IsBlank(supplier))
                         {
@@ -700,7 +697,7 @@ namespace ObvoVan.IO
                             if (catalog != null)
                             {
                                 CatalogItemDto c = (CatalogItemDto)catalog[style];
-                                inum.SetCatalogItemDto(c);
+                                row.SetCatalogItemDto(c);
                             }
                         }
 
@@ -709,118 +706,118 @@ namespace ObvoVan.IO
                         // price.
                         if (!IsBlank(xs))
                         {
-                            inum.XsPrice = GetCatalogDetailDto(supplier, style, color, "XS");
+                            row.XsPrice = GetCatalogDetailDto(supplier, style, color, "XS");
                         }
                         else
                         {
-                            inum.XsPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
+                            row.XsPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
                         }
                         if (!IsBlank(s))
                         {
-                            inum.SmPrice = GetCatalogDetailDto(supplier, style, color, "S");
+                            row.SmPrice = GetCatalogDetailDto(supplier, style, color, "S");
                         }
                         else
                         {
-                            inum.SmPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
+                            row.SmPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
                         }
                         if (!IsBlank(m))
                         {
-                            inum.MedPrice = GetCatalogDetailDto(supplier, style, color, "M");
+                            row.MedPrice = GetCatalogDetailDto(supplier, style, color, "M");
                         }
                         else
                         {
-                            inum.MedPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
+                            row.MedPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
                         }
                         if (!IsBlank(l))
                         {
-                            inum.LrgPrice = GetCatalogDetailDto(supplier, style, color, "L");
+                            row.LrgPrice = GetCatalogDetailDto(supplier, style, color, "L");
                         }
                         else
                         {
-                            inum.LrgPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
+                            row.LrgPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
                         }
                         if (!IsBlank(xl))
                         {
-                            inum.XLPrice = GetCatalogDetailDto(supplier, style, color, "XL");
+                            row.XLPrice = GetCatalogDetailDto(supplier, style, color, "XL");
                         }
                         else
                         {
-                            inum.XLPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
+                            row.XLPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
                         }
                         if (!IsBlank(xxl))
                         {
                             // Sizes from 2XL up are looked up under "2XL" to "5XL" labels, not
                             // under the attribute names xxl to xxxxxl.
-                            inum.XXLPrice = GetCatalogDetailDto(supplier, style, color, "2XL");
+                            row.XXLPrice = GetCatalogDetailDto(supplier, style, color, "2XL");
                         }
                         else
                         {
-                            inum.XXLPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
+                            row.XXLPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
                         }
                         if (!IsBlank(xxxl))
                         {
-                            inum.XXXLPrice = GetCatalogDetailDto(supplier, style, color, "3XL");
+                            row.XXXLPrice = GetCatalogDetailDto(supplier, style, color, "3XL");
                         }
                         else
                         {
-                            inum.XXXLPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
+                            row.XXXLPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
                         }
                         if (!IsBlank(xxxxl))
                         {
-                            inum.XXXXLPrice = GetCatalogDetailDto(supplier, style, color, "4XL");
+                            row.XXXXLPrice = GetCatalogDetailDto(supplier, style, color, "4XL");
                         }
                         else
                         {
-                            inum.XXXXLPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
+                            row.XXXXLPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
                         }
                         if (!IsBlank(xxxxxl))
                         {
-                            inum.XXXXXLPrice = GetCatalogDetailDto(supplier, style, color, "5XL");
+                            row.XXXXXLPrice = GetCatalogDetailDto(supplier, style, color, "5XL");
                         }
                         else
                         {
-                            inum.XXXXXLPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
+                            row.XXXXXLPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
                         }
                         if (!IsBlank(other))
                         {
                             // For the "other" size, the attribute value itself is the size label
                             // sent to the catalog lookup.
-                            inum.OtherPrice = GetCatalogDetailDto(supplier, style, color, other);
+                            row.OtherPrice = GetCatalogDetailDto(supplier, style, color, other);
                         }
                         else
                         {
-                            inum.OtherPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
+                            row.OtherPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
                         }
-                        inum.Other = other;
-                        inum.OtherQty = otherQty;
-                        inum.TotalQty = totalQty;
-                        inum.Markup = markup;
+                        row.Other = other;
+                        row.OtherQty = otherQty;
+                        row.TotalQty = totalQty;
+                        row.Markup = markup;
                         // Blank or missing prices become 0.0. A non-numeric price throws.
                         if (!IsBlank(piecePrice))
                         {
-                            inum.PiecePrice = Double.Parse(piecePrice);
+                            row.PiecePrice = Double.Parse(piecePrice);
                         }
                         else
                         {
-                            inum.PiecePrice = 0.0;
+                            row.PiecePrice = 0.0;
                         }
                         if (!IsBlank(extPrice))
                         {
-                            inum.ExtendedPrice = Double.Parse(extPrice);
+                            row.ExtendedPrice = Double.Parse(extPrice);
                         }
                         else
                         {
-                            inum.ExtendedPrice = 0.0;
+                            row.ExtendedPrice = 0.0;
                         }
-                        inum.Pricing = pricing;
-                        inum.CustomMarkup = customMarkup;
-                        inum.CustomPiecePrice = customPiecePrice;
-                        inum.CustomPrintPrice = customPrintPrice;
-                        inum.CustomEmbPrice = customEmbPrice;
-                        inum.CustomConfigQty = customConfigQty;
-                        inum.IsSpecial = isSpecial;
-                        inum.AddToInventory = addToInventory;
-                        inum.AddedToInv = addedToInv;
+                        row.Pricing = pricing;
+                        row.CustomMarkup = customMarkup;
+                        row.CustomPiecePrice = customPiecePrice;
+                        row.CustomPrintPrice = customPrintPrice;
+                        row.CustomEmbPrice = customEmbPrice;
+                        row.CustomConfigQty = customConfigQty;
+                        row.IsSpecial = isSpecial;
+                        row.AddToInventory = addToInventory;
+                        row.AddedToInv = addedToInv;
                     }
 
                     // PrintStyleDataObject
@@ -831,7 +828,7 @@ namespace ObvoVan.IO
                         PrintStyle styleDto = new PrintStyle(id, style, print, qty, catalogColor);
                         styleDto.Comments = comments;
                         styleDto.CustomQty = customQty;
-                        itemList.Add(styleDto);
+                        styleList.Add(styleDto);
                     }
                     // ColorChooserDataObject
                     if (isChooser)
@@ -850,8 +847,8 @@ namespace ObvoVan.IO
                         chooser.Flash = flash;
                         chooser.Comments = comments;
                         chooserModel.Chooser.AddChooserRow(chooser);
-                        CustomColor customColor = new CustomColor(height, width, r, g);
-                        styleList.Add(customColor);
+                        CustomColor customColor = new CustomColor(alpha, red, green, blue);
+                        customColors.Add(customColor);
                     }
                     // CustomerDataObject
                     if (isCustomer)
@@ -879,7 +876,7 @@ namespace ObvoVan.IO
                         model.Discount = discount;
                         model.DiscountSelection = discountSelection;
                         model.CustomTax = customTax;
-                        model.TotalInvCount = allAddedToInvoice;
+                        model.TotalInvCount = totalInvCount;
                         model.Tax = tax;
                         model.Deposit = deposit;
                         model.Shipping = shipping;
