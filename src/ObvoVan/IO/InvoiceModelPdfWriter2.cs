@@ -496,20 +496,20 @@ namespace ObvoVan.IO
                     ptable50.Cellpadding = 2;
                     ptable50.Cellspacing = 2;
 
-                    foreach (InvoiceRow myinv in model)
+                    foreach (InvoiceRow row in model)
                     {
                         // Only printing and embroidery rows carry artwork; a row with an empty
                         // image path is skipped entirely, description included.
-                        if (myinv.Type.Equals("Printing") || myinv.Type.Equals("Embroidery"))
+                        if (row.Type.Equals("Printing") || row.Type.Equals("Embroidery"))
                         {
-                            if (myinv.ImagePath != null && !myinv.ImagePath.Equals(""))
+                            if (row.ImagePath != null && !row.ImagePath.Equals(""))
                             {
                                 Image gif50 = null;
                                 // An image that fails to load still leaves its description in the
                                 // table, just without the picture beneath it.
                                 try
                                 {
-                                    gif50 = Image.GetInstance(DirInfo.GetExePath() + myinv.ImagePath);
+                                    gif50 = Image.GetInstance(DirInfo.GetExePath() + row.ImagePath);
                                     // The same A8 width limit as the logo, so artwork is shrunk
                                     // only when wider than an A8 page.
                                     if (gif50.Width > PageSize.A8.Width)
@@ -521,7 +521,7 @@ namespace ObvoVan.IO
 
                                 // This chunk has no font argument, so it uses the default font
                                 // rather than the document's Helvetica sizes.
-                                Chunk desc50 = new Chunk(myinv.Description);
+                                Chunk desc50 = new Chunk(row.Description);
                                 Cell desc50Cell = new Cell(desc50);
                                 desc50Cell.BorderWidth = 0;
                                 ptable50.AddCell(desc50Cell);
@@ -571,7 +571,7 @@ namespace ObvoVan.IO
 
         public Table BuildItems(InvoiceModel model)
         {
-            Hashtable ht = model.Avg();
+            model.Avg();
 
             // Twelve grid columns; every row must fill them exactly: Qty 1 + Style 1 + Description
             // 5 + Size 2 + Color 1 + Piece 1 + Ext 1 = 12. Changing one colspan means changing the
@@ -642,10 +642,10 @@ namespace ObvoVan.IO
                         // One printed row per size entry. Qty, Piece and Ext come from that entry,
                         // while Style, Description and colour repeat from the parent row, so a row
                         // with three sizes prints its description three times.
-                        IList lis = inv.GetSizeDetails();
-                        foreach (LiSizeDto myli in lis)
+                        IList sizeDetails = inv.GetSizeDetails();
+                        foreach (LiSizeDto sizeDetail in sizeDetails)
                         {
-                            Chunk d = new Chunk("" + myli.Qty, f8n);
+                            Chunk d = new Chunk("" + sizeDetail.Qty, f8n);
                             Cell c = new Cell(d);
                             c.Colspan = 1;
                             ptable5.AddCell(c);
@@ -660,23 +660,23 @@ namespace ObvoVan.IO
                             c3.Colspan = 5;
                             ptable5.AddCell(c3);
 
-                            Chunk d4 = new Chunk(myli.Size, f8n);
+                            Chunk d4 = new Chunk(sizeDetail.Size, f8n);
                             Cell c4 = new Cell(d4);
                             c4.Colspan = 2;
                             ptable5.AddCell(c4);
 
                             // A specific colour takes precedence, so exactly one colour cell is
                             // added for this size entry, empty when neither colour is set.
-                            bool xxxx = false;
+                            bool colorAdded = false;
                             if (inv.SpecificColor != null && !inv.SpecificColor.Equals(""))
                             {
                                 Chunk d5 = new Chunk(inv.SpecificColor, f8n);
                                 Cell c5 = new Cell(d5);
                                 c5.Colspan = 1;
                                 ptable5.AddCell(c5);
-                                xxxx = true;
+                                colorAdded = true;
                             }
-                            if (xxxx == false)
+                            if (colorAdded == false)
                             {
                                 Chunk d5 = new Chunk(inv.Color, f8n);
                                 Cell c5 = new Cell(d5);
@@ -684,13 +684,13 @@ namespace ObvoVan.IO
                                 ptable5.AddCell(c5);
                             }
 
-                            Chunk d7 = new Chunk(CurrencyFormat.StripDollarSignStr(myli.PiecePrice), f8n);
+                            Chunk d7 = new Chunk(CurrencyFormat.StripDollarSignStr(sizeDetail.PiecePrice), f8n);
                             Cell c7 = new Cell(d7);
                             c7.Colspan = 1;
                             c7.HorizontalAlignment = Element.ALIGN_RIGHT;
                             ptable5.AddCell(c7);
 
-                            Chunk d6 = new Chunk(CurrencyFormat.StripDollarSignStr(myli.ExtendedPrice), f8n);
+                            Chunk d6 = new Chunk(CurrencyFormat.StripDollarSignStr(sizeDetail.ExtendedPrice), f8n);
                             Cell c6 = new Cell(d6);
                             c6.Colspan = 1;
                             c6.HorizontalAlignment = Element.ALIGN_RIGHT;
@@ -733,24 +733,24 @@ namespace ObvoVan.IO
                         // The flag records whether any colour cell was written; if neither colour
                         // is set, "---" keeps the Color column filled so Piece and Ext stay
                         // aligned.
-                        bool xxxx = false;
+                        bool colorAdded = false;
                         if (inv.SpecificColor != null && !inv.SpecificColor.Equals(""))
                         {
                             Chunk d5 = new Chunk(inv.SpecificColor, f8n);
                             Cell c5 = new Cell(d5);
                             c5.Colspan = 1;
                             ptable5.AddCell(c5);
-                            xxxx = true;
+                            colorAdded = true;
                         }
-                        if (inv.Color != null && !inv.Color.Equals("") && xxxx == false)
+                        if (inv.Color != null && !inv.Color.Equals("") && colorAdded == false)
                         {
                             Chunk d5 = new Chunk(inv.Color, f8n);
                             Cell c5 = new Cell(d5);
                             c5.Colspan = 1;
                             ptable5.AddCell(c5);
-                            xxxx = true;
+                            colorAdded = true;
                         }
-                        if (xxxx == false)
+                        if (colorAdded == false)
                         {
                             Chunk d5 = new Chunk("---", f8n);
                             Cell c5 = new Cell(d5);
