@@ -36,11 +36,11 @@ namespace ObvoVan.IO
 			// Output goes to records\pdf\ under the executable path; TYPE 0 gives
 			// "pkgi<number>.pdf", any other TYPE gives "pkgq<number>.pdf", so an invoice and a
 			// quote with the same number do not overwrite each other.
-			string working = DirInfo.GetExePath() + @"records\pdf\";
+			string file = DirInfo.GetExePath() + @"records\pdf\";
 			if (model.TYPE == 0) {
-				working = working + "pkgi" + model.InvoiceNumber + ".pdf";
+				file = file + "pkgi" + model.InvoiceNumber + ".pdf";
 			} else {
-				working = working + "pkgq" + model.InvoiceNumber + ".pdf";
+				file = file + "pkgq" + model.InvoiceNumber + ".pdf";
 			}
 		
 			
@@ -50,7 +50,7 @@ namespace ObvoVan.IO
 			// FileMode.Create truncates an existing slip of the same name, so regenerating
 			// replaces the earlier file.
 			try {
-				fs = new FileStream(working, FileMode.Create); 
+				fs = new FileStream(file, FileMode.Create); 
 			} catch(Exception e) {
 				if (fs != null) fs.Close();
 				throw;
@@ -244,7 +244,7 @@ namespace ObvoVan.IO
 				document.Close();
 				fs.Close();
 			}
-		return working;	
+		return file;	
 	}
 
 
@@ -254,7 +254,7 @@ namespace ObvoVan.IO
 		/// </summary>
 		public Table BuildItems(InvoiceModel model)
 		{
-			Hashtable avg = model.Avg();
+			model.Avg();
 
 			Table table = new Table(10);
 			table.BorderWidth = 0f;
@@ -314,7 +314,7 @@ namespace ObvoVan.IO
 							Cell sizec2 = new Cell(sizemw);
 							sizec2.Colspan = 2;
 							table.AddCell(sizec2);
-							bool specialColor = false;
+							bool colorAdded = false;
 							// SpecificColor takes precedence over Color; when both are empty, the
 							// color cell is left empty.
 							if (null != row.SpecificColor && (!row.SpecificColor.Equals(""))) {
@@ -322,9 +322,9 @@ namespace ObvoVan.IO
 								Cell colorc2 = new Cell(colorcm);
 								colorc2.Colspan = 1;
 								table.AddCell(colorc2);
-								specialColor = true;
+								colorAdded = true;
 							}
-							if (!specialColor) {
+							if (!colorAdded) {
 								Chunk colorcm = new Chunk(row.Color, f8n);
 								Cell colorc2 = new Cell(colorcm);
 								colorc2.Colspan = 1;
