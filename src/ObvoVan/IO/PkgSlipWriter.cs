@@ -23,8 +23,7 @@ namespace ObvoVan.IO
 			Hashtable avgs = model.Avg();
 			StreamWriter sw = file.CreateText();
 			
-			String path = null;
-			path = "../../";
+			String path = "../../";
 
 			// Both stylesheet and company entity are relative to the file's folder, so slips are
 			// meant to sit two levels below the resources folder.
@@ -56,9 +55,9 @@ namespace ObvoVan.IO
 
 				if(avgs.Contains(ir.Id))
 				{                             
-					InvAvgDto qty=(InvAvgDto)avgs[ir.Id];
-					avgPiece=qty.Piece;
-					avgExt=qty.Extended;
+					InvAvgDto avgDto=(InvAvgDto)avgs[ir.Id];
+					avgPiece=avgDto.Piece;
+					avgExt=avgDto.Extended;
 				}
 
 				// The start tag is left open on purpose; the branch below closes it either as an
