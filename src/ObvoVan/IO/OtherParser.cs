@@ -18,7 +18,7 @@ namespace ObvoVan.IO
 		public static Hashtable Parse(string filename)
 		{
 			XmlTextReader reader = null;
-			Hashtable ht = new Hashtable();
+			Hashtable others = new Hashtable();
 			try
 			{
 				reader = new XmlTextReader(filename);
@@ -27,7 +27,7 @@ namespace ObvoVan.IO
 				reader.WhitespaceHandling = WhitespaceHandling.None;
 				reader.MoveToContent();
 
-				bool isTspl = false;
+				bool isParam = false;
 
 				while(reader.Read())
 				{
@@ -36,10 +36,10 @@ namespace ObvoVan.IO
 						case XmlNodeType.Element:
 							if(reader.Name.Equals("param"))
 							{
-								// isTspl is never reset, so every element from the first "param"
+								// isParam is never reset, so every element from the first "param"
 								// onward is added, including ones without a code. A null code
 								// makes Add throw.
-								isTspl = true;
+								isParam = true;
 							}
 
 							string _code = null;
@@ -64,10 +64,10 @@ namespace ObvoVan.IO
 								}
 							}
 
-							if(isTspl)
+							if(isParam)
 							{
 								OtherDto _dto = new OtherDto(_code, _description, _price);
-								ht.Add(_code, _dto);
+								others.Add(_code, _dto);
 							}
 							
 							break;
@@ -80,7 +80,7 @@ namespace ObvoVan.IO
 					reader.Close();
 			}
 
-			return ht;
+			return others;
 		}
 	}
 }
