@@ -16,7 +16,7 @@ namespace ObvoVan.IO
 		public static bool Write(IList others)
 		{
 			// Tracks ids already written so only the first entry for each trimmed id is kept.
-			Hashtable test = new Hashtable();
+			Hashtable writtenIds = new Hashtable();
 			FileInfo fileInfo = new FileInfo(DirInfo.GetExePath()+"resources\\matrix\\other\\other.xml");
 			StreamWriter sw = fileInfo.CreateText();
 			sw.WriteLine("<other>");
@@ -24,7 +24,7 @@ namespace ObvoVan.IO
 			foreach(OtherDto other in others)
 			{
 				id = other.Id.Trim();
-				if(!test.ContainsKey(id))
+				if(!writtenIds.ContainsKey(id))
 				{
 					// Entries with a blank id are skipped and not written.
 					if(!"".Equals(id))
@@ -34,7 +34,7 @@ namespace ObvoVan.IO
 									  + "\" price=\"" + other.Price
 									  + "\" />");
 					}
-					test.Add(id, null);
+					writtenIds.Add(id, null);
 				}
 				
 			}
