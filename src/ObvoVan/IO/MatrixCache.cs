@@ -27,10 +27,10 @@ namespace ObvoVan.IO
 			IList printMatrixNames = PrintMatrixesParser.Parse(DirInfo.GetExePath()+"resources\\matrix\\print\\matrixes.xml");
 			foreach(string name in printMatrixNames)
 			{
-				IList getAllRecs = MatrixParser.Parse(DirInfo.GetExePath()+"resources\\matrix\\print\\"+name+".xml");
+				IList priceRows = MatrixParser.Parse(DirInfo.GetExePath()+"resources\\matrix\\print\\"+name+".xml");
 				// Details are read after Parse, so they belong to the file just parsed.
 				MatrixDetailDto details = MatrixParser.GetMatrixDetails();
-				Hashtable matrixHashtable = ConfigDetails(getAllRecs);
+				Hashtable matrixHashtable = ConfigDetails(priceRows);
 				printMatrixes.Add(details.Id, matrixHashtable);
 				printMatrixDetails.Add(details.Id, details);
 			}
@@ -64,15 +64,15 @@ namespace ObvoVan.IO
 		/// </summary>
 		private static Hashtable ConfigDetails(IList printColorDtos)
 		{			
-			Hashtable myHashTable = MakeUnique(printColorDtos);
+			Hashtable rowsByColor = MakeUnique(printColorDtos);
 			
 			for(int i=0; i<printColorDtos.Count; i++)
 			{
 				PrintDetailDto dto = (PrintDetailDto) printColorDtos[i];				
-				ArrayList detailForColor = (ArrayList) myHashTable[dto.Color];
+				ArrayList detailForColor = (ArrayList) rowsByColor[dto.Color];
 				detailForColor.Add(dto);
 			}
-			return myHashTable;
+			return rowsByColor;
 		}
 
 		/// <summary>
