@@ -12,11 +12,9 @@ namespace ObvoVan.IO
 		}
 		public static int GetInt()
 		{
-			int num = InvoiceNumberParser.Parse( 
+			return InvoiceNumberParser.Parse( 
 				DirInfo.GetExePath() + 
 				"resources\\db\\invoice-number.xml" );
-		
-			return num;
 		}
 
 		public static String GetInvoiceNumber()

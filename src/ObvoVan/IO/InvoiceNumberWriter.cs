@@ -20,11 +20,11 @@ namespace ObvoVan.IO {
 		/// Returns true if the write was successful.
 		/// </summary>
 		public static bool Write(string oldNumber) {
-			FileInfo t = new FileInfo(
+			FileInfo file = new FileInfo(
 				DirInfo.GetExePath()+"resources\\db\\invoice-number.xml"
 			);
 			// CreateText truncates the file, so it only ever holds the one next number.
-			StreamWriter w = t.CreateText();
+			StreamWriter w = file.CreateText();
 			w.WriteLine("<invoice>");
 			// oldNumber must parse as an int; "1041" writes id="1042".
 			int num = int.Parse(oldNumber);													
