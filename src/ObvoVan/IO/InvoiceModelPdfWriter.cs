@@ -17,7 +17,7 @@ namespace ObvoVan.IO{
 			string file = DirInfo.GetExePath()+"records\\pdf\\";
 			// TYPE 0 gives an invoice; any other value is treated as a quote. FileMode.Create
 			// below overwrites any earlier PDF with the same number.
-			if(model.TYPE==0){
+			if(model.TYPE==Model.InvoiceModel.INVOICE){
 				file += "inv"+model.InvoiceNumber+".pdf";
 			}
 			else{
@@ -81,7 +81,7 @@ namespace ObvoVan.IO{
 
 				// The heading wording follows the same TYPE rule as the file name prefix.
 				Chunk invCk = null;
-				if(model.TYPE==0)
+				if(model.TYPE==Model.InvoiceModel.INVOICE)
 					invCk = new Chunk("Invoice # "+model.InvoiceNumber,bigFont);
 				else
 					invCk = new Chunk("Quote # "+model.InvoiceNumber,bigFont);

@@ -39,7 +39,7 @@ namespace ObvoVan.IO
         public string Write(InvoiceModel model) 
         {            
             string file = DirInfo.GetExePath() + "records\\pdf\\";
-            if (model.TYPE == 0)
+            if (model.TYPE == InvoiceModel.INVOICE)
             {
                 file = file + "inv" + model.InvoiceNumber + ".pdf";
             }
@@ -149,7 +149,7 @@ namespace ObvoVan.IO
                 ptable2.Cellspacing = 1;                
 
                 Chunk invHeader = null;
-                if (model.TYPE == 0)
+                if (model.TYPE == InvoiceModel.INVOICE)
                 {
                     invHeader = new Chunk("Invoice # " + model.InvoiceNumber, f12);
                 }
@@ -179,7 +179,7 @@ namespace ObvoVan.IO
                 // but still produces the document.
                 try
                 {
-                    if (model.TYPE == 0)
+                    if (model.TYPE == InvoiceModel.INVOICE)
                     {
                         InvoiceDetailDto idd = InvoiceDetailCache.GetInvoiceDetail(model.InvoiceNumber);
                         // The explicit comparison allows Paid to be a nullable bool, with only

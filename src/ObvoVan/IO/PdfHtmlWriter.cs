@@ -29,7 +29,7 @@ namespace ObvoVan.IO
             string pdfFileName = "";
             // TYPE 0 names the file "inv<number>.pdf"; any other value names it "qte<number>.pdf",
             // so invoice 1042 links "inv1042.pdf".
-            if (model.TYPE == 0)
+            if (model.TYPE == InvoiceModel.INVOICE)
             {
                 pdfFileName = pdfFileName + "inv" + model.InvoiceNumber + ".pdf";
             }

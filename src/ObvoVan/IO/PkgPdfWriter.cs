@@ -37,7 +37,7 @@ namespace ObvoVan.IO
 			// "pkgi<number>.pdf", any other TYPE gives "pkgq<number>.pdf", so an invoice and a
 			// quote with the same number do not overwrite each other.
 			string file = DirInfo.GetExePath() + @"records\pdf\";
-			if (model.TYPE == 0) {
+			if (model.TYPE == InvoiceModel.INVOICE) {
 				file = file + "pkgi" + model.InvoiceNumber + ".pdf";
 			} else {
 				file = file + "pkgq" + model.InvoiceNumber + ".pdf";
@@ -117,7 +117,7 @@ namespace ObvoVan.IO
 			infotable.Cellpadding = 0f;
 			infotable.Cellspacing = 1f;
 			Chunk info = null;
-			if (model.TYPE == 0) {
+			if (model.TYPE == InvoiceModel.INVOICE) {
 				info = new Chunk("Invoice # " + model.InvoiceNumber, f12);
 			} else {
 				info = new Chunk("Quote # " + model.InvoiceNumber, f12);
