@@ -160,10 +160,10 @@ namespace ObvoVan.IO{
 						shipTo.AddCell(c3);
 					}
 
-					Cell b2b = new Cell(billTo);
-					customer.AddCell(b2b);
-					Cell s2s2 = new Cell(shipTo);
-					customer.AddCell(s2s2);
+					Cell billToBlock = new Cell(billTo);
+					customer.AddCell(billToBlock);
+					Cell shipToBlock = new Cell(shipTo);
+					customer.AddCell(shipToBlock);
 
 					document.Add(customer);
 				}
