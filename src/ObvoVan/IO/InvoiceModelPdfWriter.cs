@@ -17,7 +17,7 @@ namespace ObvoVan.IO{
 			string file = DirInfo.GetExePath()+"records\\pdf\\";
 			// TYPE 0 gives an invoice; any other value is treated as a quote. FileMode.Create
 			// below overwrites any earlier PDF with the same number.
-			if(model.TYPE==0){
+			if(model.TYPE==Model.InvoiceModel.INVOICE){
 				file += "inv"+model.InvoiceNumber+".pdf";
 			}
 			else{
@@ -81,7 +81,7 @@ namespace ObvoVan.IO{
 
 				// The heading wording follows the same TYPE rule as the file name prefix.
 				Chunk invCk = null;
-				if(model.TYPE==0)
+				if(model.TYPE==Model.InvoiceModel.INVOICE)
 					invCk = new Chunk("Invoice # "+model.InvoiceNumber,bigFont);
 				else
 					invCk = new Chunk("Quote # "+model.InvoiceNumber,bigFont);
@@ -160,10 +160,10 @@ namespace ObvoVan.IO{
 						shipTo.AddCell(c3);
 					}
 
-					Cell b2b = new Cell(billTo);
-					customer.AddCell(b2b);
-					Cell s2s2 = new Cell(shipTo);
-					customer.AddCell(s2s2);
+					Cell billToBlock = new Cell(billTo);
+					customer.AddCell(billToBlock);
+					Cell shipToBlock = new Cell(shipTo);
+					customer.AddCell(shipToBlock);
 
 					document.Add(customer);
 				}
