@@ -54,42 +54,42 @@ public class InvoiceModelPdfWriter
 			}
 			catch(Exception){
 			}
-            Table first = new Table(1);
-			first.BorderWidth = 0;
-			first.Cellpadding = 0;
-            first.Cellspacing = 1;
+            Table companyTable = new Table(1);
+			companyTable.BorderWidth = 0;
+			companyTable.Cellpadding = 0;
+            companyTable.Cellspacing = 1;
             Cell compname = new Cell(company.Name);
 			compname.BorderWidth = 0;
-			first.AddCell(compname);
+			companyTable.AddCell(compname);
             Cell companyaddress = new Cell(company.Address);
 			companyaddress.BorderWidth = 0;
-			first.AddCell(companyaddress);
+			companyTable.AddCell(companyaddress);
             Cell compAddress2 = new Cell(company.Address2);
 			compAddress2.BorderWidth = 0;
-			first.AddCell(compAddress2);
+			companyTable.AddCell(compAddress2);
             Cell compphone = new Cell(company.Phone);
 			compphone.BorderWidth = 0;
-			first.AddCell(compphone);
-            Cell homechold1 = new Cell(first);
-			headerComponents.AddCell(homechold1);
-            Table second = new Table(1);
-			second.BorderWidth = 0;
-			second.Cellpadding = 0;
-            second.Cellspacing = 1;
-            Chunk lab1;
+			companyTable.AddCell(compphone);
+            Cell companyTableCell = new Cell(companyTable);
+			headerComponents.AddCell(companyTableCell);
+            Table titleTable = new Table(1);
+			titleTable.BorderWidth = 0;
+			titleTable.Cellpadding = 0;
+            titleTable.Cellspacing = 1;
+            Chunk title;
 			if(model.OrderType == InvoiceModel.INVOICE)
-				lab1 = new Chunk("Invoice # " + model.OrderNumber, lblFont);
+				title = new Chunk("Invoice # " + model.OrderNumber, lblFont);
 			else
-				lab1 = new Chunk("Quote # " + model.OrderNumber, lblFont);
-            Cell labCell = new Cell(lab1);
-			labCell.BorderWidth = 0;
-			second.AddCell(labCell);						
+				title = new Chunk("Quote # " + model.OrderNumber, lblFont);
+            Cell titleCell = new Cell(title);
+			titleCell.BorderWidth = 0;
+			titleTable.AddCell(titleCell);						
             // The date printed is the time of writing, not any date stored in the model.
-            Cell CellDate = new Cell(DateUtil.GetNow());
-			CellDate.BorderWidth = 0;
-			second.AddCell(CellDate);									
-            Cell chold2=new Cell(second);
-			headerComponents.AddCell(chold2);
+            Cell dateCell = new Cell(DateUtil.GetNow());
+			dateCell.BorderWidth = 0;
+			titleTable.AddCell(dateCell);									
+            Cell titleTableCell=new Cell(titleTable);
+			headerComponents.AddCell(titleTableCell);
 			document.Add(headerComponents);
 			CustomerDto customer = model.Customer;
 			// The bill-to and ship-to block appears only when a customer is set. Inside it, each
@@ -114,23 +114,23 @@ public class InvoiceModelPdfWriter
 					BillTo.AddCell(nameCell);
 				}
 				if(null != customer.Address){
-                    Cell Header5Cell = new Cell(customer.Address);
-					Header5Cell.BorderWidth = 0;
-					BillTo.AddCell(Header5Cell);						
+                    Cell addressCell = new Cell(customer.Address);
+					addressCell.BorderWidth = 0;
+					BillTo.AddCell(addressCell);						
 				}
 				if(null != customer.Address2){
-                    Cell Header10Cell = new Cell(customer.Address2);
-					Header10Cell.BorderWidth = 0;
-					BillTo.AddCell(Header10Cell);
+                    Cell address2Cell = new Cell(customer.Address2);
+					address2Cell.BorderWidth = 0;
+					BillTo.AddCell(address2Cell);
 				}
                 Table ShipTo = new Table(1);
 				ShipTo.BorderWidth = 0;
 				ShipTo.Cellpadding = 0;
                 ShipTo.Cellspacing = 1;
-                Chunk lab2 = new Chunk("Ship To:", lblFont);
-                Cell labCell2 = new Cell(lab2);
-				labCell2.BorderWidth = 0;
-				ShipTo.AddCell(labCell2);
+                Chunk shipToLabel = new Chunk("Ship To:", lblFont);
+                Cell shipToLabelCell = new Cell(shipToLabel);
+				shipToLabelCell.BorderWidth = 0;
+				ShipTo.AddCell(shipToLabelCell);
 				if(null != customer.ShipToCompany){
                     Cell shiptocell = new Cell(customer.ShipToCompany);
 					shiptocell.BorderWidth = 0;
@@ -146,77 +146,77 @@ public class InvoiceModelPdfWriter
 					shipToAddress2Cell.BorderWidth = 0;
 					ShipTo.AddCell(shipToAddress2Cell);
 				}
-                Cell Header15Cell = new Cell(BillTo);
-				billToShip.AddCell(Header15Cell);
-                Cell Header20Cell = new Cell(ShipTo);
-				billToShip.AddCell(Header20Cell);
+                Cell billToTableCell = new Cell(BillTo);
+				billToShip.AddCell(billToTableCell);
+                Cell shipToTableCell = new Cell(ShipTo);
+				billToShip.AddCell(shipToTableCell);
 				document.Add(billToShip);
 			}
 			// The empty paragraph separates the address block from the line-item table.
 			document.Add(new Paragraph(""));
-            Table headerTable = new Table(4);
-            headerTable.BorderWidth = 1;
-			headerTable.Cellpadding = 1;
-            headerTable.Cellspacing = 0;
-			headerTable.Width = 100;
+            Table lineTable = new Table(4);
+            lineTable.BorderWidth = 1;
+			lineTable.Cellpadding = 1;
+            lineTable.Cellspacing = 0;
+			lineTable.Width = 100;
             Chunk lblQty = new Chunk("Qty", lblFont);
             Cell qty = new Cell(lblQty);
 			qty.Header = true;
 			qty.BorderWidth = 0;
 			qty.Colspan = 1;
-            headerTable.AddCell(qty);
+            lineTable.AddCell(qty);
             Chunk lblDescription = new Chunk("Description", lblFont);
             Cell description = new Cell(lblDescription);
 			description.BorderWidth = 0;
 			description.Colspan = 1;
-			headerTable.AddCell(description);
+			lineTable.AddCell(description);
             Chunk lblUnit = new Chunk("Piece", lblFont);
             Cell unit = new Cell(lblUnit);
 			unit.HorizontalAlignment = Element.ALIGN_RIGHT;
 			unit.BorderWidth = 0;
 			unit.Colspan = 1;
-			headerTable.AddCell(unit);
-            Chunk eTotal = new Chunk("Ext", lblFont);
-            Cell total = new Cell(eTotal);
+			lineTable.AddCell(unit);
+            Chunk lblTotal = new Chunk("Ext", lblFont);
+            Cell total = new Cell(lblTotal);
 			total.HorizontalAlignment = Element.ALIGN_RIGHT;
 			total.BorderWidth = 0;
 			total.Colspan = 1;
-			headerTable.AddCell(total);
-            Chunk Header175Cell;
-            Cell Header30Cell;
+			lineTable.AddCell(total);
+            Chunk qtyText;
+            Cell qtyCell;
             String desc;
-            Chunk Header40Cell;
-            Cell Header45Cell;
-            Chunk Header50Cell;
-            Cell Header55Cell;
-            Chunk eLod2Cell;
-            Cell Header60Cell;
+            Chunk descText;
+            Cell descCell;
+            Chunk unitText;
+            Cell unitCell;
+            Chunk totalText;
+            Cell totalCell;
 			foreach(InvoiceBean bean in model.Rows){
 				// Rows with a quantity of zero or less are kept in the model but not printed.
 				if(bean.Qty > 0){
-					Header175Cell = new Chunk(bean.Qty.ToString());
-					Header30Cell = new Cell(Header175Cell);
-					headerTable.AddCell(Header30Cell);							
+					qtyText = new Chunk(bean.Qty.ToString());
+					qtyCell = new Cell(qtyText);
+					lineTable.AddCell(qtyCell);							
 					desc = bean.Category + " " + bean.Type + " ";
 					if(bean.Width > 0){
 						// Dimensions are added only when a width is set. For example, width 24 and
 						// height 36 add 24" x 36" after the category and type.
 						desc = desc + bean.Width + "\" x " + bean.Height + "\"";
 					}
-					Header40Cell = new Chunk(desc);
-					Header45Cell = new Cell(Header40Cell);
-					headerTable.AddCell(Header45Cell);
-					Header50Cell = new Chunk(CurrencyFormat.StripDollarSignStr((bean.Unit)));
-					Header55Cell = new Cell(Header50Cell);
-					Header55Cell.HorizontalAlignment = Element.ALIGN_RIGHT;
-					headerTable.AddCell(Header55Cell);
-					eLod2Cell=new Chunk(CurrencyFormat.StripDollarSignStr((bean.Total)));
-					Header60Cell = new Cell(eLod2Cell);
-					Header60Cell.HorizontalAlignment = Element.ALIGN_RIGHT;
-					headerTable.AddCell(Header60Cell);
+					descText = new Chunk(desc);
+					descCell = new Cell(descText);
+					lineTable.AddCell(descCell);
+					unitText = new Chunk(CurrencyFormat.StripDollarSignStr(bean.Unit));
+					unitCell = new Cell(unitText);
+					unitCell.HorizontalAlignment = Element.ALIGN_RIGHT;
+					lineTable.AddCell(unitCell);
+					totalText=new Chunk(CurrencyFormat.StripDollarSignStr(bean.Total));
+					totalCell = new Cell(totalText);
+					totalCell.HorizontalAlignment = Element.ALIGN_RIGHT;
+					lineTable.AddCell(totalCell);
 				}
 			}
- 			document.Add(headerTable);
+ 			document.Add(lineTable);
             Table totalTable = new Table(2);
 			totalTable.Width = 100;
 			totalTable.BorderWidth = 0;
@@ -227,9 +227,9 @@ public class InvoiceModelPdfWriter
             // the right column.
             Table totalInnerTable = new Table(7);
 			totalInnerTable.BorderWidth = 0;
-            Cell Header65Cell = new Cell(totalInnerTable);
-			Header65Cell.BorderWidth = 0;
-			totalTable.AddCell(Header65Cell);
+            Cell spacerCell = new Cell(totalInnerTable);
+			spacerCell.BorderWidth = 0;
+			totalTable.AddCell(spacerCell);
 			
 			
             Table innerTable = new Table(2);
@@ -237,10 +237,10 @@ public class InvoiceModelPdfWriter
 			innerTable.BorderWidth = 0;
 			innerTable.AutoFillEmptyCells = true;
             Chunk lblSubTotal = new Chunk("SubTotal: ", lblFont);
-            Cell Header70Cell = new Cell(lblSubTotal);
-			Header70Cell.BorderWidth = 0;
-			Header70Cell.HorizontalAlignment = Element.ALIGN_RIGHT;
-			innerTable.AddCell(Header70Cell);
+            Cell subTotalLabelCell = new Cell(lblSubTotal);
+			subTotalLabelCell.BorderWidth = 0;
+			subTotalLabelCell.HorizontalAlignment = Element.ALIGN_RIGHT;
+			innerTable.AddCell(subTotalLabelCell);
             Cell subTotal = new Cell(CurrencyFormat.StripDollarSignStr(model.SubTotal));
 			subTotal.BorderWidth = 0;
 			subTotal.HorizontalAlignment = Element.ALIGN_RIGHT;
@@ -250,10 +250,10 @@ public class InvoiceModelPdfWriter
 			// total are always printed.
 			if(model.Discount >0){
                 Chunk lblDiscount = new Chunk("Discount: ", lblFont);
-                Cell Header75Cell = new Cell(lblDiscount);
-				Header75Cell.BorderWidth = 0;
-				Header75Cell.HorizontalAlignment = Element.ALIGN_RIGHT;
-				innerTable.AddCell(Header75Cell);
+                Cell discountLabelCell = new Cell(lblDiscount);
+				discountLabelCell.BorderWidth = 0;
+				discountLabelCell.HorizontalAlignment = Element.ALIGN_RIGHT;
+				innerTable.AddCell(discountLabelCell);
                 Cell discount = new Cell(CurrencyFormat.StripDollarSignStr(model.Discount));
 				discount.BorderWidth = 0;
 				discount.HorizontalAlignment = Element.ALIGN_RIGHT;
@@ -261,10 +261,10 @@ public class InvoiceModelPdfWriter
 			}
 			
             Chunk lblTax = new Chunk("Tax: ", lblFont);
-            Cell Header80Cell = new Cell(lblTax);
-			Header80Cell.BorderWidth = 0;
-			Header80Cell.HorizontalAlignment = Element.ALIGN_RIGHT;
-			innerTable.AddCell(Header80Cell);
+            Cell taxLabelCell = new Cell(lblTax);
+			taxLabelCell.BorderWidth = 0;
+			taxLabelCell.HorizontalAlignment = Element.ALIGN_RIGHT;
+			innerTable.AddCell(taxLabelCell);
             Cell tax = new Cell(CurrencyFormat.StripDollarSignStr(model.Tax));
 			tax.BorderWidth = 0;
 			tax.HorizontalAlignment = Element.ALIGN_RIGHT;
@@ -272,10 +272,10 @@ public class InvoiceModelPdfWriter
 			
 			if(model.Deposit > 0){
                 Chunk lblDeposit = new Chunk("Deposit: ", lblFont);
-                Cell Header85Cell = new Cell(lblDeposit);
-				Header85Cell.BorderWidth = 0;
-				Header85Cell.HorizontalAlignment = Element.ALIGN_RIGHT;
-				innerTable.AddCell(Header85Cell);
+                Cell depositLabelCell = new Cell(lblDeposit);
+				depositLabelCell.BorderWidth = 0;
+				depositLabelCell.HorizontalAlignment = Element.ALIGN_RIGHT;
+				innerTable.AddCell(depositLabelCell);
                 Cell deposit = new Cell(CurrencyFormat.StripDollarSignStr(model.Deposit));
 				deposit.BorderWidth = 0;
 				deposit.HorizontalAlignment = Element.ALIGN_RIGHT;
@@ -283,28 +283,28 @@ public class InvoiceModelPdfWriter
 			}
 			
 			if(model.Shipping >0){
-                Chunk lblShipppingCost = new Chunk("Shipping: ", lblFont);
-                Cell Header90Cell = new Cell(lblShipppingCost);
-				Header90Cell.BorderWidth = 0;
-				Header90Cell.HorizontalAlignment = Element.ALIGN_RIGHT;
-				innerTable.AddCell(Header90Cell);
+                Chunk lblShipping = new Chunk("Shipping: ", lblFont);
+                Cell shippingLabelCell = new Cell(lblShipping);
+				shippingLabelCell.BorderWidth = 0;
+				shippingLabelCell.HorizontalAlignment = Element.ALIGN_RIGHT;
+				innerTable.AddCell(shippingLabelCell);
                 Cell shipping = new Cell(CurrencyFormat.StripDollarSignStr(model.Shipping));
 				shipping.BorderWidth = 0;
 				shipping.HorizontalAlignment = Element.ALIGN_RIGHT;
 				innerTable.AddCell(shipping);
 			}
             Chunk lblNet = new Chunk("NetTotal: ", lblFont);
-            Cell Header95Cell = new Cell(lblNet);
-			Header95Cell.BorderWidth = 0;
-			Header95Cell.HorizontalAlignment = Element.ALIGN_RIGHT;
-			innerTable.AddCell(Header95Cell);
+            Cell netTotalLabelCell = new Cell(lblNet);
+			netTotalLabelCell.BorderWidth = 0;
+			netTotalLabelCell.HorizontalAlignment = Element.ALIGN_RIGHT;
+			innerTable.AddCell(netTotalLabelCell);
             Cell netTotal = new Cell(CurrencyFormat.StripDollarSignStr(model.NetTotal));
 			netTotal.BorderWidth = 0;
 			netTotal.HorizontalAlignment = Element.ALIGN_RIGHT;
 			innerTable.AddCell(netTotal);
-            Cell Header100Cell = new Cell(innerTable);
-			Header100Cell.BorderWidth = 0;
-			totalTable.AddCell(Header100Cell);
+            Cell totalsCell = new Cell(innerTable);
+			totalsCell.BorderWidth = 0;
+			totalTable.AddCell(totalsCell);
 			document.Add(totalTable);
             Table footerTable = new Table(1);
 			footerTable.Width = 100;
@@ -314,17 +314,17 @@ public class InvoiceModelPdfWriter
             // The terms text comes from the cached company record and is printed above the
             // signature and date labels.
             Chunk lblAgree = new Chunk(company.Agree);
-            Cell Header175_5Cell = new Cell(lblAgree);
-			Header175_5Cell.BorderWidth = 0;
-			footerTable.AddCell(Header175_5Cell);
+            Cell agreeCell = new Cell(lblAgree);
+			agreeCell.BorderWidth = 0;
+			footerTable.AddCell(agreeCell);
             Chunk lblSignature = new Chunk("Signature:", lblFont);
-            Cell Header105Cell = new Cell(lblSignature); 
-			Header105Cell.BorderWidth = 0;
-			footerTable.AddCell(Header105Cell);
+            Cell signatureCell = new Cell(lblSignature); 
+			signatureCell.BorderWidth = 0;
+			footerTable.AddCell(signatureCell);
             Chunk lblDate = new Chunk("Date:", lblFont);
-            Cell Header110Cell = new Cell(lblDate); 
-			Header110Cell.BorderWidth = 0;
-			footerTable.AddCell(Header110Cell);
+            Cell dateLabelCell = new Cell(lblDate); 
+			dateLabelCell.BorderWidth = 0;
+			footerTable.AddCell(dateLabelCell);
 			document.Add(footerTable);
 		}
 		catch(DocumentException de){
