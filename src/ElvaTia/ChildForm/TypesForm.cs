@@ -62,55 +62,55 @@ namespace ElvaTia.ChildForm
 		
 		private void ConfigTable()
 		{
-			DataGridTableStyle ts1 = new DataGridTableStyle();
+			DataGridTableStyle tableStyle = new DataGridTableStyle();
 			// Matches the runtime type of the bound list, which is always an ArrayList built by
 			// SortTypes.
-			ts1.MappingName = "ArrayList";		
-			ts1.RowHeaderWidth = 45;
-			ts1.AlternatingBackColor = System.Drawing.Color.Ivory;
-			ts1.SelectionBackColor = Color.Yellow;
-			ts1.SelectionForeColor = Color.Black;
-			ts1.PreferredRowHeight = 20;
+			tableStyle.MappingName = "ArrayList";		
+			tableStyle.RowHeaderWidth = 45;
+			tableStyle.AlternatingBackColor = System.Drawing.Color.Ivory;
+			tableStyle.SelectionBackColor = Color.Yellow;
+			tableStyle.SelectionForeColor = Color.Black;
+			tableStyle.PreferredRowHeight = 20;
 			
-			DataGridTextBoxColumn ol3 = new DataGridTextBoxColumn();
-			ol3.MappingName = "Type";
-			ol3.HeaderText = "Type";
-			ol3.Width = 175;
-			ts1.GridColumnStyles.Add(ol3);
+			DataGridTextBoxColumn typeColumn = new DataGridTextBoxColumn();
+			typeColumn.MappingName = "Type";
+			typeColumn.HeaderText = "Type";
+			typeColumn.Width = 175;
+			tableStyle.GridColumnStyles.Add(typeColumn);
 			
-			ReadOnlyTextBoxColumn ol = new ReadOnlyTextBoxColumn();
-			ol.MappingName = "Price";
-			ol.HeaderText = "Cost/Sq.In.";
-			ol.Width = 65;
-			ts1.GridColumnStyles.Add(ol);
+			ReadOnlyTextBoxColumn priceColumn = new ReadOnlyTextBoxColumn();
+			priceColumn.MappingName = "Price";
+			priceColumn.HeaderText = "Cost/Sq.In.";
+			priceColumn.Width = 65;
+			tableStyle.GridColumnStyles.Add(priceColumn);
 		
 			Leadit.ExtendedDataGrid.ExtendedDataGridLinkLabelColumn editlink = new Leadit.ExtendedDataGrid.ExtendedDataGridLinkLabelColumn();
 			editlink.MappingName="Calc";
 			editlink.HeaderText="Calc";
 			editlink.Width=15;
-			ts1.GridColumnStyles.Add(editlink);
+			tableStyle.GridColumnStyles.Add(editlink);
 			editlink.LinkLabelColumnClick +=new Leadit.ExtendedDataGrid.ExtendedDataGridLinkLabelColumn.LinkLabelColumnClickDelegate(CalculatorClicked);
 
-			CurrencyTextBoxColumn ol2 = new CurrencyTextBoxColumn();
-			ol2.MappingName = "MarketPrice";
-			ol2.HeaderText = "Market Price";
-			ol2.Width = 70;
-			ts1.GridColumnStyles.Add(ol2);
+			CurrencyTextBoxColumn marketPriceColumn = new CurrencyTextBoxColumn();
+			marketPriceColumn.MappingName = "MarketPrice";
+			marketPriceColumn.HeaderText = "Market Price";
+			marketPriceColumn.Width = 70;
+			tableStyle.GridColumnStyles.Add(marketPriceColumn);
 			
-			PercentTextBoxColumn ol5 = new PercentTextBoxColumn();
-			ol5.MappingName = "Markup";
-			ol5.HeaderText = "Markup";
-			ol5.Width = 55;
-			ts1.GridColumnStyles.Add(ol5);
+			PercentTextBoxColumn markupColumn = new PercentTextBoxColumn();
+			markupColumn.MappingName = "Markup";
+			markupColumn.HeaderText = "Markup";
+			markupColumn.Width = 55;
+			tableStyle.GridColumnStyles.Add(markupColumn);
 			
 			DataGridBoolColumn addDiscount = new DataGridBoolColumn();
 			addDiscount.MappingName = "AddDiscount";
 			addDiscount.HeaderText = "Qty Discount";
 			addDiscount.Width = 75;
 			addDiscount.AllowNull = false;
-			ts1.GridColumnStyles.Add(addDiscount);
+			tableStyle.GridColumnStyles.Add(addDiscount);
 			
-			this.dataGridView1.TableStyles.Add(ts1);
+			this.dataGridView1.TableStyles.Add(tableStyle);
 			this.dataGridView1.CaptionVisible = false;
 			this.dataGridView1.AllowSorting = false;
 			
@@ -145,13 +145,13 @@ namespace ElvaTia.ChildForm
 		/// </summary>
 		private ArrayList SortTypes(Hashtable table)
 		{
-			ArrayList al = new ArrayList(types.Keys);
-			al.Sort();
+			ArrayList keys = new ArrayList(types.Keys);
+			keys.Sort();
 			Hashtable sortedL = new Hashtable();
 			
 			ArrayList list = new ArrayList();
 			Bean.TypeBean bean;
-			foreach(string typeKey in al) 
+			foreach(string typeKey in keys) 
 			{
 				bean = (Bean.TypeBean)types[typeKey];
 				list.Add(bean);
@@ -300,12 +300,12 @@ namespace ElvaTia.ChildForm
 			// The clicked row's own bean, as its type name may have been edited since it was keyed;
 			// the calculator edits this bean in place.
 			ElvaTia.Bean.TypeBean bean = (ElvaTia.Bean.TypeBean)((IList)this.dataGridView1.DataSource)[rowNum];
-			SQCalculator sic = new SQCalculator(bean);
-			sic.Disposed +=new EventHandler(sic_Disposed);
-			sic.Show();
+			SQCalculator calculator = new SQCalculator(bean);
+			calculator.Disposed +=new EventHandler(calculator_Disposed);
+			calculator.Show();
 		}
 		
-		private void sic_Disposed(object sender, System.EventArgs e)
+		private void calculator_Disposed(object sender, System.EventArgs e)
 		{
 			// Repaints so values changed in the calculator appear in the grid.
 			this.dataGridView1.Refresh();
