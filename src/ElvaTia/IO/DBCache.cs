@@ -139,7 +139,7 @@ namespace ElvaTia.IO
             return ret;
         }
 
-        public static Hashtable GetType(InvoiceBean bean)
+        public static Hashtable GetTypes(InvoiceBean bean)
         {
             if (types.ContainsKey(bean.Category))
             {
@@ -148,7 +148,7 @@ namespace ElvaTia.IO
             else return null;
         }
 
-        public static Hashtable GetType(String category)
+        public static Hashtable GetTypes(String category)
         {
             if (types.ContainsKey(category))
             {
@@ -167,7 +167,7 @@ namespace ElvaTia.IO
 			{
 				return 0;
 			}
-            Hashtable types = DBCache.GetType(bean);
+            Hashtable types = DBCache.GetTypes(bean);
             if (types == null)
             {
                 return 0;
@@ -183,7 +183,7 @@ namespace ElvaTia.IO
 			{
                 return 0;
 			}
-            Hashtable types = DBCache.GetType(bean);
+            Hashtable types = DBCache.GetTypes(bean);
             if (types == null)
             {
                 return 0;
@@ -198,7 +198,7 @@ namespace ElvaTia.IO
 			{
 				return "0";
 			}
-            Hashtable types = DBCache.GetType(bean);
+            Hashtable types = DBCache.GetTypes(bean);
             if (types == null)
             {
                 return "0";
