@@ -22,7 +22,7 @@ namespace ElvaTia.ChildForm
 		/// </summary>
 		[Category("Property Changed")]
 		[Description("Invoked when the 'Image' property has been changed.")]
-		public new System.EventHandler ImageChanged;
+		public System.EventHandler ImageChanged;
 	
 		/// <summary>
 		/// Two lazily created renderers. imageRenderer is what the editor owner returns for the
@@ -173,7 +173,7 @@ namespace ElvaTia.ChildForm
 		[Description("The image displayed by the control.")]
 		[Bindable(true)]
 		[DefaultValue(null)]
-		public new object Image
+		public object Image
 		{
 			get
 			{

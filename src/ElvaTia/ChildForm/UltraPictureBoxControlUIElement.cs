@@ -55,8 +55,6 @@ namespace ElvaTia.ChildForm {
 
 		protected override void PositionChildElements()
 		{
-			System.Drawing.Rectangle rect = this.RectInsideBorders;
-			
 			// Children are rebuilt on each layout, so clearing first keeps exactly one image
 			// element attached.
 			this.ChildElements.Clear();
