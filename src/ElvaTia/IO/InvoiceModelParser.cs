@@ -5,7 +5,6 @@ using System.Collections;
 using ElvaTia.Bean;
 using ElvaTia.Model;
 using System.Xml;
-using ObvoVan.Dto;
 
 /// <summary>
 /// Reads a saved invoice or quote from XML into an InvoiceModel.
@@ -213,8 +212,7 @@ public class InvoiceModelParser
 								if(reader.Name.Equals("name")){
 									// The customer is looked up by name in CustomerCache rather
 									// than read from the file.
-									CustomerDto customer = ObvoVan.IO.CustomerCache.GetCustomer(reader.Value.Trim());
-									model.Customer = customer;
+									model.Customer = ObvoVan.IO.CustomerCache.GetCustomer(reader.Value.Trim());
 								}
 							}
 							if(foundRow){
