@@ -57,7 +57,7 @@ namespace ElvaTia.Model {
 
         private double complexity;
 
-        private CustomerDto customerBean;
+        private CustomerDto customer;
 
 
         /// <summary>
@@ -239,8 +239,8 @@ namespace ElvaTia.Model {
 
 
         public CustomerDto Customer {
-            set { customerBean = value; }
-            get { return customerBean; }
+            set { customer = value; }
+            get { return customer; }
         }
 
 
