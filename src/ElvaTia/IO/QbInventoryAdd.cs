@@ -113,23 +113,23 @@ namespace ElvaTia.IO {
 			XmlElement IncomeAccountRef = qbxmlDoc.CreateElement("IncomeAccountRef");			
 			// Each reference needs its own FullName element, since appending one node to a second
 			// parent would move it.
-			XmlElement FullName1 = qbxmlDoc.CreateElement("FullName");
-			FullName1.InnerText = incomeRef;
-			IncomeAccountRef.AppendChild(FullName1);			
+			XmlElement IncomeFullName = qbxmlDoc.CreateElement("FullName");
+			IncomeFullName.InnerText = incomeRef;
+			IncomeAccountRef.AppendChild(IncomeFullName);			
 			ItemInventoryAdd.AppendChild(IncomeAccountRef);
 
 
 			XmlElement COGSAccountRef = qbxmlDoc.CreateElement("COGSAccountRef");			
-			XmlElement FullName2 = qbxmlDoc.CreateElement("FullName");
-			FullName2.InnerText = cogsRef;
-			COGSAccountRef.AppendChild(FullName2);			
+			XmlElement COGSFullName = qbxmlDoc.CreateElement("FullName");
+			COGSFullName.InnerText = cogsRef;
+			COGSAccountRef.AppendChild(COGSFullName);			
 			ItemInventoryAdd.AppendChild(COGSAccountRef);
 
 
 			XmlElement AssetAccountRef = qbxmlDoc.CreateElement("AssetAccountRef");			
-			XmlElement FullName3 = qbxmlDoc.CreateElement("FullName");
-			FullName3.InnerText = assetRef;
-			AssetAccountRef.AppendChild(FullName3);			
+			XmlElement AssetFullName = qbxmlDoc.CreateElement("FullName");
+			AssetFullName.InnerText = assetRef;
+			AssetAccountRef.AppendChild(AssetFullName);			
 			ItemInventoryAdd.AppendChild(AssetAccountRef);
 		
 				
