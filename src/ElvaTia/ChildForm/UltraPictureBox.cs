@@ -796,24 +796,24 @@ namespace ElvaTia.ChildForm
 					if ( this.Control.HasAppearance )
 						this.Control.Appearance.MergeData( ref appearance, ref requestedProps );
 
-					AppearancePropFlags flags1 = AppearancePropFlags.ImageHAlign;
+					AppearancePropFlags hAlignFlag = AppearancePropFlags.ImageHAlign;
 			
-					if ( 0 != ( requestedProps & flags1 ) &&
-						!appearance.HasPropertyBeenSet( flags1 ) )
+					if ( 0 != ( requestedProps & hAlignFlag ) &&
+						!appearance.HasPropertyBeenSet( hAlignFlag ) )
 					{
 						appearance.ImageHAlign = Infragistics.Win.HAlign.Center;
 						// Clearing the flag marks alignment as resolved, so the base call does not
 						// resolve it again.
-						requestedProps = requestedProps & ~flags1;
+						requestedProps = requestedProps & ~hAlignFlag;
 					}
 
-					AppearancePropFlags flags2 = AppearancePropFlags.ImageVAlign;
+					AppearancePropFlags vAlignFlag = AppearancePropFlags.ImageVAlign;
 			
-					if ( 0 != ( requestedProps & flags2 ) &&
-						!appearance.HasPropertyBeenSet( flags2 ) )
+					if ( 0 != ( requestedProps & vAlignFlag ) &&
+						!appearance.HasPropertyBeenSet( vAlignFlag ) )
 					{
 						appearance.ImageVAlign = Infragistics.Win.VAlign.Middle;
-						requestedProps = requestedProps & ~flags2;
+						requestedProps = requestedProps & ~vAlignFlag;
 					}
 				}
 
