@@ -15,7 +15,7 @@ namespace ObvoVan.IO
 		public static Hashtable Parse()
 		{
 			XmlTextReader r = null;
-			Hashtable autoFill = new Hashtable();
+			Hashtable allPos = new Hashtable();
 		
 			try 
 			{
@@ -24,8 +24,8 @@ namespace ObvoVan.IO
 				r.XmlResolver = null;
 				r.WhitespaceHandling = WhitespaceHandling.None;
 				r.MoveToContent();
-				PoControlDto autoFillDto = null;
-				IList autoFillItems = new ArrayList();
+				PoControlDto poDto = null;
+				IList poItems = new ArrayList();
 				bool po = false;
 				bool item = false;
 
@@ -66,8 +66,8 @@ namespace ObvoVan.IO
 									{
 										// A new dto is only made when a po has an id attribute;
 										// otherwise the previous po's dto is reused.
-										autoFillDto = new PoControlDto();
-										autoFillDto.Id = r.Value.Trim();
+										poDto = new PoControlDto();
+										poDto.Id = r.Value.Trim();
 									}
 								}
 								if(item)
@@ -129,7 +129,7 @@ namespace ObvoVan.IO
 								pod.Supplier = supplier;
 								pod.Size=size;
 								pod.Price=price;
-								autoFillItems.Add(pod);
+								poItems.Add(pod);
 							}
 							break;
 						case XmlNodeType.EndElement:
@@ -137,10 +137,10 @@ namespace ObvoVan.IO
 							{
 								// A po with a missing or blank id keeps its items, which then join
 								// the next po's list. A duplicate id makes Hashtable.Add throw.
-								if(autoFillDto.Id != null && !autoFillDto.Id.Trim().Equals(""))
+								if(poDto.Id != null && !poDto.Id.Trim().Equals(""))
 								{
-									autoFill.Add(autoFillDto.Id, autoFillItems);
-									autoFillItems = new ArrayList();
+									allPos.Add(poDto.Id, poItems);
+									poItems = new ArrayList();
 								}
 							}
 							break;
@@ -157,7 +157,7 @@ namespace ObvoVan.IO
 					r.Close();
 				}
 			}
-			return autoFill;
+			return allPos;
 		}
 	}
 }

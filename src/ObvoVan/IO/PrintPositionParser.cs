@@ -22,7 +22,7 @@ namespace ObvoVan.IO
         public static IList Parse(string filename)
 		{
 			XmlTextReader r = null;
-            IList parray = new ArrayList();
+            IList positions = new ArrayList();
 			try
 			{
 				r = new XmlTextReader(filename);
@@ -44,17 +44,17 @@ namespace ObvoVan.IO
                             if(r.Name.Equals("pp"))
                                 bFound = true;
 
-                            string str = null;
+                            string id = null;
                             while (r.MoveToNextAttribute())
                             {
                                 if(r.Name.Equals("id"))
-                                    str = r.Value.Trim();
+                                    id = r.Value.Trim();
                             }
 
                             // Once a pp element has been seen, bFound stays true. An element
                             // without an id attribute adds null.
                             if(bFound)
-							    parray.Add(str);
+							    positions.Add(id);
 							break;
 					}
 				}
@@ -63,7 +63,7 @@ namespace ObvoVan.IO
 			{
                 if (r != null) r.Close();
 			}
-            return parray;
+            return positions;
 		}
 	}
 }

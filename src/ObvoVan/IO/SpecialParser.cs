@@ -23,7 +23,7 @@ namespace ObvoVan.IO
                 // Moves onto the root element. The first Read then moves past it, so the root's
                 // own attributes are never read.
                 reader.MoveToContent();
-                bool flag = false;
+                bool specialSeen = false;
                 while (reader.Read())
                 {
                     XmlNodeType nodeType = reader.NodeType;
@@ -33,7 +33,7 @@ namespace ObvoVan.IO
                         // rule, whatever its name. Elements before it are skipped.
                         if (reader.Name.Equals("special"))
                         {
-                            flag = true;
+                            specialSeen = true;
                         }
                         // Missing attributes leave op 0, price 0 and percent null in the rule.
                         int op = 0;
@@ -57,7 +57,7 @@ namespace ObvoVan.IO
                                 percent = reader.Value.Trim();
                             }
                         }
-                        if (flag)
+                        if (specialSeen)
                         {
                             SpecialDto dto = new SpecialDto(op, price, percent);
                             list.Add(dto);

@@ -28,7 +28,7 @@ namespace ObvoVan.IO
                 reader.MoveToContent();
                 // This flag turns on at the first "invoice" element. From then on every element,
                 // including that one, produces an entry.
-                bool aaaOk = false;
+                bool invoiceSeen = false;
 
                 while (reader.Read())
                 {
@@ -38,7 +38,7 @@ namespace ObvoVan.IO
 
                             if (reader.Name.Equals("invoice") == true)
                             {
-                                aaaOk = true;
+                                invoiceSeen = true;
                             }                           
                             // The fields are reset for each element. Numeric attributes that are
                             // absent stay 0.
@@ -100,7 +100,7 @@ namespace ObvoVan.IO
                                 }
                             }
 
-                            if (aaaOk == true)
+                            if (invoiceSeen == true)
                             {
                                 TodoDto td = new TodoDto();
                                 td.Id = id;
