@@ -24,10 +24,10 @@ namespace ObvoVan.IO
 		public static void Export(String fileName, IList invoiceRows)
 		{
 			FileInfo infoFile = new FileInfo(fileName);		
-			StreamWriter sr = infoFile.CreateText();
+			StreamWriter sw = infoFile.CreateText();
 
 			// Write delimited headers.
-			sr.WriteLine("Style" + TAB
+			sw.WriteLine("Style" + TAB
 						+ "Description" + TAB
 						+ "Color" + TAB
 						+ "SpecificColor" + TAB
@@ -54,7 +54,7 @@ namespace ObvoVan.IO
 				// Rows with an empty style are skipped. A null style would throw here.
 				if (!row.Style.Equals(""))
 				{
-					sr.WriteLine(
+					sw.WriteLine(
 						row.Style + TAB 
 						+ row.Description + TAB	
 						+ row.Color + TAB
@@ -77,7 +77,7 @@ namespace ObvoVan.IO
 				}
 			}
 		
-			sr.Close();		
+			sw.Close();		
 		}
 	}
 }

@@ -13,15 +13,15 @@ namespace ObvoVan.IO
         {
             // CreateText overwrites the file each time. Values are concatenated into the
             // attributes without any escaping.
-            FileInfo fi1 = new FileInfo(DirInfo.GetExePath() + @"resources\db\print-margin.xml");
-            StreamWriter sw1 = fi1.CreateText();
+            FileInfo file = new FileInfo(DirInfo.GetExePath() + @"resources\db\print-margin.xml");
+            StreamWriter sw = file.CreateText();
 
-            sw1.WriteLine("<profit-margin>");
-            sw1.WriteLine("<pm materials=\"" + dto.Materials + "\" setup=\"" + dto.Setup + 
+            sw.WriteLine("<profit-margin>");
+            sw.WriteLine("<pm materials=\"" + dto.Materials + "\" setup=\"" + dto.Setup + 
                 "\" down-time=\"" + dto.DownTime + "\" production=\"" + dto.Production +
                  "\" ink=\"" + dto.Ink + "\" />");
-            sw1.WriteLine("</profit-margin>");
-            sw1.Close();
+            sw.WriteLine("</profit-margin>");
+            sw.Close();
 
             return true;
         }

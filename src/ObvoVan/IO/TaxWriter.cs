@@ -18,13 +18,13 @@ namespace ObvoVan.IO
 		/// </summary>
 		public static void Write(IList taxDtos)
 		{
-			string calcPath = ObvoVan.IO.DirInfo.GetExePath()+"resources\\company\\tax.xml";
+			string path = ObvoVan.IO.DirInfo.GetExePath()+"resources\\company\\tax.xml";
 			FileInfo fileInfo = null;
 			StreamWriter sw = null;
 
 			try
 			{
-				fileInfo = new FileInfo(calcPath);
+				fileInfo = new FileInfo(path);
 				sw = fileInfo.CreateText();
 				sw.WriteLine("<tax>");
 				foreach(TaxDto td in taxDtos)
