@@ -116,8 +116,7 @@ namespace ObvoVan.IO
 					foreach(string size in sizes)
 					{
 						PoItemDto po = new PoItemDto();
-						int qty = (int)controlQty[size];
-						po.Qty=qty;
+						po.Qty=(int)controlQty[size];
 						po.Style=row.Style;
 						po.Color=row.Color;
 						po.Size=size;	 

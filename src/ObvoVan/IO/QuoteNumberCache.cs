@@ -11,8 +11,7 @@ namespace ObvoVan.IO
 
         public static int GetInt()
         {
-            int num = QuoteNumberParser.Parse(DirInfo.GetExePath() + @"resources\db\quote-number.xml");
-            return num;
+            return QuoteNumberParser.Parse(DirInfo.GetExePath() + @"resources\db\quote-number.xml");
         }
 
         public static string GetQuoteNumber()
