@@ -98,12 +98,10 @@ namespace ObvoVan.IO
 				detailTable.Cellpadding = 0;
 				detailTable.Cellspacing = 1;
 
-				Chunk chunkPO = null;
-
 				// The PO number is the file's name up to its first dot, e.g. "records\invoices\1042.xml"
 				// gives "PO # 1042"; a name without a dot makes IndexOf return -1 and Substring throw.
 				string poName = model.FileName.Substring(model.FileName.LastIndexOf('\\') + 1);
-				chunkPO = new Chunk("PO # " + poName.Substring(0, poName.IndexOf('.')), font);
+				Chunk chunkPO = new Chunk("PO # " + poName.Substring(0, poName.IndexOf('.')), font);
 				
 				Cell cellPO = new Cell(chunkPO);
 				cellPO.BorderWidth = 0;
@@ -263,36 +261,36 @@ namespace ObvoVan.IO
 					if(row.Type.Equals("Printing") || row.Type.Equals("Embroidery"))
 					{
 
-						Chunk chunkDetailStyle = new Chunk(row.Description, font9);
-						Cell cellDetailStyle = new Cell(chunkDetailStyle);
-						cellDetailStyle.Colspan = 3;
-						cellDetailStyle.BorderWidth = 0;
-						detailDesc.AddCell(cellDetailStyle);
-					
-						Chunk chunkDetailDesc = new Chunk(row.Color, font9);					
+						Chunk chunkDetailDesc = new Chunk(row.Description, font9);
 						Cell cellDetailDesc = new Cell(chunkDetailDesc);
+						cellDetailDesc.Colspan = 3;
 						cellDetailDesc.BorderWidth = 0;
 						detailDesc.AddCell(cellDetailDesc);
+					
+						Chunk chunkDetailColor = new Chunk(row.Color, font9);					
+						Cell cellDetailColor = new Cell(chunkDetailColor);
+						cellDetailColor.BorderWidth = 0;
+						detailDesc.AddCell(cellDetailColor);
 				
-						string allSizes = "";
+						string allStyles = "";
 						int i = 1;
 						foreach(PrintStyle printStyle in row.SelectedStyles)
 						{
 							// Styles are joined with ", " except after the last, e.g.
 							// "12-Front(s), 6-Back(s)".
-							allSizes += printStyle.Qty + "-" + printStyle.Style + "(s)";
+							allStyles += printStyle.Qty + "-" + printStyle.Style + "(s)";
 							if(i!=row.SelectedStyles.Count)
 							{
-								allSizes += ", ";
+								allStyles += ", ";
 							}
 							i++;
 						}
 
-						Chunk chunkDetailColor = new Chunk(allSizes, font9);
-						Cell cellDetailColor = new Cell(chunkDetailColor);
-						cellDetailColor.Colspan = 3;
-						cellDetailColor.BorderWidth = 0;
-						detailDesc.AddCell(cellDetailColor);
+						Chunk chunkDetailStyles = new Chunk(allStyles, font9);
+						Cell cellDetailStyles = new Cell(chunkDetailStyles);
+						cellDetailStyles.Colspan = 3;
+						cellDetailStyles.BorderWidth = 0;
+						detailDesc.AddCell(cellDetailStyles);
 					}
 					
 				}
