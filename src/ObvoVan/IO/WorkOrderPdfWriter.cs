@@ -45,12 +45,12 @@ namespace ObvoVan.IO
         /// </summary>
         public string Write(InvoiceModel model)
         {
-            string dir = DirInfo.GetExePath() + @"records\pdf\";
-            if (File.Exists(dir))
+            string fileName = DirInfo.GetExePath() + @"records\pdf\";
+            if (File.Exists(fileName))
             {
                 try
                 {
-                    File.Delete(dir);
+                    File.Delete(fileName);
                 }
                 catch (Exception e)
                 {
@@ -61,9 +61,9 @@ namespace ObvoVan.IO
             }
 
             if (model.TYPE == 0)
-                dir = dir  + "woi" + model.InvoiceNumber + ".pdf";
+                fileName = fileName  + "woi" + model.InvoiceNumber + ".pdf";
             else
-                dir = dir + "woq" + model.InvoiceNumber + ".pdf";
+                fileName = fileName + "woq" + model.InvoiceNumber + ".pdf";
 
             CompanyDto company = CompanyCache.GetCompany();
 
@@ -75,7 +75,7 @@ namespace ObvoVan.IO
             {
                 // FileMode.Create replaces any earlier PDF with the same name, so writing the same
                 // order again overwrites it.
-                fs = new FileStream(dir, FileMode.Create);
+                fs = new FileStream(fileName, FileMode.Create);
             }
             catch (Exception e)
             {
@@ -154,26 +154,25 @@ namespace ObvoVan.IO
                 headerInfo.Cellpadding = 0;
                 headerInfo.Cellspacing = 1;
 
-                Chunk chunk = null;
-                chunk = new Chunk("Work Order # " + model.InvoiceNumber, f1);
+                Chunk chunk = new Chunk("Work Order # " + model.InvoiceNumber, f1);
 
-                Cell cCustName = new Cell(chunk);
-                cCustName.BorderWidth = 0;
-                cCustName.Colspan = 2;
-                headerInfo.AddCell(cCustName);
+                Cell cTitle = new Cell(chunk);
+                cTitle.BorderWidth = 0;
+                cTitle.Colspan = 2;
+                headerInfo.AddCell(cTitle);
 
-                Cell cOrderNumberLabel = new Cell("Due Date:");
-                cOrderNumberLabel.BorderWidth = 0;
-               headerInfo.AddCell(cOrderNumberLabel);
+                Cell cDueDateLabel = new Cell("Due Date:");
+                cDueDateLabel.BorderWidth = 0;
+               headerInfo.AddCell(cDueDateLabel);
 
 
 
 
                 // Dates are printed as month-day-year joined by hyphens. The parts are not padded.
-                Cell cOrderNumberValue = new Cell(model.DueDateMonth + "-" +
+                Cell cDueDateValue = new Cell(model.DueDateMonth + "-" +
                     model.DueDateDay + "-" + model.DueDateYear);
-                cOrderNumberValue.BorderWidth = 0;
-                headerInfo.AddCell(cOrderNumberValue);
+                cDueDateValue.BorderWidth = 0;
+                headerInfo.AddCell(cDueDateValue);
 
                 Cell cScheDateLabel = new Cell("Schedule Date:");
                 cScheDateLabel.BorderWidth = 0;
@@ -213,9 +212,9 @@ namespace ObvoVan.IO
                     // All printing pages come before all embroidery pages, whatever the row order.
                     // Each item gets its own page.
                     if (model.HasPrinting())
-                        BuildPrintHeader(model,document);
+                        BuildPrintPages(model,document);
                     if (model.HasEmbroidery())
-                        BuildEmbHeader(model,document);
+                        BuildEmbPages(model,document);
 
                 }
                 catch (Exception e)
@@ -241,14 +240,14 @@ namespace ObvoVan.IO
                 document.Close();
                 fs.Close();
             }
-            return dir;
+            return fileName;
         }
 
         /// <summary>
         /// Adds one page for each invoice row whose Type is exactly "Embroidery". The match is
         /// case-sensitive. Rows with no type are skipped.
         /// </summary>
-        private void BuildEmbHeader(InvoiceModel model, Document document)
+        private void BuildEmbPages(InvoiceModel model, Document document)
         {
             IList rows = model.GetInvoiceRows();
             foreach (InvoiceRow ir in rows)
@@ -443,7 +442,7 @@ namespace ObvoVan.IO
         /// Adds one page for each invoice row whose Type is exactly "Printing". The layout matches
         /// the embroidery page, with ink columns instead of thread columns.
         /// </summary>
-        private void BuildPrintHeader(InvoiceModel model,Document document)
+        private void BuildPrintPages(InvoiceModel model,Document document)
         {
             IList rows = model.GetInvoiceRows();
             foreach (InvoiceRow ir in rows)
@@ -696,10 +695,10 @@ namespace ObvoVan.IO
                     // description and colour.
                     if (ir.Type.Equals("Inventory"))
                     {
-                        IList cache = ir.GetSizeDetails();
-                        foreach (LiSizeDto lc in cache)
+                        IList sizeDetails = ir.GetSizeDetails();
+                        foreach (LiSizeDto sizeDto in sizeDetails)
                         {
-                            Chunk c8nb = new Chunk("" + lc.Qty, f8n);
+                            Chunk c8nb = new Chunk("" + sizeDto.Qty, f8n);
                             Cell c8 = new Cell(c8nb);
                             c8.Colspan = 1;
                             t.AddCell(c8);
@@ -714,7 +713,7 @@ namespace ObvoVan.IO
                             c4.Colspan = 5;
                             t.AddCell(c4);
 
-                            Chunk c5nb = new Chunk(lc.Size, f8n);
+                            Chunk c5nb = new Chunk(sizeDto.Size, f8n);
                             Cell c5 = new Cell(c5nb);
                             c5.Colspan = 2;
                             t.AddCell(c5);
