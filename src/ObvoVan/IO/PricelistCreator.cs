@@ -203,9 +203,9 @@ namespace ObvoVan.IO
 				// shows as "24+".
 				if(i != markups.Count-1)
 				{
-					MarkupDto mdto1 = (MarkupDto)markups[i+1];
+					MarkupDto nextMarkup = (MarkupDto)markups[i+1];
 					// Value must parse as an integer, or this throws FormatException.
-					int to = Int32.Parse(mdto1.Value);
+					int to = Int32.Parse(nextMarkup.Value);
 					toStr = "-" + (to-1);
 				}
 				content += TD;
@@ -259,8 +259,7 @@ namespace ObvoVan.IO
 						// If ThreadCount and Divisor are both integers, this division truncates
 						// before the price is applied, so 7500 stitches with divisor 1000 count as
 						// 7.
-						double prc = (pdto.ThreadCount / mddto.Divisor) * embDto.Price;
-						basePrice += prc;
+						basePrice += (pdto.ThreadCount / mddto.Divisor) * embDto.Price;
 					}
 					content += CurrencyFormat.Format(basePrice + markup);
 					content += CTD;
@@ -342,8 +341,8 @@ namespace ObvoVan.IO
 						string toStr = "+";
 						if(i != rowDtos.Count-1)
 						{
-							PrintDetailDto printDto1 = (PrintDetailDto)rowDtos[i+1];
-							int to = printDto1.BreakPoint;
+							PrintDetailDto nextPrintDto = (PrintDetailDto)rowDtos[i+1];
+							int to = nextPrintDto.BreakPoint;
 							toStr = "-" + (to-1);
 						}
 
@@ -470,7 +469,7 @@ namespace ObvoVan.IO
 				
 			writer.WriteLine(CTR);
 				
-			IList rowDtos = (IList)EmbMatrixCache.GetMatrix(code);
+			IList rowDtos = EmbMatrixCache.GetMatrix(code);
 				
 			for(int i = 0; i < rowDtos.Count; i++)
 			{
@@ -480,8 +479,8 @@ namespace ObvoVan.IO
 				string toStr = "+";
 				if(i != rowDtos.Count-1)
 				{
-					EmbDetailDto embDto1 = (EmbDetailDto)rowDtos[i+1];
-					int to = embDto1.BreakPoint;
+					EmbDetailDto nextEmbDto = (EmbDetailDto)rowDtos[i+1];
+					int to = nextEmbDto.BreakPoint;
 					toStr = "-" + (to-1);
 				}
 				writer.WriteLine("<b>" + embDto.BreakPoint + toStr
