@@ -39,10 +39,10 @@ namespace ObvoVan.IO
 							config = true;
 						}
 						
-						String name = null;
-						String number = null;
-						String acctName = null;
-						String acctNum = null;
+						String salesAcctName = null;
+						String salesAcctNum = null;
+						String recAcctName = null;
+						String recAcctNum = null;
 						String taxAcctName = null;
 						String taxAcctNum = null;
 					
@@ -52,19 +52,19 @@ namespace ObvoVan.IO
 						{
 							if (r.Name.Equals("slsAcctNme")) 
 							{
-								name = r.Value.Trim();
+								salesAcctName = r.Value.Trim();
 							}
 							if (r.Name.Equals("slsAcctNum")) 
 							{
-								number = r.Value.Trim();
+								salesAcctNum = r.Value.Trim();
 							}
 							if (r.Name.Equals("acctRecAcctNme"))
 							{
-								acctName = r.Value.Trim();
+								recAcctName = r.Value.Trim();
 							}
 							if (r.Name.Equals("acctRecAcctNum"))
 							{
-								acctNum = r.Value.Trim();
+								recAcctNum = r.Value.Trim();
 							}
 							if(r.Name.Equals("slsTxAcctNme"))
 							{
@@ -80,10 +80,10 @@ namespace ObvoVan.IO
 							// Attributes missing on that last element leave the matching property
 							// null.
 							dto = new QBConfigDto();
-							dto.SalesAcctName = name;
-							dto.SalesAcctNumber = number;
-							dto.AcctRecAcctName = acctName;
-							dto.AcctRecAccNumber = acctNum;
+							dto.SalesAcctName = salesAcctName;
+							dto.SalesAcctNumber = salesAcctNum;
+							dto.AcctRecAcctName = recAcctName;
+							dto.AcctRecAccNumber = recAcctNum;
 							dto.SalesTaxAcctName = taxAcctName;
 							dto.SalesTaxAcctNumber = taxAcctNum;
 						}

@@ -51,9 +51,9 @@ namespace ObvoVan.IO
 										// empty art list.
 										ContactDto contact = new ContactDto();
 										contact.Name = tabDelimitedLine[j];
-										IList cons = new ArrayList();
-										cons.Add(contact);
-										cust.Contacts =cons;
+										IList contacts = new ArrayList();
+										contacts.Add(contact);
+										cust.Contacts =contacts;
 										ArtDto artDto = new ArtDto();
 										IList arts = new ArrayList();
 										arts.Add(artDto);
@@ -98,17 +98,17 @@ namespace ObvoVan.IO
 		/// <summary>
 		/// Splits on every tab; "a\t\tb" gives three fields with an empty middle one.
 		/// </summary>
-		private static string[] SplitLine(string pls) 
+		private static string[] SplitLine(string line) 
 		{
 			int countTabs = 0;
-			char[] lineChars = pls.ToCharArray();
+			char[] lineChars = line.ToCharArray();
 			for(int j=0; j<lineChars.Length; j++) 
 			{	// COUNT THE NUM TABS
 				if(lineChars[j] == '\t')
 					countTabs++;
 			}
 			int size = countTabs + 1; //ADD 1 TO COUNT OFFSET
-			string[] openLine = new string[size];// SO WE CAN FIT INTO ARRAY
+			string[] fields = new string[size];// SO WE CAN FIT INTO ARRAY
 			int charArrayLoc = 0;
 			for(int j=0; j<size; j++)
 			{
@@ -117,9 +117,9 @@ namespace ObvoVan.IO
 				{
 					sb.Append(lineChars[charArrayLoc-1]);
 				}
-				openLine[j] = sb.ToString();
+				fields[j] = sb.ToString();
 			}
-			return openLine;	
+			return fields;	
 		}
 	}
 }

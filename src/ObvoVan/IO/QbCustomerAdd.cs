@@ -56,9 +56,9 @@ namespace ObvoVan.IO
 			custAdd.AppendChild (custName);	
 			custName.InnerText = name;
 
-			XmlElement businessName1 = xmlDoc.CreateElement("CompanyName"); 
-			custAdd.AppendChild (businessName1);	
-			businessName1.InnerText = businessName;
+			XmlElement companyName = xmlDoc.CreateElement("CompanyName"); 
+			custAdd.AppendChild (companyName);	
+			companyName.InnerText = businessName;
 
 			XmlElement billAddress = xmlDoc.CreateElement("BillAddress");
 			custAdd.AppendChild (billAddress);	

@@ -30,10 +30,10 @@ namespace ObvoVan.IO {
 				// folder.
 				xslt.Load(DirInfo.GetExePath() + "resources\\style\\qb-invoice.xsl");
 			
-				XPathDocument xdocument = new XPathDocument(DirInfo.GetExePath() + model.FileName);
-				XmlTextWriter transformedDoc = new XmlTextWriter(sw);
+				XPathDocument invoiceDoc = new XPathDocument(DirInfo.GetExePath() + model.FileName);
+				XmlTextWriter writer = new XmlTextWriter(sw);
 			
-				xslt.Transform(xdocument, null, transformedDoc, null);
+				xslt.Transform(invoiceDoc, null, writer, null);
 
 				xdoc = new XmlDocument();
 				xdoc.LoadXml(sw.ToString());
