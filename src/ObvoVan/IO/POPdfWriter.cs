@@ -26,7 +26,7 @@ namespace ObvoVan.IO
 		{		
 			string fileName = DirInfo.GetExePath() + @"records\pdf\";
 
-			if(model.TYPE==0)
+			if(model.TYPE==InvoiceModel.INVOICE)
 			{
 				fileName += "po" + model.InvoiceNumber +".pdf";
 			}

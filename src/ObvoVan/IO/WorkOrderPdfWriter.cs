@@ -60,7 +60,7 @@ namespace ObvoVan.IO
                 }
             }
 
-            if (model.TYPE == 0)
+            if (model.TYPE == InvoiceModel.INVOICE)
                 fileName = fileName  + "woi" + model.InvoiceNumber + ".pdf";
             else
                 fileName = fileName + "woq" + model.InvoiceNumber + ".pdf";
