@@ -105,9 +105,9 @@ namespace ObvoTest
 			SpecialWriter.Write(new ArrayList(new SpecialDto[] {new SpecialDto(0, 5, "10"), new SpecialDto(1, 20, "15")}));
 			SpecialCache.Cache();
 
-			Assert.Equal("10", SpecialCache.IsSpecial(4.99).Percent);
-			Assert.Equal("15", SpecialCache.IsSpecial(25).Percent);
-			Assert.Null(SpecialCache.IsSpecial(20));
+			Assert.Equal("10", SpecialCache.GetSpecial(4.99).Percent);
+			Assert.Equal("15", SpecialCache.GetSpecial(25).Percent);
+			Assert.Null(SpecialCache.GetSpecial(20));
 		}
 
 		[Fact]

@@ -30,11 +30,11 @@ namespace ObvoVan.IO
 		/// Returns the first matching rule in file order, or null when none match; Cache must have
 		/// run first.
 		/// </summary>
-		public static SpecialDto IsSpecial( double p )
+		public static SpecialDto GetSpecial( double price )
 		{
 			foreach( SpecialDto dto in specialDtos )
 			{
-				if( dto.IsSpecial( p ) )
+				if( dto.IsSpecial( price ) )
 				{
 					return dto;
 				}

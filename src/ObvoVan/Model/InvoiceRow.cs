@@ -1545,7 +1545,7 @@ namespace ObvoVan.Model
                 {
                     // A matching special replaces the table markup unless the user fixed the
                     // markup. IsSpecial records whether the last size priced hit a special.
-                    SpecialDto dto = SpecialCache.IsSpecial(piecePrice);
+                    SpecialDto dto = SpecialCache.GetSpecial(piecePrice);
                     if ((dto != null) && !this.CustomMarkup)
                     {
                         num = double.Parse(dto.Percent);
