@@ -125,22 +125,22 @@ namespace ObvoVan.IO
                 innerTable.Cellpadding = 0;
                 innerTable.Cellspacing = 1;
 
-                Cell c = new Cell(company.Name);
-                c.BorderWidth = 0;
-                innerTable.AddCell(c);
+                Cell cellName = new Cell(company.Name);
+                cellName.BorderWidth = 0;
+                innerTable.AddCell(cellName);
 
-                Cell c2 = new Cell(company.Address);
-                c2.BorderWidth = 0;
-                innerTable.AddCell(c2);
+                Cell cellAddress = new Cell(company.Address);
+                cellAddress.BorderWidth = 0;
+                innerTable.AddCell(cellAddress);
 
 
-                Cell c22 = new Cell(company.Address2);
-                c22.BorderWidth = 0;
-                innerTable.AddCell(c22);
+                Cell cellAddress2 = new Cell(company.Address2);
+                cellAddress2.BorderWidth = 0;
+                innerTable.AddCell(cellAddress2);
 
-                Cell c3 = new Cell(company.Phone);
-                c3.BorderWidth = 0;
-                innerTable.AddCell(c3);
+                Cell cellPhone = new Cell(company.Phone);
+                cellPhone.BorderWidth = 0;
+                innerTable.AddCell(cellPhone);
 
                 Cell outterCell = new Cell(innerTable);
                 outterTable.AddCell(outterCell);
@@ -266,11 +266,11 @@ namespace ObvoVan.IO
 
                         // The description and the colour each span 5 of the 10 columns, so
                         // together they fill the first row.
-                        Chunk tmp = new Chunk(ir.Description, f3);
-                        Cell tmpCell = new Cell(tmp);
-                        tmpCell.BorderWidth = 0;
-                        tmpCell.Colspan = 5;
-                        t.AddCell(tmpCell);
+                        Chunk chunkDesc = new Chunk(ir.Description, f3);
+                        Cell cellDesc = new Cell(chunkDesc);
+                        cellDesc.BorderWidth = 0;
+                        cellDesc.Colspan = 5;
+                        t.AddCell(cellDesc);
 
 
                         Chunk chunk = null;
@@ -459,11 +459,11 @@ namespace ObvoVan.IO
                         t.Width = 100;
 
 
-                        Chunk tmp = new Chunk(ir.Description, f3);
-                        Cell tmpCell = new Cell(tmp);
-                        tmpCell.BorderWidth = 0;
-                        tmpCell.Colspan = 5;
-                        t.AddCell(tmpCell);
+                        Chunk chunkDesc = new Chunk(ir.Description, f3);
+                        Cell cellDesc = new Cell(chunkDesc);
+                        cellDesc.BorderWidth = 0;
+                        cellDesc.Colspan = 5;
+                        t.AddCell(cellDesc);
 
 
                             Chunk chunk = null;
