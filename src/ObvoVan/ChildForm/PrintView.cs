@@ -195,42 +195,42 @@ namespace ObvoVan.ChildForm
         /// </summary>
         private void ConfigTables()
         {
-            DataGridTableStyle item = new DataGridTableStyle {
+            DataGridTableStyle stylesTableStyle = new DataGridTableStyle {
                 MappingName = "ArrayList",
                 RowHeaderWidth = 0x2d
             };
-            ReadOnlyTextBoxColumn column = new ReadOnlyTextBoxColumn {
+            ReadOnlyTextBoxColumn idColumn = new ReadOnlyTextBoxColumn {
                 MappingName = "Id",
                 HeaderText = "Id",
                 Width = 0x19
             };
-            item.GridColumnStyles.Add(column);
-            ReadOnlyTextBoxColumn column2 = new ReadOnlyTextBoxColumn {
+            stylesTableStyle.GridColumnStyles.Add(idColumn);
+            ReadOnlyTextBoxColumn styleColumn = new ReadOnlyTextBoxColumn {
                 MappingName = "Style",
                 HeaderText = "Style",
                 Width = 60
             };
-            item.GridColumnStyles.Add(column2);
-            DataGridBoolColumn column3 = new DataGridBoolColumn {
+            stylesTableStyle.GridColumnStyles.Add(styleColumn);
+            DataGridBoolColumn printColumn = new DataGridBoolColumn {
                 MappingName = "Print",
                 HeaderText = "Print",
                 Width = 60,
                 AllowNull = false
             };
-            item.GridColumnStyles.Add(column3);
-            CustomQtyTextBoxColumn column4 = new CustomQtyTextBoxColumn(this.invoiceRow) {
+            stylesTableStyle.GridColumnStyles.Add(printColumn);
+            CustomQtyTextBoxColumn qtyColumn = new CustomQtyTextBoxColumn(this.invoiceRow) {
                 MappingName = "Qty",
                 HeaderText = "Qty",
                 Width = 50
             };
-            item.GridColumnStyles.Add(column4);
-            DataGridTextBoxColumn column5 = new DataGridTextBoxColumn {
+            stylesTableStyle.GridColumnStyles.Add(qtyColumn);
+            DataGridTextBoxColumn styleCommentsColumn = new DataGridTextBoxColumn {
                 MappingName = "Comments",
                 HeaderText = "Comments",
                 Width = 350
             };
-            item.GridColumnStyles.Add(column5);
-            this.dataGrid2.TableStyles.Add(item);
+            stylesTableStyle.GridColumnStyles.Add(styleCommentsColumn);
+            this.dataGrid2.TableStyles.Add(stylesTableStyle);
             this.chooserStyle = new DataGridTableStyle {
                 MappingName = "PrintChooser",
                 RowHeaderWidth = 0x2d
@@ -263,31 +263,31 @@ namespace ObvoVan.ChildForm
                 Width = 0x52
             };
             this.chooserStyle.GridColumnStyles.Add(this.inkTypeCombo);
-            DataGridColumnStyle style4 = new DataGridTextBoxColumn {
+            DataGridColumnStyle screenNumberTextBoxColumn = new DataGridTextBoxColumn {
                 MappingName = "Screen Number",
                 HeaderText = "Screen Number",
                 Width = 0x55
             };
-            this.chooserStyle.GridColumnStyles.Add(style4);
-            DataGridColumnStyle style5 = new DataGridTextBoxColumn {
+            this.chooserStyle.GridColumnStyles.Add(screenNumberTextBoxColumn);
+            DataGridColumnStyle meshCountTextBoxColumn = new DataGridTextBoxColumn {
                 MappingName = "Mesh Count",
                 HeaderText = "Mesh Count",
                 Width = 0x48
             };
-            this.chooserStyle.GridColumnStyles.Add(style5);
-            DataGridBoolColumn column6 = new DataGridBoolColumn {
+            this.chooserStyle.GridColumnStyles.Add(meshCountTextBoxColumn);
+            DataGridBoolColumn flashCheckBox = new DataGridBoolColumn {
                 MappingName = "Flash",
                 HeaderText = "Flash",
                 Width = 50,
                 AllowNull = false
             };
-            this.chooserStyle.GridColumnStyles.Add(column6);
-            DataGridColumnStyle style6 = new DataGridTextBoxColumn {
+            this.chooserStyle.GridColumnStyles.Add(flashCheckBox);
+            DataGridColumnStyle commentsTextBoxColumn = new DataGridTextBoxColumn {
                 MappingName = "Comments",
                 HeaderText = "Comments",
                 Width = 240
             };
-            this.chooserStyle.GridColumnStyles.Add(style6);
+            this.chooserStyle.GridColumnStyles.Add(commentsTextBoxColumn);
             this.dataGrid1.TableStyles.Add(this.chooserStyle);
             this.LoadInkType();
             this.LoadInkColor();
@@ -327,31 +327,31 @@ namespace ObvoVan.ChildForm
                 Width = 0x52
             };
             this.chooserStyle.GridColumnStyles.Add(this.inkTypeCombo);
-            DataGridColumnStyle style4 = new DataGridTextBoxColumn {
+            DataGridColumnStyle screenNumberTextBoxColumn = new DataGridTextBoxColumn {
                 MappingName = "Screen Number",
                 HeaderText = "Screen Number",
                 Width = 0x55
             };
-            this.chooserStyle.GridColumnStyles.Add(style4);
-            DataGridColumnStyle style5 = new DataGridTextBoxColumn {
+            this.chooserStyle.GridColumnStyles.Add(screenNumberTextBoxColumn);
+            DataGridColumnStyle meshCountTextBoxColumn = new DataGridTextBoxColumn {
                 MappingName = "Mesh Count",
                 HeaderText = "Mesh Count",
                 Width = 0x48
             };
-            this.chooserStyle.GridColumnStyles.Add(style5);
-            DataGridBoolColumn column = new DataGridBoolColumn {
+            this.chooserStyle.GridColumnStyles.Add(meshCountTextBoxColumn);
+            DataGridBoolColumn flashCheckBox = new DataGridBoolColumn {
                 MappingName = "Flash",
                 HeaderText = "Flash",
                 Width = 50,
                 AllowNull = false
             };
-            this.chooserStyle.GridColumnStyles.Add(column);
-            DataGridColumnStyle style6 = new DataGridTextBoxColumn {
+            this.chooserStyle.GridColumnStyles.Add(flashCheckBox);
+            DataGridColumnStyle commentsTextBoxColumn = new DataGridTextBoxColumn {
                 MappingName = "Comments",
                 HeaderText = "Comments",
                 Width = 0x118
             };
-            this.chooserStyle.GridColumnStyles.Add(style6);
+            this.chooserStyle.GridColumnStyles.Add(commentsTextBoxColumn);
             this.dataGrid1.TableStyles.Add(this.chooserStyle);
             this.LoadInkType();
             this.LoadInkColor();
@@ -821,8 +821,8 @@ namespace ObvoVan.ChildForm
             dialog.Filter = ObvoVan.IO.DirInfo.GetPSDFilter();
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                string @from = dialog.FileName;
-                System.IO.FileInfo info = new System.IO.FileInfo(@from);
+                string file = dialog.FileName;
+                System.IO.FileInfo info = new System.IO.FileInfo(file);
                 ArtDto dto = CustomerCache.LookupArtConfig(customerName, info.Name);
                 // The row takes the relative art path before the file is copied, so it is set even
                 // if the copy fails.
@@ -831,7 +831,7 @@ namespace ObvoVan.ChildForm
                 {
                     // A file with no art entry for this customer is copied into the customer art
                     // folder under the exe path; an existing target file is not overwritten.
-                    this.CopyImage(@from, ObvoVan.IO.DirInfo.GetExePath() + ObvoVan.IO.DirInfo.GetCustomerArtPath(customerName) + @"\" + info.Name);
+                    this.CopyImage(file, ObvoVan.IO.DirInfo.GetExePath() + ObvoVan.IO.DirInfo.GetCustomerArtPath(customerName) + @"\" + info.Name);
                     dto = new ArtDto {
                         Path = ObvoVan.IO.DirInfo.GetCustomerArtPath(customerName) + @"\" + info.Name
                     };
@@ -860,8 +860,8 @@ namespace ObvoVan.ChildForm
                         this.colorChoosermodel.AddTables();
                         for (int k = 0; k < dto.ChooserModel.Chooser.Rows.Count; k++)
                         {
-                            ChooserRow serchooserrow = (ChooserRow) dto.ChooserModel.Chooser.Rows[k];
-                            this.colorChoosermodel.AddChooserRow(serchooserrow);
+                            ChooserRow chooserRow = (ChooserRow) dto.ChooserModel.Chooser.Rows[k];
+                            this.colorChoosermodel.AddChooserRow(chooserRow);
                         }
                         this.listBox3.SelectedItem = dto.PrintColors;
                         this.comboBox1.SelectedItem = dto.PrintSize;
@@ -984,9 +984,9 @@ namespace ObvoVan.ChildForm
                 }
                 if (columnNumber == 3)
                 {
-                    int number2 = this.dataGrid1.CurrentCell.RowNumber;
-                    this.dataGrid1.Select(number2);
-                    DataGrid.HitTestInfo info2 = this.dataGrid1.HitTest(e.X, e.Y);
+                    int rowNumber = this.dataGrid1.CurrentCell.RowNumber;
+                    this.dataGrid1.Select(rowNumber);
+                    DataGrid.HitTestInfo info = this.dataGrid1.HitTest(e.X, e.Y);
                     point = new Point(e.X, e.Y);
                     this.cm2.Show(this.dataGrid1, point);
                 }
