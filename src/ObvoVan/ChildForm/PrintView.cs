@@ -83,9 +83,9 @@ namespace ObvoVan.ChildForm
         {
             this.pictureBox1.BackColor = SystemColors.HighlightText;
             this.pictureBox1.BorderShadowColor = Color.Empty;
-            this.pictureBox1.Location = new Point(0x10, 0x18);
+            this.pictureBox1.Location = new Point(16, 24);
             this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new Size(0xc0, 0x80);
+            this.pictureBox1.Size = new Size(192, 128);
             this.pictureBox1.TabIndex = 0;
         }
 
@@ -185,7 +185,7 @@ namespace ObvoVan.ChildForm
             this.customColors = new CustomColor[1];
             // A single opaque white colour matches the one blank chooser row added below; row
             // index and colour index must stay aligned.
-            this.customColors[0] = new CustomColor(0xff, 0xff, 0xff, 0xff);
+            this.customColors[0] = new CustomColor(255, 255, 255, 255);
             this.colorChoosermodel.AddBlankRow();
         }
 
@@ -197,12 +197,12 @@ namespace ObvoVan.ChildForm
         {
             DataGridTableStyle stylesTableStyle = new DataGridTableStyle {
                 MappingName = "ArrayList",
-                RowHeaderWidth = 0x2d
+                RowHeaderWidth = 45
             };
             ReadOnlyTextBoxColumn idColumn = new ReadOnlyTextBoxColumn {
                 MappingName = "Id",
                 HeaderText = "Id",
-                Width = 0x19
+                Width = 25
             };
             stylesTableStyle.GridColumnStyles.Add(idColumn);
             ReadOnlyTextBoxColumn styleColumn = new ReadOnlyTextBoxColumn {
@@ -233,12 +233,12 @@ namespace ObvoVan.ChildForm
             this.dataGrid2.TableStyles.Add(stylesTableStyle);
             this.chooserStyle = new DataGridTableStyle {
                 MappingName = "PrintChooser",
-                RowHeaderWidth = 0x2d
+                RowHeaderWidth = 45
             };
             this.chooser = new Leadit.ExtendedDataGrid.ExtendedDataGridLinkLabelColumn();
             this.chooser.MappingName = "Chooser";
             this.chooser.HeaderText = "Chooser";
-            this.chooser.Width = 0x37;
+            this.chooser.Width = 55;
             this.chooserStyle.GridColumnStyles.Add(this.chooser);
             // ChooserClicked is attached to this column instance; before the style is replaced the
             // handler must be removed from the old column, as LoadColorTable(int) does.
@@ -248,7 +248,7 @@ namespace ObvoVan.ChildForm
             this.color = new ColorTextBoxColumn(this.customColors) {
                 MappingName = "Color",
                 HeaderText = "Color",
-                Width = 0x23
+                Width = 35
             };
             this.chooserStyle.GridColumnStyles.Add(this.color);
             this.inkCombo = new ReadOnlyTextBoxColumn {
@@ -260,19 +260,19 @@ namespace ObvoVan.ChildForm
             this.inkTypeCombo = new ReadOnlyTextBoxColumn {
                 MappingName = "Ink Type",
                 HeaderText = "Ink Type",
-                Width = 0x52
+                Width = 82
             };
             this.chooserStyle.GridColumnStyles.Add(this.inkTypeCombo);
             DataGridColumnStyle screenNumberTextBoxColumn = new DataGridTextBoxColumn {
                 MappingName = "Screen Number",
                 HeaderText = "Screen Number",
-                Width = 0x55
+                Width = 85
             };
             this.chooserStyle.GridColumnStyles.Add(screenNumberTextBoxColumn);
             DataGridColumnStyle meshCountTextBoxColumn = new DataGridTextBoxColumn {
                 MappingName = "Mesh Count",
                 HeaderText = "Mesh Count",
-                Width = 0x48
+                Width = 72
             };
             this.chooserStyle.GridColumnStyles.Add(meshCountTextBoxColumn);
             DataGridBoolColumn flashCheckBox = new DataGridBoolColumn {
@@ -301,18 +301,18 @@ namespace ObvoVan.ChildForm
         {
             this.chooserStyle = new DataGridTableStyle {
                 MappingName = "PrintChooser",
-                RowHeaderWidth = 0x2d
+                RowHeaderWidth = 45
             };
             this.chooser = new Leadit.ExtendedDataGrid.ExtendedDataGridLinkLabelColumn();
             this.chooser.MappingName = "Chooser";
             this.chooser.HeaderText = "Chooser";
-            this.chooser.Width = 0x37;
+            this.chooser.Width = 55;
             this.chooserStyle.GridColumnStyles.Add(this.chooser);
             this.chooser.LinkLabelColumnClick += new Leadit.ExtendedDataGrid.ExtendedDataGridLinkLabelColumn.LinkLabelColumnClickDelegate(this.ChooserClicked);
             this.color = new ColorTextBoxColumn(this.customColors) {
                 MappingName = "Color",
                 HeaderText = "Color",
-                Width = 0x23
+                Width = 35
             };
             this.chooserStyle.GridColumnStyles.Add(this.color);
             this.inkCombo = new ReadOnlyTextBoxColumn {
@@ -324,19 +324,19 @@ namespace ObvoVan.ChildForm
             this.inkTypeCombo = new ReadOnlyTextBoxColumn {
                 MappingName = "Ink Type",
                 HeaderText = "Ink Type",
-                Width = 0x52
+                Width = 82
             };
             this.chooserStyle.GridColumnStyles.Add(this.inkTypeCombo);
             DataGridColumnStyle screenNumberTextBoxColumn = new DataGridTextBoxColumn {
                 MappingName = "Screen Number",
                 HeaderText = "Screen Number",
-                Width = 0x55
+                Width = 85
             };
             this.chooserStyle.GridColumnStyles.Add(screenNumberTextBoxColumn);
             DataGridColumnStyle meshCountTextBoxColumn = new DataGridTextBoxColumn {
                 MappingName = "Mesh Count",
                 HeaderText = "Mesh Count",
-                Width = 0x48
+                Width = 72
             };
             this.chooserStyle.GridColumnStyles.Add(meshCountTextBoxColumn);
             DataGridBoolColumn flashCheckBox = new DataGridBoolColumn {
@@ -349,7 +349,7 @@ namespace ObvoVan.ChildForm
             DataGridColumnStyle commentsTextBoxColumn = new DataGridTextBoxColumn {
                 MappingName = "Comments",
                 HeaderText = "Comments",
-                Width = 0x118
+                Width = 280
             };
             this.chooserStyle.GridColumnStyles.Add(commentsTextBoxColumn);
             this.dataGrid1.TableStyles.Add(this.chooserStyle);
@@ -365,7 +365,7 @@ namespace ObvoVan.ChildForm
             for (int i = 0; i < numColors; i++)
             {
                 this.colorDialog1[i] = new ColorDialog();
-                this.customColors[i] = new CustomColor(0xff, 0xff, 0xff, 0xff);
+                this.customColors[i] = new CustomColor(255, 255, 255, 255);
             }
             for (int j = 0; j < (numColors - 1); j++)
             {
@@ -425,67 +425,67 @@ namespace ObvoVan.ChildForm
             this.groupBox3.SuspendLayout();
             base.SuspendLayout();
             this.textBox1.BackColor = SystemColors.Window;
-            this.textBox1.Location = new Point(0x18, 40);
+            this.textBox1.Location = new Point(24, 40);
             this.textBox1.Name = "textBox1";
             this.textBox1.ReadOnly = true;
-            this.textBox1.Size = new Size(0x90, 20);
+            this.textBox1.Size = new Size(144, 20);
             this.textBox1.TabIndex = 0;
             this.textBox1.Text = "";
-            this.label1.Location = new Point(0x18, 0x18);
+            this.label1.Location = new Point(24, 24);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(100, 0x10);
+            this.label1.Size = new Size(100, 16);
             this.label1.TabIndex = 1;
             this.label1.Text = "Location";
-            this.listBox1.Location = new Point(0x18, 0x40);
+            this.listBox1.Location = new Point(24, 64);
             this.listBox1.Name = "listBox1";
-            this.listBox1.Size = new Size(0x90, 160);
+            this.listBox1.Size = new Size(144, 160);
             this.listBox1.TabIndex = 2;
             this.listBox1.SelectedIndexChanged += new EventHandler(this.listBox1_SelectedIndexChanged);
-            this.listBox2.Location = new Point(0xb8, 0x40);
+            this.listBox2.Location = new Point(184, 64);
             this.listBox2.Name = "listBox2";
-            this.listBox2.Size = new Size(0x90, 160);
+            this.listBox2.Size = new Size(144, 160);
             this.listBox2.TabIndex = 4;
             this.listBox2.SelectedIndexChanged += new EventHandler(this.listBox2_SelectedIndexChanged);
             this.textBox2.BackColor = SystemColors.Window;
-            this.textBox2.Location = new Point(0xb8, 40);
+            this.textBox2.Location = new Point(184, 40);
             this.textBox2.Name = "textBox2";
             this.textBox2.ReadOnly = true;
-            this.textBox2.Size = new Size(0x90, 20);
+            this.textBox2.Size = new Size(144, 20);
             this.textBox2.TabIndex = 3;
             this.textBox2.Text = "";
-            this.listBox3.Location = new Point(0x158, 0x40);
+            this.listBox3.Location = new Point(344, 64);
             this.listBox3.Name = "listBox3";
-            this.listBox3.Size = new Size(0x90, 160);
+            this.listBox3.Size = new Size(144, 160);
             this.listBox3.TabIndex = 6;
             this.listBox3.SelectedIndexChanged += new EventHandler(this.listBox3_SelectedIndexChanged);
             this.textBox3.BackColor = SystemColors.Window;
-            this.textBox3.Location = new Point(0x158, 40);
+            this.textBox3.Location = new Point(344, 40);
             this.textBox3.Name = "textBox3";
             this.textBox3.ReadOnly = true;
-            this.textBox3.Size = new Size(0x90, 20);
+            this.textBox3.Size = new Size(144, 20);
             this.textBox3.TabIndex = 5;
             this.textBox3.Text = "";
-            this.label2.Location = new Point(0x158, 0x18);
+            this.label2.Location = new Point(344, 24);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(100, 0x10);
+            this.label2.Size = new Size(100, 16);
             this.label2.TabIndex = 7;
             this.label2.Text = "Colors";
-            this.label3.Location = new Point(0xb8, 0x18);
+            this.label3.Location = new Point(184, 24);
             this.label3.Name = "label3";
-            this.label3.Size = new Size(100, 0x10);
+            this.label3.Size = new Size(100, 16);
             this.label3.TabIndex = 8;
             this.label3.Text = "Code";
-            this.textBox4.Location = new Point(0x18, 240);
+            this.textBox4.Location = new Point(24, 240);
             this.textBox4.Name = "textBox4";
             this.textBox4.ReadOnly = true;
-            this.textBox4.Size = new Size(0x1d0, 20);
+            this.textBox4.Size = new Size(464, 20);
             this.textBox4.TabIndex = 9;
             this.textBox4.Text = "";
             this.comboBox1.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.comboBox1.Location = new Point(0x200, 240);
+            this.comboBox1.Location = new Point(512, 240);
             this.comboBox1.MaxDropDownItems = 20;
             this.comboBox1.Name = "comboBox1";
-            this.comboBox1.Size = new Size(0xe0, 0x15);
+            this.comboBox1.Size = new Size(224, 21);
             this.comboBox1.TabIndex = 11;
             this.pictureBox1.BorderShadowColor = Color.Empty;
             this.pictureBox1.BorderStyle = Infragistics.Win.UIElementBorderStyle.Default;
@@ -496,64 +496,64 @@ namespace ObvoVan.ChildForm
             this.dataGrid1.CaptionVisible = false;
             this.dataGrid1.DataMember = "";
             this.dataGrid1.HeaderForeColor = SystemColors.ControlText;
-            this.dataGrid1.Location = new Point(0x10, 0x18);
+            this.dataGrid1.Location = new Point(16, 24);
             this.dataGrid1.Name = "dataGrid1";
-            this.dataGrid1.Size = new Size(0x2a8, 0x70);
+            this.dataGrid1.Size = new Size(680, 112);
             this.dataGrid1.TabIndex = 15;
             this.dataGrid1.MouseUp += new MouseEventHandler(this.ShowContextMenu);
             this.dataGrid2.CaptionVisible = false;
             this.dataGrid2.DataMember = "";
             this.dataGrid2.HeaderForeColor = SystemColors.ControlText;
-            this.dataGrid2.Location = new Point(0x10, 0x18);
+            this.dataGrid2.Location = new Point(16, 24);
             this.dataGrid2.Name = "dataGrid2";
-            this.dataGrid2.PreferredRowHeight = 0x4b;
-            this.dataGrid2.Size = new Size(0x2a0, 120);
-            this.dataGrid2.TabIndex = 0x10;
+            this.dataGrid2.PreferredRowHeight = 75;
+            this.dataGrid2.Size = new Size(672, 120);
+            this.dataGrid2.TabIndex = 16;
             this.button1.FlatStyle = FlatStyle.System;
-            this.button1.Location = new Point(0x238, 0x260);
+            this.button1.Location = new Point(568, 608);
             this.button1.Name = "button1";
-            this.button1.TabIndex = 0x11;
+            this.button1.TabIndex = 17;
             this.button1.Text = "OK";
             this.button1.Click += new EventHandler(this.button1_Click);
             this.button2.DialogResult = DialogResult.Cancel;
             this.button2.FlatStyle = FlatStyle.System;
-            this.button2.Location = new Point(0x288, 0x260);
+            this.button2.Location = new Point(648, 608);
             this.button2.Name = "button2";
-            this.button2.TabIndex = 0x12;
+            this.button2.TabIndex = 18;
             this.button2.Text = "Cancel";
             this.button2.Click += new EventHandler(this.button2_Click);
             this.button3.FlatStyle = FlatStyle.System;
-            this.button3.Location = new Point(0x10, 0xa8);
+            this.button3.Location = new Point(16, 168);
             this.button3.Name = "button3";
-            this.button3.TabIndex = 0x13;
+            this.button3.TabIndex = 19;
             this.button3.Text = "Browse";
             this.button3.Click += new EventHandler(this.button3_Click);
             this.radioButton1.Checked = true;
-            this.radioButton1.Location = new Point(0x1a0, 0xa8);
+            this.radioButton1.Location = new Point(416, 168);
             this.radioButton1.Name = "radioButton1";
-            this.radioButton1.Size = new Size(0x38, 0x18);
-            this.radioButton1.TabIndex = 0x16;
+            this.radioButton1.Size = new Size(56, 24);
+            this.radioButton1.TabIndex = 22;
             this.radioButton1.TabStop = true;
             this.radioButton1.Text = "stretch";
             this.radioButton1.Visible = false;
             this.radioButton1.CheckedChanged += new EventHandler(this.radioButton1_CheckedChanged);
-            this.radioButton2.Location = new Point(480, 0xa8);
+            this.radioButton2.Location = new Point(480, 168);
             this.radioButton2.Name = "radioButton2";
-            this.radioButton2.Size = new Size(0x38, 0x18);
-            this.radioButton2.TabIndex = 0x17;
+            this.radioButton2.Size = new Size(56, 24);
+            this.radioButton2.TabIndex = 23;
             this.radioButton2.Text = "center";
             this.radioButton2.Visible = false;
-            this.radioButton3.Location = new Point(0x220, 0xa8);
+            this.radioButton3.Location = new Point(544, 168);
             this.radioButton3.Name = "radioButton3";
-            this.radioButton3.Size = new Size(0x40, 0x18);
-            this.radioButton3.TabIndex = 0x18;
+            this.radioButton3.Size = new Size(64, 24);
+            this.radioButton3.TabIndex = 24;
             this.radioButton3.Text = "normal";
             this.radioButton3.Visible = false;
             this.linkLabel1.LinkBehavior = LinkBehavior.HoverUnderline;
-            this.linkLabel1.Location = new Point(0x68, 0xa8);
+            this.linkLabel1.Location = new Point(104, 168);
             this.linkLabel1.Name = "linkLabel1";
-            this.linkLabel1.Size = new Size(0x48, 0x17);
-            this.linkLabel1.TabIndex = 0x19;
+            this.linkLabel1.Size = new Size(72, 23);
+            this.linkLabel1.TabIndex = 25;
             this.linkLabel1.TabStop = true;
             this.linkLabel1.Text = "Actual Size";
             this.linkLabel1.TextAlign = ContentAlignment.MiddleLeft;
@@ -562,29 +562,29 @@ namespace ObvoVan.ChildForm
             this.groupBox1.Controls.Add(this.pictureBox1);
             this.groupBox1.Controls.Add(this.button3);
             this.groupBox1.Controls.Add(this.linkLabel1);
-            this.groupBox1.Location = new Point(0x200, 0x10);
+            this.groupBox1.Location = new Point(512, 16);
             this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new Size(0xe0, 0xd0);
-            this.groupBox1.TabIndex = 0x1b;
+            this.groupBox1.Size = new Size(224, 208);
+            this.groupBox1.TabIndex = 27;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "Image";
             this.groupBox2.Controls.Add(this.dataGrid1);
-            this.groupBox2.Location = new Point(0x18, 0x110);
+            this.groupBox2.Location = new Point(24, 272);
             this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new Size(0x2c8, 0x98);
-            this.groupBox2.TabIndex = 0x1c;
+            this.groupBox2.Size = new Size(712, 152);
+            this.groupBox2.TabIndex = 28;
             this.groupBox2.TabStop = false;
             this.groupBox2.Text = "Print Configuration Details";
             this.groupBox3.Controls.Add(this.dataGrid2);
-            this.groupBox3.Location = new Point(0x18, 0x1b0);
+            this.groupBox3.Location = new Point(24, 432);
             this.groupBox3.Name = "groupBox3";
-            this.groupBox3.Size = new Size(0x2c8, 160);
-            this.groupBox3.TabIndex = 0x1d;
+            this.groupBox3.Size = new Size(712, 160);
+            this.groupBox3.TabIndex = 29;
             this.groupBox3.TabStop = false;
             this.groupBox3.Text = "Item Configuration Details";
-            this.statusBar1.Location = new Point(0, 0x288);
+            this.statusBar1.Location = new Point(0, 648);
             this.statusBar1.Name = "statusBar1";
-            this.statusBar1.Size = new Size(760, 0x16);
+            this.statusBar1.Size = new Size(760, 22);
             this.statusBar1.TabIndex = 30;
             base.AcceptButton = this.button1;
             base.AutoScaleBaseSize = new Size(5, 13);
@@ -1034,7 +1034,7 @@ namespace ObvoVan.ChildForm
                     Path = this.invoiceRow.ImagePath
                 };
                 ImageViewer viewer = new ImageViewer(toShow) {
-                    Location = new Point(x + 0x19, y + 0x19)
+                    Location = new Point(x + 25, y + 25)
                 };
                 // The viewer is owned by this dialog, so it stays above it and closes with it; the
                 // dialog itself is TopMost.
