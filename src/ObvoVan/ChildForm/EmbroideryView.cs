@@ -860,8 +860,8 @@ namespace ObvoVan.ChildForm
 		{
 			string code = GetPrintCode();
 			textBox2.Text = code;
-			EmbMatrixDetailDto mdd = EmbMatrixCache.GetMatrixDetail(code);
-			textBox4.Text = mdd.Description;
+			EmbMatrixDetailDto matrixDetail = EmbMatrixCache.GetMatrixDetail(code);
+			textBox4.Text = matrixDetail.Description;
 		}
 
 		private void button1_Click(object sender, System.EventArgs e)
@@ -869,7 +869,7 @@ namespace ObvoVan.ChildForm
 			invoiceRow.Position = this.GetPosition();
 			invoiceRow.Style = this.GetPrintCode();
 			invoiceRow.Description = this.GetPosition() + " - " + this.GetDescription();
-			invoiceRow.Color = this.GetPrintColors();
+			invoiceRow.Color = this.GetStitchCount();
 			invoiceRow.CustomColor = this.customColors;
 			invoiceRow.ChooserModel = this.colorChoosermodel;
 			invoiceRow.SelectedStyles = this.styles;
@@ -905,7 +905,7 @@ namespace ObvoVan.ChildForm
 			return textBox4.Text.Trim();
 		}
 		
-		private string GetPrintColors()
+		private string GetStitchCount()
 		{
 			return textBox3.Text.Trim();
 		}
@@ -917,7 +917,7 @@ namespace ObvoVan.ChildForm
 		
 		private void button2_Click(object sender, System.EventArgs e)
 		{
-			invoiceRow.ChooserModel = (ColorChooserModel)colorChoosermodelClone;
+			invoiceRow.ChooserModel = colorChoosermodelClone;
 			invoiceRow.SelectedStyles = stylesClone;
 			invoiceRow.ImagePath = imageFileBack;
 			cancelled = true;
@@ -951,30 +951,30 @@ namespace ObvoVan.ChildForm
 		{
 			OpenFileDialog dialog = new OpenFileDialog();
 
-			string zCustomerName = null;
+			string customerName = null;
 			if(null != model.Customer)
 			{
-				zCustomerName = model.Customer.Name;
+				customerName = model.Customer.Name;
 			}
 			
-			dialog.InitialDirectory = DirInfo.GetExePath() + DirInfo.GetCustomerArtPath(zCustomerName);
+			dialog.InitialDirectory = DirInfo.GetExePath() + DirInfo.GetCustomerArtPath(customerName);
 			dialog.Title = "Find Image";
 			dialog.Filter = DirInfo.GetPSDFilter();
 
 			if(dialog.ShowDialog() == DialogResult.OK)
 			{
-				string temp = dialog.FileName;
-				FileInfo fi = new FileInfo(temp);
-				ArtDto art = CustomerCache.LookupArtConfig(zCustomerName, fi.Name);
-				invoiceRow.ImagePath = DirInfo.GetCustomerArtPath(zCustomerName) + "\\" + fi.Name;
+				string file = dialog.FileName;
+				FileInfo fi = new FileInfo(file);
+				ArtDto art = CustomerCache.LookupArtConfig(customerName, fi.Name);
+				invoiceRow.ImagePath = DirInfo.GetCustomerArtPath(customerName) + "\\" + fi.Name;
 				
 				// Artwork not yet known for this customer is copied into the customer art folder
 				// and shown, with no colour setup to apply.
 				if(art == null)
 				{
-					this.CopyImage(temp, DirInfo.GetExePath() + DirInfo.GetCustomerArtPath(zCustomerName) + "\\" + fi.Name);
+					this.CopyImage(file, DirInfo.GetExePath() + DirInfo.GetCustomerArtPath(customerName) + "\\" + fi.Name);
 					art = new ArtDto();
-					art.Path = DirInfo.GetCustomerArtPath(zCustomerName) + "\\" + fi.Name;
+					art.Path = DirInfo.GetCustomerArtPath(customerName) + "\\" + fi.Name;
 					pictureBox1.Image = art.GetImage();
 					// The file dialog can change the process working directory. It is reset so
 					// later relative paths resolve from the program folder.
@@ -1059,14 +1059,14 @@ namespace ObvoVan.ChildForm
 		
 		private void comboBox1_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			string thetext = comboBox1.Text;
+			string text = comboBox1.Text;
 			// The text is parsed from its first space, so every entry in the print-size list must
 			// start with an integer ("4 Color" gives 4). While loading is true the colour table is
 			// kept as is, so that restoring a saved row or an artwork configuration does not
 			// rebuild it.
-			int number = int.Parse(thetext.Split(' ')[0]);
+			int numColors = int.Parse(text.Split(' ')[0]);
 			if (!loading)
-				this.LoadColorTable(number);
+				this.LoadColorTable(numColors);
 		}
 
 		private int GetImageSelection()
@@ -1101,7 +1101,7 @@ namespace ObvoVan.ChildForm
 			// PreLoad both clones are null, so the row is left with null values.
 			if(!saved)
 			{
-				invoiceRow.ChooserModel = (ColorChooserModel)colorChoosermodelClone;
+				invoiceRow.ChooserModel = colorChoosermodelClone;
 				invoiceRow.SelectedStyles = stylesClone;
 			}
 
