@@ -274,24 +274,24 @@ namespace ObvoVan.ChildForm
 			col.Width = 60;
 			dataGridTableStyle.GridColumnStyles.Add(col);
 			
-			DataGridBoolColumn col2 = new DataGridBoolColumn();
-			col2.MappingName = "Print";
-			col2.HeaderText = "Embroider";
-			col2.Width = 60;
-			col2.AllowNull = false;
-			dataGridTableStyle.GridColumnStyles.Add(col2);
+			DataGridBoolColumn embroiderColumn = new DataGridBoolColumn();
+			embroiderColumn.MappingName = "Print";
+			embroiderColumn.HeaderText = "Embroider";
+			embroiderColumn.Width = 60;
+			embroiderColumn.AllowNull = false;
+			dataGridTableStyle.GridColumnStyles.Add(embroiderColumn);
 			
-			CustomQtyTextBoxColumn col3 = new CustomQtyTextBoxColumn(invoiceRow);
-			col3.MappingName = "Qty";
-			col3.HeaderText = "Qty";
-			col3.Width = 50;
-			dataGridTableStyle.GridColumnStyles.Add(col3);
+			CustomQtyTextBoxColumn qtyColumn = new CustomQtyTextBoxColumn(invoiceRow);
+			qtyColumn.MappingName = "Qty";
+			qtyColumn.HeaderText = "Qty";
+			qtyColumn.Width = 50;
+			dataGridTableStyle.GridColumnStyles.Add(qtyColumn);
 
-			DataGridTextBoxColumn col5 = new DataGridTextBoxColumn();
-			col5.MappingName = "Comments";
-			col5.HeaderText = "Comments";
-			col5.Width = 350;
-			dataGridTableStyle.GridColumnStyles.Add(col5);
+			DataGridTextBoxColumn styleCommentsColumn = new DataGridTextBoxColumn();
+			styleCommentsColumn.MappingName = "Comments";
+			styleCommentsColumn.HeaderText = "Comments";
+			styleCommentsColumn.Width = 350;
+			dataGridTableStyle.GridColumnStyles.Add(styleCommentsColumn);
 			dataGrid2.TableStyles.Add(dataGridTableStyle);
 
 			chooserStyle = new DataGridTableStyle();
@@ -323,17 +323,17 @@ namespace ObvoVan.ChildForm
 			inkTypeCombo.Width = 82;
 			chooserStyle.GridColumnStyles.Add(inkTypeCombo);
 
-			DataGridColumnStyle col11 = new DataGridTextBoxColumn();
-			col11.MappingName = "Mesh Count";
-			col11.HeaderText = "Stitch Count";
-			col11.Width = 72;
-			chooserStyle.GridColumnStyles.Add(col11);
+			DataGridColumnStyle stitchCountColumn = new DataGridTextBoxColumn();
+			stitchCountColumn.MappingName = "Mesh Count";
+			stitchCountColumn.HeaderText = "Stitch Count";
+			stitchCountColumn.Width = 72;
+			chooserStyle.GridColumnStyles.Add(stitchCountColumn);
 			
-			DataGridColumnStyle col12 = new DataGridTextBoxColumn();
-			col12.MappingName = "Comments";
-			col12.HeaderText = "Comments";
-			col12.Width = 240;
-			chooserStyle.GridColumnStyles.Add(col12);
+			DataGridColumnStyle commentsColumn = new DataGridTextBoxColumn();
+			commentsColumn.MappingName = "Comments";
+			commentsColumn.HeaderText = "Comments";
+			commentsColumn.Width = 240;
+			chooserStyle.GridColumnStyles.Add(commentsColumn);
 			
 			dataGrid1.TableStyles.Add(chooserStyle);
 			
@@ -377,17 +377,17 @@ namespace ObvoVan.ChildForm
 			inkTypeCombo.Width = 82;
 			chooserStyle.GridColumnStyles.Add(inkTypeCombo);
 
-			DataGridColumnStyle col11 = new DataGridTextBoxColumn();
-			col11.MappingName = "Mesh Count";
-			col11.HeaderText = "Stitch Count";
-			col11.Width = 72;
-			chooserStyle.GridColumnStyles.Add(col11);
+			DataGridColumnStyle stitchCountColumn = new DataGridTextBoxColumn();
+			stitchCountColumn.MappingName = "Mesh Count";
+			stitchCountColumn.HeaderText = "Stitch Count";
+			stitchCountColumn.Width = 72;
+			chooserStyle.GridColumnStyles.Add(stitchCountColumn);
 			
-			DataGridColumnStyle col12 = new DataGridTextBoxColumn();
-			col12.MappingName = "Comments";
-			col12.HeaderText = "Comments";
-			col12.Width = 280;
-			chooserStyle.GridColumnStyles.Add(col12);
+			DataGridColumnStyle commentsColumn = new DataGridTextBoxColumn();
+			commentsColumn.MappingName = "Comments";
+			commentsColumn.HeaderText = "Comments";
+			commentsColumn.Width = 280;
+			chooserStyle.GridColumnStyles.Add(commentsColumn);
 
 			dataGrid1.TableStyles.Add(chooserStyle);
 			this.LoadThreadType();
