@@ -27,7 +27,7 @@ namespace ObvoVan.ChildForm
 		private ObvoVan.Dto.ArtDto model;
         private ReadOnlyTextBoxColumn inkTypeCombo;
         private ReadOnlyTextBoxColumn inkCombo;
-        private System.Windows.Forms.ColorDialog[] colorDialog1;
+        private System.Windows.Forms.ColorDialog[] colorDialogs;
         private ObvoVan.Model.CustomColor[] customColors;
         private ObvoVan.Model.ColorChooserModel colorChoosermodel;
         private ColorTextBoxColumn color;
@@ -107,10 +107,10 @@ namespace ObvoVan.ChildForm
             colorChoosermodel = model.ChooserModel;
             customColors = model.CustomColor;
             
-            colorDialog1 = new ColorDialog[customColors.Length];
+            colorDialogs = new ColorDialog[customColors.Length];
             for (int i = 0; i < customColors.Length; i++)
             {
-                colorDialog1[i] = new ColorDialog();
+                colorDialogs[i] = new ColorDialog();
             }
             dataGrid1.DataSource = colorChoosermodel.Chooser;
             LoadListBoxes();
@@ -296,11 +296,11 @@ namespace ObvoVan.ChildForm
 
             // Dialogs and colours are indexed by grid row number, so both arrays need exactly one
             // entry per row.
-            colorDialog1 = new ColorDialog[numColors];
+            colorDialogs = new ColorDialog[numColors];
             customColors = new CustomColor[numColors];
             for (int i = 0; i < numColors; i++)
             {
-                colorDialog1[i] = new ColorDialog();
+                colorDialogs[i] = new ColorDialog();
                 // Changing the colour count resets every colour to white, including those already
                 // chosen.
                 customColors[i] = new CustomColor(255, 255, 255, 255);
@@ -493,16 +493,16 @@ namespace ObvoVan.ChildForm
             int index = dataGrid1.CurrentCell.RowNumber;
 
             Color currentColor = System.Drawing.Color.FromArgb(customColors[index].A, customColors[index].R, customColors[index].G, customColors[index].B);
-            colorDialog1[index].Color = currentColor;
-            colorDialog1[index].FullOpen = true;
+            colorDialogs[index].Color = currentColor;
+            colorDialogs[index].FullOpen = true;
             // The dialog result is ignored, so on Cancel the colour read back is the one it
             // started with and nothing changes.
-            colorDialog1[index].ShowDialog();
+            colorDialogs[index].ShowDialog();
 
-            customColors[index].A = colorDialog1[index].Color.A;
-            customColors[index].R = colorDialog1[index].Color.R;
-            customColors[index].G = colorDialog1[index].Color.G;
-            customColors[index].B = colorDialog1[index].Color.B;
+            customColors[index].A = colorDialogs[index].Color.A;
+            customColors[index].R = colorDialogs[index].Color.R;
+            customColors[index].G = colorDialogs[index].Color.G;
+            customColors[index].B = colorDialogs[index].Color.B;
             // The colour column draws from customColors rather than the table, so a repaint is
             // needed to show the new colour.
             dataGrid1.Refresh();

@@ -39,7 +39,7 @@ namespace ObvoVan.ChildForm
 		private System.Windows.Forms.Button button3;
 		private ReadOnlyTextBoxColumn inkTypeCombo;
 		private ReadOnlyTextBoxColumn inkCombo;
-		private System.Windows.Forms.ColorDialog[] colorDialog1;
+		private System.Windows.Forms.ColorDialog[] colorDialogs;
 		private ObvoVan.Model.CustomColor[] customColors;
 		private ObvoVan.Model.ColorChooserModel colorChoosermodel;
 		private ObvoVan.Model.ColorChooserModel colorChoosermodelClone;
@@ -153,11 +153,11 @@ namespace ObvoVan.ChildForm
 			colorChoosermodel = invoiceRow.ChooserModel;
 			// The colours are copies, so a colour picked and then cancelled does not reach the row.
 			customColors = new CustomColor[invoiceRow.CustomColor.Length];
-			colorDialog1 = new ColorDialog[customColors.Length];
+			colorDialogs = new ColorDialog[customColors.Length];
 			for(int x=0; x < customColors.Length; x++)
 			{
 				customColors[x] = new CustomColor(invoiceRow.CustomColor[x].A, invoiceRow.CustomColor[x].R, invoiceRow.CustomColor[x].G, invoiceRow.CustomColor[x].B);
-				colorDialog1[x] = new ColorDialog();
+				colorDialogs[x] = new ColorDialog();
 			}
 				
 
@@ -247,10 +247,10 @@ namespace ObvoVan.ChildForm
 			customColors = new CustomColor[1];
 			// New embroidery starts with one colour row, one white custom colour and one dialog,
 			// which matches the single blank row added below.
-			colorDialog1 = new ColorDialog[1];
+			colorDialogs = new ColorDialog[1];
 
 			customColors[0] = new CustomColor(255, 255, 255, 255);
-			colorDialog1[0] = new ColorDialog();
+			colorDialogs[0] = new ColorDialog();
 
 			colorChoosermodel.AddBlankRow();
 		}
@@ -341,7 +341,7 @@ namespace ObvoVan.ChildForm
 			this.LoadThreadColor();
 
 			// AllowNew is turned off so the grid cannot add rows of its own. The row count has to
-			// match the customColors and colorDialog1 arrays.
+			// match the customColors and colorDialogs arrays.
 			CurrencyManager cm = (CurrencyManager) BindingContext[dataGrid1.DataSource,dataGrid1.DataMember];
 			((DataView) cm.List).AllowNew = false;
 		}
@@ -401,12 +401,12 @@ namespace ObvoVan.ChildForm
 			// 4 white custom colours line up with the 4 rows.
 			colorChoosermodel.RemoveAllThru(numColors);
 
-			colorDialog1 = new ColorDialog[numColors];
+			colorDialogs = new ColorDialog[numColors];
 			customColors = new CustomColor[numColors];
 			
 			for(int x=0; x < numColors; x++)
 			{
-				colorDialog1[x] = new ColorDialog();
+				colorDialogs[x] = new ColorDialog();
 				customColors[x] = new CustomColor(255, 255, 255, 255);
 			}
 			
@@ -780,17 +780,17 @@ namespace ObvoVan.ChildForm
 			int row = dataGrid1.CurrentCell.RowNumber;
 
 			// The row number of the current cell indexes straight into customColors and
-			// colorDialog1. Both arrays must always hold one entry per grid row, or this line goes
+			// colorDialogs. Both arrays must always hold one entry per grid row, or this line goes
 			// out of range.
 			Color color = Color.FromArgb(customColors[row].A, customColors[row].R, customColors[row].G, customColors[row].B);
-			colorDialog1[row].Color = color;
-			colorDialog1[row].FullOpen = true;
-			colorDialog1[row].ShowDialog();
+			colorDialogs[row].Color = color;
+			colorDialogs[row].FullOpen = true;
+			colorDialogs[row].ShowDialog();
 			
-			customColors[row].A = colorDialog1[row].Color.A;
-			customColors[row].R = colorDialog1[row].Color.R;
-			customColors[row].G = colorDialog1[row].Color.G;
-			customColors[row].B = colorDialog1[row].Color.B;
+			customColors[row].A = colorDialogs[row].Color.A;
+			customColors[row].R = colorDialogs[row].Color.R;
+			customColors[row].G = colorDialogs[row].Color.G;
+			customColors[row].B = colorDialogs[row].Color.B;
 
 			dataGrid1.Refresh();
 		}
@@ -1017,10 +1017,10 @@ namespace ObvoVan.ChildForm
 
 							textBox3.Text = art.PrintSize2;
 
-							colorDialog1 = new ColorDialog[customColors.Length];
+							colorDialogs = new ColorDialog[customColors.Length];
 							for(int x=0; x < customColors.Length; x++)
 							{
-								colorDialog1[x] = new ColorDialog();
+								colorDialogs[x] = new ColorDialog();
 							}
 
 							chooser.LinkLabelColumnClick -= new ExtendedDataGridLinkLabelColumn.LinkLabelColumnClickDelegate(ChooserClicked);

@@ -35,7 +35,7 @@ namespace ObvoVan.ChildForm
         private Button button3;
         private ReadOnlyTextBoxColumn inkTypeCombo;
         private ReadOnlyTextBoxColumn inkCombo;
-        private ColorDialog[] colorDialog1;
+        private ColorDialog[] colorDialogs;
         private CustomColor[] customColors;
         private ColorChooserModel colorChoosermodel;
         private ColorChooserModel colorChoosermodelClone;
@@ -139,11 +139,11 @@ namespace ObvoVan.ChildForm
             this.customColors = new CustomColor[this.invoiceRow.CustomColor.Length];
             // One ColorDialog per custom colour, indexed by chooser row number, so this array must
             // always have the same length as customColors.
-            this.colorDialog1 = new ColorDialog[this.customColors.Length];
+            this.colorDialogs = new ColorDialog[this.customColors.Length];
             for (int i = 0; i < this.customColors.Length; i++)
             {
                 this.customColors[i] = new CustomColor(this.invoiceRow.CustomColor[i].A, this.invoiceRow.CustomColor[i].R, this.invoiceRow.CustomColor[i].G, this.invoiceRow.CustomColor[i].B);
-                this.colorDialog1[i] = new ColorDialog();
+                this.colorDialogs[i] = new ColorDialog();
             }
             this.dataGrid1.DataSource = this.colorChoosermodel.Chooser;
             this.LoadListBoxes();
@@ -292,7 +292,7 @@ namespace ObvoVan.ChildForm
             this.LoadInkType();
             this.LoadInkColor();
             // New rows are blocked in the grid so the row count only changes through the model,
-            // keeping rows, customColors and colorDialog1 the same length.
+            // keeping rows, customColors and colorDialogs the same length.
             CurrencyManager manager = (CurrencyManager) this.BindingContext[this.dataGrid1.DataSource, this.dataGrid1.DataMember];
             ((System.Data.DataView) manager.List).AllowNew = false;
         }
@@ -360,11 +360,11 @@ namespace ObvoVan.ChildForm
         private void LoadColorTable(int numColors)
         {
             this.colorChoosermodel.RemoveAllThru(numColors);
-            this.colorDialog1 = new ColorDialog[numColors];
+            this.colorDialogs = new ColorDialog[numColors];
             this.customColors = new CustomColor[numColors];
             for (int i = 0; i < numColors; i++)
             {
-                this.colorDialog1[i] = new ColorDialog();
+                this.colorDialogs[i] = new ColorDialog();
                 this.customColors[i] = new CustomColor(255, 255, 255, 255);
             }
             for (int j = 0; j < (numColors - 1); j++)
@@ -646,15 +646,15 @@ namespace ObvoVan.ChildForm
             this.pictureBox1.Focus();
             int rowNumber = this.dataGrid1.CurrentCell.RowNumber;
             Color color = Color.FromArgb(this.customColors[rowNumber].A, this.customColors[rowNumber].R, this.customColors[rowNumber].G, this.customColors[rowNumber].B);
-            this.colorDialog1[rowNumber].Color = color;
-            this.colorDialog1[rowNumber].FullOpen = true;
+            this.colorDialogs[rowNumber].Color = color;
+            this.colorDialogs[rowNumber].FullOpen = true;
             // The result of the dialog is not checked; on cancel the dialog still reports the
             // colour it was given, so the stored colour stays the same.
-            this.colorDialog1[rowNumber].ShowDialog();
-            this.customColors[rowNumber].A = this.colorDialog1[rowNumber].Color.A;
-            this.customColors[rowNumber].R = this.colorDialog1[rowNumber].Color.R;
-            this.customColors[rowNumber].G = this.colorDialog1[rowNumber].Color.G;
-            this.customColors[rowNumber].B = this.colorDialog1[rowNumber].Color.B;
+            this.colorDialogs[rowNumber].ShowDialog();
+            this.customColors[rowNumber].A = this.colorDialogs[rowNumber].Color.A;
+            this.customColors[rowNumber].R = this.colorDialogs[rowNumber].Color.R;
+            this.customColors[rowNumber].G = this.colorDialogs[rowNumber].Color.G;
+            this.customColors[rowNumber].B = this.colorDialogs[rowNumber].Color.B;
             // The Color column paints from customColors, so the grid needs a refresh to show the
             // new colour.
             this.dataGrid1.Refresh();
@@ -865,10 +865,10 @@ namespace ObvoVan.ChildForm
                         }
                         this.listBox3.SelectedItem = dto.PrintColors;
                         this.comboBox1.SelectedItem = dto.PrintSize;
-                        this.colorDialog1 = new ColorDialog[this.customColors.Length];
+                        this.colorDialogs = new ColorDialog[this.customColors.Length];
                         for (int i = 0; i < this.customColors.Length; i++)
                         {
-                            this.colorDialog1[i] = new ColorDialog();
+                            this.colorDialogs[i] = new ColorDialog();
                         }
                         // customColors is a new array, so the chooser style is rebuilt to point at
                         // it and the grid is bound to the new model.
