@@ -31,7 +31,7 @@ namespace ObvoVan.ChildForm
         private System.Windows.Forms.DataGrid dataGrid5;
         private System.Windows.Forms.DataGrid dataGrid6;
         private System.Windows.Forms.DataGrid dataGrid7;
-        private int p;
+        private int windowOffset;
         private System.Windows.Forms.StatusBar statusBar1;
         private System.Windows.Forms.TabControl tabControl1;
         private System.Windows.Forms.TabPage tabPage1;
@@ -43,9 +43,9 @@ namespace ObvoVan.ChildForm
         private System.Windows.Forms.TabPage tabPage7;
         private System.ComponentModel.Container components = null;
 
-        public TodoView(Form parent, int p)
+        public TodoView(Form parent, int windowOffset)
         {
-            this.p = p;
+            this.windowOffset = windowOffset;
             this.parent = parent;
             // Runs before InitializeComponent and before this form is attached anywhere, so it
             // only closes the windows already open. This form is not yet one of the MDI children,
@@ -571,12 +571,12 @@ namespace ObvoVan.ChildForm
             int currentColumn = dataGrid1.CurrentCell.ColumnNumber;
             int currentRow = dataGrid1.CurrentCell.RowNumber;
 
-            Object x = dataGrid1[currentRow, currentColumn];
+            Object cell = dataGrid1[currentRow, currentColumn];
 
             // The Id cell must hold a string of digits. A non-string value throws
             // InvalidCastException and a non-numeric one throws FormatException, and both happen
             // outside the try below.
-            int invoiceNumber = int.Parse((string) x);
+            int invoiceNumber = int.Parse((string) cell);
             InvoiceDetailDto detail = null;
             try
             {
@@ -608,9 +608,9 @@ namespace ObvoVan.ChildForm
             int currentColumn = dataGrid2.CurrentCell.ColumnNumber;
             int currentRow = dataGrid2.CurrentCell.RowNumber;
 
-            Object x = dataGrid2[currentRow, currentColumn];
+            Object cell = dataGrid2[currentRow, currentColumn];
 
-            int invoiceNumber = int.Parse((string) x);
+            int invoiceNumber = int.Parse((string) cell);
             InvoiceDetailDto detail = null;
             try
             {
@@ -640,9 +640,9 @@ namespace ObvoVan.ChildForm
             int currentColumn = dataGrid3.CurrentCell.ColumnNumber;
             int currentRow = dataGrid3.CurrentCell.RowNumber;
 
-            Object x = dataGrid3[currentRow, currentColumn];
+            Object cell = dataGrid3[currentRow, currentColumn];
 
-            int invoiceNumber = int.Parse((string) x);
+            int invoiceNumber = int.Parse((string) cell);
             InvoiceDetailDto detail = null;
             try
             {
@@ -672,9 +672,9 @@ namespace ObvoVan.ChildForm
             int currentColumn = dataGrid4.CurrentCell.ColumnNumber;
             int currentRow = dataGrid4.CurrentCell.RowNumber;
 
-            Object x = dataGrid4[currentRow, currentColumn];
+            Object cell = dataGrid4[currentRow, currentColumn];
 
-            int invoiceNumber = int.Parse((string) x);
+            int invoiceNumber = int.Parse((string) cell);
             InvoiceDetailDto detail = null;
             try
             {
@@ -704,9 +704,9 @@ namespace ObvoVan.ChildForm
             int currentColumn = dataGrid5.CurrentCell.ColumnNumber;
             int currentRow = dataGrid5.CurrentCell.RowNumber;
 
-            Object x = dataGrid5[currentRow, currentColumn];
+            Object cell = dataGrid5[currentRow, currentColumn];
 
-            int invoiceNumber = int.Parse((string) x);
+            int invoiceNumber = int.Parse((string) cell);
             InvoiceDetailDto detail = null;
             try
             {
@@ -736,9 +736,9 @@ namespace ObvoVan.ChildForm
             int currentColumn = dataGrid6.CurrentCell.ColumnNumber;
             int currentRow = dataGrid6.CurrentCell.RowNumber;
 
-            Object x = dataGrid6[currentRow, currentColumn];
+            Object cell = dataGrid6[currentRow, currentColumn];
 
-            int invoiceNumber = int.Parse((string) x);
+            int invoiceNumber = int.Parse((string) cell);
             InvoiceDetailDto detail = null;
             try
             {
@@ -768,9 +768,9 @@ namespace ObvoVan.ChildForm
             int currentColumn = dataGrid7.CurrentCell.ColumnNumber;
             int currentRow = dataGrid7.CurrentCell.RowNumber;
 
-            Object x = dataGrid7[currentRow, currentColumn];
+            Object cell = dataGrid7[currentRow, currentColumn];
 
-            int invoiceNumber = int.Parse((string) x);
+            int invoiceNumber = int.Parse((string) cell);
             InvoiceDetailDto detail = null;
             try
             {
@@ -798,7 +798,7 @@ namespace ObvoVan.ChildForm
 
         /// <summary>
         /// The workflow window is closed before the invoice is parsed. If parsing or showing fails,
-        /// only the catalog message appears and the workflow window stays closed. The parent and p
+        /// only the catalog message appears and the workflow window stays closed. The parent and windowOffset
         /// fields remain readable after Close because this object still exists.
         /// </summary>
         public void OpenInvoice(string file)
@@ -810,10 +810,10 @@ namespace ObvoVan.ChildForm
 
                 this.Close();
                 InvoiceModel invoiceModel = InvoiceModelParser.Parse(file);
-                // InvoiceView receives the value of p before the increment. For example, starting
-                // from 0, the first invoice gets 0 and p becomes 10.
-                InvoiceView invoiceView = new InvoiceView(this.parent, invoiceModel, this.p);
-                this.p += 10;
+                // InvoiceView receives the value of windowOffset before the increment. For example, starting
+                // from 0, the first invoice gets 0 and windowOffset becomes 10.
+                InvoiceView invoiceView = new InvoiceView(this.parent, invoiceModel, this.windowOffset);
+                this.windowOffset += 10;
                 // GetTotals takes no file argument, so it is called only after Parse has read this
                 // file.
                 invoiceView.ResetTotals(InvoiceModelParser.GetTotals());
@@ -831,12 +831,12 @@ namespace ObvoVan.ChildForm
         }
 
         /// <summary>
-        /// Steps p back by the same 10 that OpenInvoice adds. It takes effect only if it is
+        /// Steps windowOffset back by the same 10 that OpenInvoice adds. It takes effect only if it is
         /// attached as a Closing handler.
         /// </summary>
         public void ViewClosing(object sender, CancelEventArgs cArgs)
         {
-            this.p -= 10;
+            this.windowOffset -= 10;
         }
 
         #endregion
