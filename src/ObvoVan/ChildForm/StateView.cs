@@ -21,7 +21,7 @@ namespace ObvoVan.ChildForm
 		private InvoiceDetailDto invoiceDetail = null;
 		private int row = -1;
 		private System.ComponentModel.Container components = null;
-		private string[] states = {"Not Required", "Waiting", "Scheduled", "In Process", "Finished"};
+		private string[] descriptions = {"Not Required", "Waiting", "Scheduled", "In Process", "Finished"};
 		
 		/// <summary>
 		/// The row argument picks which stage field of the invoice detail Save sets: 0 artwork, 1
@@ -44,23 +44,23 @@ namespace ObvoVan.ChildForm
 		{
 			ArrayList states = new ArrayList();
 			ProcessDto state0  = new ProcessDto();
-			state0.StateDescription = this.states[0];			
+			state0.StateDescription = this.descriptions[0];			
 			state0.State = 0;
 			states.Add(state0);
 			ProcessDto state1  = new ProcessDto();
-			state1.StateDescription = this.states[1];			
+			state1.StateDescription = this.descriptions[1];			
 			state1.State = 1;
 			states.Add(state1);
 			ProcessDto state2  = new ProcessDto();
-			state2.StateDescription = this.states[2];			
+			state2.StateDescription = this.descriptions[2];			
 			state2.State = 2;
 			states.Add(state2);
 			ProcessDto state3  = new ProcessDto();
-			state3.StateDescription = this.states[3];			
+			state3.StateDescription = this.descriptions[3];			
 			state3.State = 3;
 			states.Add(state3);
 			ProcessDto state4  = new ProcessDto();
-			state4.StateDescription = this.states[4];			
+			state4.StateDescription = this.descriptions[4];			
 			state4.State = 4;
 			states.Add(state4);
 			this.dataGrid1.DataSource = states;
@@ -76,11 +76,11 @@ namespace ObvoVan.ChildForm
 			ts.SelectionBackColor = Color.Yellow;
 			ts.SelectionForeColor = Color.Black;
 			
-			ImageTextBoxColumn columnId = new ImageTextBoxColumn();
-			columnId.MappingName = "State";
-			columnId.HeaderText = "State";
-			columnId.Width=40;
-			ts.GridColumnStyles.Add(columnId);
+			ImageTextBoxColumn stateColumn = new ImageTextBoxColumn();
+			stateColumn.MappingName = "State";
+			stateColumn.HeaderText = "State";
+			stateColumn.Width=40;
+			ts.GridColumnStyles.Add(stateColumn);
 									
 			ReadOnlyTextBoxColumn columnDescription = new ReadOnlyTextBoxColumn();
 			columnDescription.MappingName = "StateDescription";

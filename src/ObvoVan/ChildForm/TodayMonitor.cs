@@ -33,10 +33,10 @@ namespace ObvoVan.ChildForm
 			string html = "";
 
 			// Create company image
-			CompanyDto curComp = CompanyCache.GetCompany();
+			CompanyDto company = CompanyCache.GetCompany();
 			// The logo path joins the exe path with a backslash and the company image name; its
 			// size is fixed at 250 by 115.
-			string img = "<img src=\"" + DirInfo.GetExePath() + "\\resources\\company\\" + curComp.ImageName +"\" width=250 height=115 >";
+			string img = "<img src=\"" + DirInfo.GetExePath() + "\\resources\\company\\" + company.ImageName +"\" width=250 height=115 >";
 			
 			string inprog = "<br><b><u>In Progress</u></b>";
 			html += img;
