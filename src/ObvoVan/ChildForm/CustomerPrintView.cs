@@ -37,8 +37,8 @@ namespace ObvoVan.ChildForm
         private System.Windows.Forms.RadioButton radioButton1;
         private System.Windows.Forms.RadioButton radioButton2;
         private System.Windows.Forms.RadioButton radioButton3;
-        private System.Windows.Forms.ContextMenu cm;
-        private System.Windows.Forms.ContextMenu cm2;
+        private System.Windows.Forms.ContextMenu inkColorMenu;
+        private System.Windows.Forms.ContextMenu inkTypeMenu;
 
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.GroupBox groupBox2;
@@ -525,20 +525,20 @@ namespace ObvoVan.ChildForm
         private void LoadInkType()
         {
             IList inkTypes = PrintDetailsCache.GetInkTypes();
-            cm2 = new System.Windows.Forms.ContextMenu();
+            inkTypeMenu = new System.Windows.Forms.ContextMenu();
             for (int i = 0; i < inkTypes.Count; i++)
             {
-                cm2.MenuItems.Add((String)inkTypes[i], new System.EventHandler(CMOnClick2));
+                inkTypeMenu.MenuItems.Add((String)inkTypes[i], new System.EventHandler(CMOnClick2));
             }
         }
 
         private void LoadInkColor()
         {
             IList inkColors = PrintDetailsCache.GetInkColors();
-            cm = new System.Windows.Forms.ContextMenu();
+            inkColorMenu = new System.Windows.Forms.ContextMenu();
             for (int i = 0; i < inkColors.Count; i++)
             {
-                cm.MenuItems.Add((String)inkColors[i], new System.EventHandler(CMOnClick));
+                inkColorMenu.MenuItems.Add((String)inkColors[i], new System.EventHandler(CMOnClick));
 
             }
         }
@@ -615,14 +615,14 @@ namespace ObvoVan.ChildForm
                         location = new System.Drawing.Point(e.X, e.Y);
                         // The menu pops up where the mouse was released; the hit test result is
                         // not used.
-                        cm.Show(dataGrid1, location);
+                        inkColorMenu.Show(dataGrid1, location);
                         break;
                     case 3:
                         row = dataGrid1.CurrentCell.RowNumber;
                         dataGrid1.Select(row); // just to show the user which row they are working with.
                         hitTest = dataGrid1.HitTest(e.X, e.Y);
                         location = new System.Drawing.Point(e.X, e.Y);
-                        cm2.Show(dataGrid1, location);
+                        inkTypeMenu.Show(dataGrid1, location);
                         break;
                 }
             }

@@ -51,8 +51,8 @@ namespace ObvoVan.ChildForm
 		private IList styles;
 		private IList stylesClone;
 		private string imageFileBack;
-		private System.Windows.Forms.ContextMenu cm;
-		private System.Windows.Forms.ContextMenu cm2;
+		private System.Windows.Forms.ContextMenu threadColorMenu;
+		private System.Windows.Forms.ContextMenu threadTypeMenu;
 		public bool cancelled;
 		private System.Windows.Forms.RadioButton radioButton1;
 		private System.Windows.Forms.RadioButton radioButton2;
@@ -813,20 +813,20 @@ namespace ObvoVan.ChildForm
 		private void LoadThreadType()
 		{
 			IList list = EmbDetailsCache.GetThreadTypes();
-			this.cm2 = new ContextMenu();
+			this.threadTypeMenu = new ContextMenu();
 			for(int x = 0; x < list.Count; x++)
 			{
-				cm2.MenuItems.Add((string)list[x], new System.EventHandler(this.CMOnClick2));
+				threadTypeMenu.MenuItems.Add((string)list[x], new System.EventHandler(this.CMOnClick2));
 			}
 		}
 		
 		private void LoadThreadColor()
 		{
 			IList list = EmbDetailsCache.GetThreadColors();
-			this.cm = new ContextMenu();
+			this.threadColorMenu = new ContextMenu();
 			for(int x = 0; x < list.Count; x++)
 			{
-				cm.MenuItems.Add((string)list[x], new System.EventHandler(this.CMOnClick));			
+				threadColorMenu.MenuItems.Add((string)list[x], new System.EventHandler(this.CMOnClick));			
 			}
 		}
 		
@@ -1124,7 +1124,7 @@ namespace ObvoVan.ChildForm
 					dataGrid1.Select(row);
 					DataGrid.HitTestInfo hti = dataGrid1.HitTest(e.X,e.Y);
 					Point location = new Point(e.X, e.Y);
-					cm.Show(dataGrid1, location);
+					threadColorMenu.Show(dataGrid1, location);
 				}
 				if(col == 3)
 				{
@@ -1132,7 +1132,7 @@ namespace ObvoVan.ChildForm
 					dataGrid1.Select(row);
 					DataGrid.HitTestInfo hti = dataGrid1.HitTest(e.X,e.Y);
 					Point location = new Point(e.X, e.Y);
-					cm2.Show(dataGrid1, location);
+					threadTypeMenu.Show(dataGrid1, location);
 				}
 			}
 		}

@@ -51,8 +51,8 @@ namespace ObvoVan.ChildForm
         private RadioButton radioButton2;
         private RadioButton radioButton3;
         private bool saved;
-        private ContextMenu cm;
-        private ContextMenu cm2;
+        private ContextMenu inkColorMenu;
+        private ContextMenu inkTypeMenu;
         private LinkLabel linkLabel1;
         private Form parent;
         private GroupBox groupBox1;
@@ -675,20 +675,20 @@ namespace ObvoVan.ChildForm
         private void LoadInkType()
         {
             IList inkTypes = PrintDetailsCache.GetInkTypes();
-            this.cm2 = new ContextMenu();
+            this.inkTypeMenu = new ContextMenu();
             for (int i = 0; i < inkTypes.Count; i++)
             {
-                this.cm2.MenuItems.Add((string) inkTypes[i], new EventHandler(this.CMOnClick2));
+                this.inkTypeMenu.MenuItems.Add((string) inkTypes[i], new EventHandler(this.CMOnClick2));
             }
         }
 
         private void LoadInkColor()
         {
             IList inkColors = PrintDetailsCache.GetInkColors();
-            this.cm = new ContextMenu();
+            this.inkColorMenu = new ContextMenu();
             for (int i = 0; i < inkColors.Count; i++)
             {
-                this.cm.MenuItems.Add((string) inkColors[i], new EventHandler(this.CMOnClick));
+                this.inkColorMenu.MenuItems.Add((string) inkColors[i], new EventHandler(this.CMOnClick));
             }
         }
 
@@ -980,7 +980,7 @@ namespace ObvoVan.ChildForm
                     this.dataGrid1.Select(rowNumber);
                     DataGrid.HitTestInfo info = this.dataGrid1.HitTest(e.X, e.Y);
                     point = new Point(e.X, e.Y);
-                    this.cm.Show(this.dataGrid1, point);
+                    this.inkColorMenu.Show(this.dataGrid1, point);
                 }
                 if (columnNumber == 3)
                 {
@@ -988,7 +988,7 @@ namespace ObvoVan.ChildForm
                     this.dataGrid1.Select(rowNumber);
                     DataGrid.HitTestInfo info = this.dataGrid1.HitTest(e.X, e.Y);
                     point = new Point(e.X, e.Y);
-                    this.cm2.Show(this.dataGrid1, point);
+                    this.inkTypeMenu.Show(this.dataGrid1, point);
                 }
             }
         }
