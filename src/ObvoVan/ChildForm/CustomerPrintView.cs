@@ -660,7 +660,7 @@ namespace ObvoVan.ChildForm
                 CustomerCache.Cache();
             }
             ObvoVan.Dto.ArtDto artModel = null;
-            FileInfo fi = new FileInfo(@file);
+            FileInfo fi = new FileInfo(file);
             // Assumes the customer already has at least one art entry; an empty list throws here.
             IList artFiles = CustomerCache.GetCustomer(customer).Art;
             artModel = (ObvoVan.Dto.ArtDto)artFiles[0];
