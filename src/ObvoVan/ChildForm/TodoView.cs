@@ -861,44 +861,37 @@ namespace ObvoVan.ChildForm
         {
             // A new CollectionView is built on every load. Assigning it replaces the previous
             // binding instead of updating it in place.
-            CollectionView c = new CollectionView(tableData);
-            dataGrid1.DataSource = c;
+            dataGrid1.DataSource = new CollectionView(tableData);
         }
 
         private void SetDataGrid2DataSource(IList tableData)
         {
-            CollectionView c = new CollectionView(tableData);
-            dataGrid2.DataSource = c;
+            dataGrid2.DataSource = new CollectionView(tableData);
         }
 
         private void SetDataGrid3DataSource(IList tableData)
         {
-            CollectionView c = new CollectionView(tableData);
-            dataGrid3.DataSource = c;
+            dataGrid3.DataSource = new CollectionView(tableData);
         }
 
         private void SetDataGrid4DataSource(IList tableData)
         {
-            CollectionView c = new CollectionView(tableData);
-            dataGrid4.DataSource = c;
+            dataGrid4.DataSource = new CollectionView(tableData);
         }
 
         private void SetDataGrid5DataSource(IList tableData)
         {
-            CollectionView c = new CollectionView(tableData);
-            dataGrid5.DataSource = c;
+            dataGrid5.DataSource = new CollectionView(tableData);
         }
 
         private void SetDataGrid6DataSource(IList tableData)
         {
-            CollectionView c = new CollectionView(tableData);
-            dataGrid6.DataSource = c;
+            dataGrid6.DataSource = new CollectionView(tableData);
         }
 
         private void SetDataGrid7DataSource(IList tableData)
         {
-            CollectionView c = new CollectionView(tableData);
-            dataGrid7.DataSource = c;
+            dataGrid7.DataSource = new CollectionView(tableData);
         }
 
         #endregion
