@@ -27,7 +27,7 @@ namespace ObvoVan.ChildForm
 		private ObvoVan.Dto.ArtDto model;
         private ReadOnlyTextBoxColumn inkTypeCombo;
         private ReadOnlyTextBoxColumn inkCombo;
-        private System.Windows.Forms.ColorDialog[] colorDialog1;
+        private System.Windows.Forms.ColorDialog[] colorDialogs;
         private ObvoVan.Model.CustomColor[] customColors;
         private ObvoVan.Model.ColorChooserModel colorChoosermodel;
         private ColorTextBoxColumn color;
@@ -37,8 +37,8 @@ namespace ObvoVan.ChildForm
         private System.Windows.Forms.RadioButton radioButton1;
         private System.Windows.Forms.RadioButton radioButton2;
         private System.Windows.Forms.RadioButton radioButton3;
-        private System.Windows.Forms.ContextMenu cm;
-        private System.Windows.Forms.ContextMenu cm2;
+        private System.Windows.Forms.ContextMenu inkColorMenu;
+        private System.Windows.Forms.ContextMenu inkTypeMenu;
 
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.GroupBox groupBox2;
@@ -107,10 +107,10 @@ namespace ObvoVan.ChildForm
             colorChoosermodel = model.ChooserModel;
             customColors = model.CustomColor;
             
-            colorDialog1 = new ColorDialog[customColors.Length];
+            colorDialogs = new ColorDialog[customColors.Length];
             for (int i = 0; i < customColors.Length; i++)
             {
-                colorDialog1[i] = new ColorDialog();
+                colorDialogs[i] = new ColorDialog();
             }
             dataGrid1.DataSource = colorChoosermodel.Chooser;
             LoadListBoxes();
@@ -296,11 +296,11 @@ namespace ObvoVan.ChildForm
 
             // Dialogs and colours are indexed by grid row number, so both arrays need exactly one
             // entry per row.
-            colorDialog1 = new ColorDialog[numColors];
+            colorDialogs = new ColorDialog[numColors];
             customColors = new CustomColor[numColors];
             for (int i = 0; i < numColors; i++)
             {
-                colorDialog1[i] = new ColorDialog();
+                colorDialogs[i] = new ColorDialog();
                 // Changing the colour count resets every colour to white, including those already
                 // chosen.
                 customColors[i] = new CustomColor(255, 255, 255, 255);
@@ -493,16 +493,16 @@ namespace ObvoVan.ChildForm
             int index = dataGrid1.CurrentCell.RowNumber;
 
             Color currentColor = System.Drawing.Color.FromArgb(customColors[index].A, customColors[index].R, customColors[index].G, customColors[index].B);
-            colorDialog1[index].Color = currentColor;
-            colorDialog1[index].FullOpen = true;
+            colorDialogs[index].Color = currentColor;
+            colorDialogs[index].FullOpen = true;
             // The dialog result is ignored, so on Cancel the colour read back is the one it
             // started with and nothing changes.
-            colorDialog1[index].ShowDialog();
+            colorDialogs[index].ShowDialog();
 
-            customColors[index].A = colorDialog1[index].Color.A;
-            customColors[index].R = colorDialog1[index].Color.R;
-            customColors[index].G = colorDialog1[index].Color.G;
-            customColors[index].B = colorDialog1[index].Color.B;
+            customColors[index].A = colorDialogs[index].Color.A;
+            customColors[index].R = colorDialogs[index].Color.R;
+            customColors[index].G = colorDialogs[index].Color.G;
+            customColors[index].B = colorDialogs[index].Color.B;
             // The colour column draws from customColors rather than the table, so a repaint is
             // needed to show the new colour.
             dataGrid1.Refresh();
@@ -525,20 +525,20 @@ namespace ObvoVan.ChildForm
         private void LoadInkType()
         {
             IList inkTypes = PrintDetailsCache.GetInkTypes();
-            cm2 = new System.Windows.Forms.ContextMenu();
+            inkTypeMenu = new System.Windows.Forms.ContextMenu();
             for (int i = 0; i < inkTypes.Count; i++)
             {
-                cm2.MenuItems.Add((String)inkTypes[i], new System.EventHandler(CMOnClick2));
+                inkTypeMenu.MenuItems.Add((String)inkTypes[i], new System.EventHandler(CMOnClick2));
             }
         }
 
         private void LoadInkColor()
         {
             IList inkColors = PrintDetailsCache.GetInkColors();
-            cm = new System.Windows.Forms.ContextMenu();
+            inkColorMenu = new System.Windows.Forms.ContextMenu();
             for (int i = 0; i < inkColors.Count; i++)
             {
-                cm.MenuItems.Add((String)inkColors[i], new System.EventHandler(CMOnClick));
+                inkColorMenu.MenuItems.Add((String)inkColors[i], new System.EventHandler(CMOnClick));
 
             }
         }
@@ -615,14 +615,14 @@ namespace ObvoVan.ChildForm
                         location = new System.Drawing.Point(e.X, e.Y);
                         // The menu pops up where the mouse was released; the hit test result is
                         // not used.
-                        cm.Show(dataGrid1, location);
+                        inkColorMenu.Show(dataGrid1, location);
                         break;
                     case 3:
                         row = dataGrid1.CurrentCell.RowNumber;
                         dataGrid1.Select(row); // just to show the user which row they are working with.
                         hitTest = dataGrid1.HitTest(e.X, e.Y);
                         location = new System.Drawing.Point(e.X, e.Y);
-                        cm2.Show(dataGrid1, location);
+                        inkTypeMenu.Show(dataGrid1, location);
                         break;
                 }
             }
@@ -660,7 +660,7 @@ namespace ObvoVan.ChildForm
                 CustomerCache.Cache();
             }
             ObvoVan.Dto.ArtDto artModel = null;
-            FileInfo fi = new FileInfo(@file);
+            FileInfo fi = new FileInfo(file);
             // Assumes the customer already has at least one art entry; an empty list throws here.
             IList artFiles = CustomerCache.GetCustomer(customer).Art;
             artModel = (ObvoVan.Dto.ArtDto)artFiles[0];

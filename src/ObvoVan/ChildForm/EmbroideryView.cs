@@ -39,7 +39,7 @@ namespace ObvoVan.ChildForm
 		private System.Windows.Forms.Button button3;
 		private ReadOnlyTextBoxColumn inkTypeCombo;
 		private ReadOnlyTextBoxColumn inkCombo;
-		private System.Windows.Forms.ColorDialog[] colorDialog1;
+		private System.Windows.Forms.ColorDialog[] colorDialogs;
 		private ObvoVan.Model.CustomColor[] customColors;
 		private ObvoVan.Model.ColorChooserModel colorChoosermodel;
 		private ObvoVan.Model.ColorChooserModel colorChoosermodelClone;
@@ -51,8 +51,8 @@ namespace ObvoVan.ChildForm
 		private IList styles;
 		private IList stylesClone;
 		private string imageFileBack;
-		private System.Windows.Forms.ContextMenu cm;
-		private System.Windows.Forms.ContextMenu cm2;
+		private System.Windows.Forms.ContextMenu threadColorMenu;
+		private System.Windows.Forms.ContextMenu threadTypeMenu;
 		public bool cancelled;
 		private System.Windows.Forms.RadioButton radioButton1;
 		private System.Windows.Forms.RadioButton radioButton2;
@@ -153,11 +153,11 @@ namespace ObvoVan.ChildForm
 			colorChoosermodel = invoiceRow.ChooserModel;
 			// The colours are copies, so a colour picked and then cancelled does not reach the row.
 			customColors = new CustomColor[invoiceRow.CustomColor.Length];
-			colorDialog1 = new ColorDialog[customColors.Length];
+			colorDialogs = new ColorDialog[customColors.Length];
 			for(int x=0; x < customColors.Length; x++)
 			{
 				customColors[x] = new CustomColor(invoiceRow.CustomColor[x].A, invoiceRow.CustomColor[x].R, invoiceRow.CustomColor[x].G, invoiceRow.CustomColor[x].B);
-				colorDialog1[x] = new ColorDialog();
+				colorDialogs[x] = new ColorDialog();
 			}
 				
 
@@ -247,10 +247,10 @@ namespace ObvoVan.ChildForm
 			customColors = new CustomColor[1];
 			// New embroidery starts with one colour row, one white custom colour and one dialog,
 			// which matches the single blank row added below.
-			colorDialog1 = new ColorDialog[1];
+			colorDialogs = new ColorDialog[1];
 
 			customColors[0] = new CustomColor(255, 255, 255, 255);
-			colorDialog1[0] = new ColorDialog();
+			colorDialogs[0] = new ColorDialog();
 
 			colorChoosermodel.AddBlankRow();
 		}
@@ -274,24 +274,24 @@ namespace ObvoVan.ChildForm
 			col.Width = 60;
 			dataGridTableStyle.GridColumnStyles.Add(col);
 			
-			DataGridBoolColumn col2 = new DataGridBoolColumn();
-			col2.MappingName = "Print";
-			col2.HeaderText = "Embroider";
-			col2.Width = 60;
-			col2.AllowNull = false;
-			dataGridTableStyle.GridColumnStyles.Add(col2);
+			DataGridBoolColumn embroiderColumn = new DataGridBoolColumn();
+			embroiderColumn.MappingName = "Print";
+			embroiderColumn.HeaderText = "Embroider";
+			embroiderColumn.Width = 60;
+			embroiderColumn.AllowNull = false;
+			dataGridTableStyle.GridColumnStyles.Add(embroiderColumn);
 			
-			CustomQtyTextBoxColumn col3 = new CustomQtyTextBoxColumn(invoiceRow);
-			col3.MappingName = "Qty";
-			col3.HeaderText = "Qty";
-			col3.Width = 50;
-			dataGridTableStyle.GridColumnStyles.Add(col3);
+			CustomQtyTextBoxColumn qtyColumn = new CustomQtyTextBoxColumn(invoiceRow);
+			qtyColumn.MappingName = "Qty";
+			qtyColumn.HeaderText = "Qty";
+			qtyColumn.Width = 50;
+			dataGridTableStyle.GridColumnStyles.Add(qtyColumn);
 
-			DataGridTextBoxColumn col5 = new DataGridTextBoxColumn();
-			col5.MappingName = "Comments";
-			col5.HeaderText = "Comments";
-			col5.Width = 350;
-			dataGridTableStyle.GridColumnStyles.Add(col5);
+			DataGridTextBoxColumn styleCommentsColumn = new DataGridTextBoxColumn();
+			styleCommentsColumn.MappingName = "Comments";
+			styleCommentsColumn.HeaderText = "Comments";
+			styleCommentsColumn.Width = 350;
+			dataGridTableStyle.GridColumnStyles.Add(styleCommentsColumn);
 			dataGrid2.TableStyles.Add(dataGridTableStyle);
 
 			chooserStyle = new DataGridTableStyle();
@@ -323,17 +323,17 @@ namespace ObvoVan.ChildForm
 			inkTypeCombo.Width = 82;
 			chooserStyle.GridColumnStyles.Add(inkTypeCombo);
 
-			DataGridColumnStyle col11 = new DataGridTextBoxColumn();
-			col11.MappingName = "Mesh Count";
-			col11.HeaderText = "Stitch Count";
-			col11.Width = 72;
-			chooserStyle.GridColumnStyles.Add(col11);
+			DataGridColumnStyle stitchCountColumn = new DataGridTextBoxColumn();
+			stitchCountColumn.MappingName = "Mesh Count";
+			stitchCountColumn.HeaderText = "Stitch Count";
+			stitchCountColumn.Width = 72;
+			chooserStyle.GridColumnStyles.Add(stitchCountColumn);
 			
-			DataGridColumnStyle col12 = new DataGridTextBoxColumn();
-			col12.MappingName = "Comments";
-			col12.HeaderText = "Comments";
-			col12.Width = 240;
-			chooserStyle.GridColumnStyles.Add(col12);
+			DataGridColumnStyle commentsColumn = new DataGridTextBoxColumn();
+			commentsColumn.MappingName = "Comments";
+			commentsColumn.HeaderText = "Comments";
+			commentsColumn.Width = 240;
+			chooserStyle.GridColumnStyles.Add(commentsColumn);
 			
 			dataGrid1.TableStyles.Add(chooserStyle);
 			
@@ -341,7 +341,7 @@ namespace ObvoVan.ChildForm
 			this.LoadThreadColor();
 
 			// AllowNew is turned off so the grid cannot add rows of its own. The row count has to
-			// match the customColors and colorDialog1 arrays.
+			// match the customColors and colorDialogs arrays.
 			CurrencyManager cm = (CurrencyManager) BindingContext[dataGrid1.DataSource,dataGrid1.DataMember];
 			((DataView) cm.List).AllowNew = false;
 		}
@@ -377,17 +377,17 @@ namespace ObvoVan.ChildForm
 			inkTypeCombo.Width = 82;
 			chooserStyle.GridColumnStyles.Add(inkTypeCombo);
 
-			DataGridColumnStyle col11 = new DataGridTextBoxColumn();
-			col11.MappingName = "Mesh Count";
-			col11.HeaderText = "Stitch Count";
-			col11.Width = 72;
-			chooserStyle.GridColumnStyles.Add(col11);
+			DataGridColumnStyle stitchCountColumn = new DataGridTextBoxColumn();
+			stitchCountColumn.MappingName = "Mesh Count";
+			stitchCountColumn.HeaderText = "Stitch Count";
+			stitchCountColumn.Width = 72;
+			chooserStyle.GridColumnStyles.Add(stitchCountColumn);
 			
-			DataGridColumnStyle col12 = new DataGridTextBoxColumn();
-			col12.MappingName = "Comments";
-			col12.HeaderText = "Comments";
-			col12.Width = 280;
-			chooserStyle.GridColumnStyles.Add(col12);
+			DataGridColumnStyle commentsColumn = new DataGridTextBoxColumn();
+			commentsColumn.MappingName = "Comments";
+			commentsColumn.HeaderText = "Comments";
+			commentsColumn.Width = 280;
+			chooserStyle.GridColumnStyles.Add(commentsColumn);
 
 			dataGrid1.TableStyles.Add(chooserStyle);
 			this.LoadThreadType();
@@ -401,12 +401,12 @@ namespace ObvoVan.ChildForm
 			// 4 white custom colours line up with the 4 rows.
 			colorChoosermodel.RemoveAllThru(numColors);
 
-			colorDialog1 = new ColorDialog[numColors];
+			colorDialogs = new ColorDialog[numColors];
 			customColors = new CustomColor[numColors];
 			
 			for(int x=0; x < numColors; x++)
 			{
-				colorDialog1[x] = new ColorDialog();
+				colorDialogs[x] = new ColorDialog();
 				customColors[x] = new CustomColor(255, 255, 255, 255);
 			}
 			
@@ -780,17 +780,17 @@ namespace ObvoVan.ChildForm
 			int row = dataGrid1.CurrentCell.RowNumber;
 
 			// The row number of the current cell indexes straight into customColors and
-			// colorDialog1. Both arrays must always hold one entry per grid row, or this line goes
+			// colorDialogs. Both arrays must always hold one entry per grid row, or this line goes
 			// out of range.
 			Color color = Color.FromArgb(customColors[row].A, customColors[row].R, customColors[row].G, customColors[row].B);
-			colorDialog1[row].Color = color;
-			colorDialog1[row].FullOpen = true;
-			colorDialog1[row].ShowDialog();
+			colorDialogs[row].Color = color;
+			colorDialogs[row].FullOpen = true;
+			colorDialogs[row].ShowDialog();
 			
-			customColors[row].A = colorDialog1[row].Color.A;
-			customColors[row].R = colorDialog1[row].Color.R;
-			customColors[row].G = colorDialog1[row].Color.G;
-			customColors[row].B = colorDialog1[row].Color.B;
+			customColors[row].A = colorDialogs[row].Color.A;
+			customColors[row].R = colorDialogs[row].Color.R;
+			customColors[row].G = colorDialogs[row].Color.G;
+			customColors[row].B = colorDialogs[row].Color.B;
 
 			dataGrid1.Refresh();
 		}
@@ -813,20 +813,20 @@ namespace ObvoVan.ChildForm
 		private void LoadThreadType()
 		{
 			IList list = EmbDetailsCache.GetThreadTypes();
-			this.cm2 = new ContextMenu();
+			this.threadTypeMenu = new ContextMenu();
 			for(int x = 0; x < list.Count; x++)
 			{
-				cm2.MenuItems.Add((string)list[x], new System.EventHandler(this.CMOnClick2));
+				threadTypeMenu.MenuItems.Add((string)list[x], new System.EventHandler(this.CMOnClick2));
 			}
 		}
 		
 		private void LoadThreadColor()
 		{
 			IList list = EmbDetailsCache.GetThreadColors();
-			this.cm = new ContextMenu();
+			this.threadColorMenu = new ContextMenu();
 			for(int x = 0; x < list.Count; x++)
 			{
-				cm.MenuItems.Add((string)list[x], new System.EventHandler(this.CMOnClick));			
+				threadColorMenu.MenuItems.Add((string)list[x], new System.EventHandler(this.CMOnClick));			
 			}
 		}
 		
@@ -860,8 +860,8 @@ namespace ObvoVan.ChildForm
 		{
 			string code = GetPrintCode();
 			textBox2.Text = code;
-			EmbMatrixDetailDto mdd = EmbMatrixCache.GetMatrixDetail(code);
-			textBox4.Text = mdd.Description;
+			EmbMatrixDetailDto matrixDetail = EmbMatrixCache.GetMatrixDetail(code);
+			textBox4.Text = matrixDetail.Description;
 		}
 
 		private void button1_Click(object sender, System.EventArgs e)
@@ -869,7 +869,7 @@ namespace ObvoVan.ChildForm
 			invoiceRow.Position = this.GetPosition();
 			invoiceRow.Style = this.GetPrintCode();
 			invoiceRow.Description = this.GetPosition() + " - " + this.GetDescription();
-			invoiceRow.Color = this.GetPrintColors();
+			invoiceRow.Color = this.GetStitchCount();
 			invoiceRow.CustomColor = this.customColors;
 			invoiceRow.ChooserModel = this.colorChoosermodel;
 			invoiceRow.SelectedStyles = this.styles;
@@ -905,7 +905,7 @@ namespace ObvoVan.ChildForm
 			return textBox4.Text.Trim();
 		}
 		
-		private string GetPrintColors()
+		private string GetStitchCount()
 		{
 			return textBox3.Text.Trim();
 		}
@@ -917,7 +917,7 @@ namespace ObvoVan.ChildForm
 		
 		private void button2_Click(object sender, System.EventArgs e)
 		{
-			invoiceRow.ChooserModel = (ColorChooserModel)colorChoosermodelClone;
+			invoiceRow.ChooserModel = colorChoosermodelClone;
 			invoiceRow.SelectedStyles = stylesClone;
 			invoiceRow.ImagePath = imageFileBack;
 			cancelled = true;
@@ -951,30 +951,30 @@ namespace ObvoVan.ChildForm
 		{
 			OpenFileDialog dialog = new OpenFileDialog();
 
-			string zCustomerName = null;
+			string customerName = null;
 			if(null != model.Customer)
 			{
-				zCustomerName = model.Customer.Name;
+				customerName = model.Customer.Name;
 			}
 			
-			dialog.InitialDirectory = DirInfo.GetExePath() + DirInfo.GetCustomerArtPath(zCustomerName);
+			dialog.InitialDirectory = DirInfo.GetExePath() + DirInfo.GetCustomerArtPath(customerName);
 			dialog.Title = "Find Image";
 			dialog.Filter = DirInfo.GetPSDFilter();
 
 			if(dialog.ShowDialog() == DialogResult.OK)
 			{
-				string temp = dialog.FileName;
-				FileInfo fi = new FileInfo(temp);
-				ArtDto art = CustomerCache.LookupArtConfig(zCustomerName, fi.Name);
-				invoiceRow.ImagePath = DirInfo.GetCustomerArtPath(zCustomerName) + "\\" + fi.Name;
+				string file = dialog.FileName;
+				FileInfo fi = new FileInfo(file);
+				ArtDto art = CustomerCache.LookupArtConfig(customerName, fi.Name);
+				invoiceRow.ImagePath = DirInfo.GetCustomerArtPath(customerName) + "\\" + fi.Name;
 				
 				// Artwork not yet known for this customer is copied into the customer art folder
 				// and shown, with no colour setup to apply.
 				if(art == null)
 				{
-					this.CopyImage(temp, DirInfo.GetExePath() + DirInfo.GetCustomerArtPath(zCustomerName) + "\\" + fi.Name);
+					this.CopyImage(file, DirInfo.GetExePath() + DirInfo.GetCustomerArtPath(customerName) + "\\" + fi.Name);
 					art = new ArtDto();
-					art.Path = DirInfo.GetCustomerArtPath(zCustomerName) + "\\" + fi.Name;
+					art.Path = DirInfo.GetCustomerArtPath(customerName) + "\\" + fi.Name;
 					pictureBox1.Image = art.GetImage();
 					// The file dialog can change the process working directory. It is reset so
 					// later relative paths resolve from the program folder.
@@ -1017,10 +1017,10 @@ namespace ObvoVan.ChildForm
 
 							textBox3.Text = art.PrintSize2;
 
-							colorDialog1 = new ColorDialog[customColors.Length];
+							colorDialogs = new ColorDialog[customColors.Length];
 							for(int x=0; x < customColors.Length; x++)
 							{
-								colorDialog1[x] = new ColorDialog();
+								colorDialogs[x] = new ColorDialog();
 							}
 
 							chooser.LinkLabelColumnClick -= new ExtendedDataGridLinkLabelColumn.LinkLabelColumnClickDelegate(ChooserClicked);
@@ -1059,14 +1059,14 @@ namespace ObvoVan.ChildForm
 		
 		private void comboBox1_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			string thetext = comboBox1.Text;
+			string text = comboBox1.Text;
 			// The text is parsed from its first space, so every entry in the print-size list must
 			// start with an integer ("4 Color" gives 4). While loading is true the colour table is
 			// kept as is, so that restoring a saved row or an artwork configuration does not
 			// rebuild it.
-			int number = int.Parse(thetext.Split(' ')[0]);
+			int numColors = int.Parse(text.Split(' ')[0]);
 			if (!loading)
-				this.LoadColorTable(number);
+				this.LoadColorTable(numColors);
 		}
 
 		private int GetImageSelection()
@@ -1101,7 +1101,7 @@ namespace ObvoVan.ChildForm
 			// PreLoad both clones are null, so the row is left with null values.
 			if(!saved)
 			{
-				invoiceRow.ChooserModel = (ColorChooserModel)colorChoosermodelClone;
+				invoiceRow.ChooserModel = colorChoosermodelClone;
 				invoiceRow.SelectedStyles = stylesClone;
 			}
 
@@ -1124,7 +1124,7 @@ namespace ObvoVan.ChildForm
 					dataGrid1.Select(row);
 					DataGrid.HitTestInfo hti = dataGrid1.HitTest(e.X,e.Y);
 					Point location = new Point(e.X, e.Y);
-					cm.Show(dataGrid1, location);
+					threadColorMenu.Show(dataGrid1, location);
 				}
 				if(col == 3)
 				{
@@ -1132,7 +1132,7 @@ namespace ObvoVan.ChildForm
 					dataGrid1.Select(row);
 					DataGrid.HitTestInfo hti = dataGrid1.HitTest(e.X,e.Y);
 					Point location = new Point(e.X, e.Y);
-					cm2.Show(dataGrid1, location);
+					threadTypeMenu.Show(dataGrid1, location);
 				}
 			}
 		}
