@@ -740,9 +740,9 @@ namespace ObvoVan.Model
                 this.TotalQty = "0";
                 this.Style = "-";
             }
-            double num = this.PiecePrice * double.Parse(this.TotalQty);
-            this.ExtendedPrice = num;
-            return num;
+            double extendedPrice = this.PiecePrice * double.Parse(this.TotalQty);
+            this.ExtendedPrice = extendedPrice;
+            return extendedPrice;
         }
 
         /// <summary>
@@ -751,11 +751,11 @@ namespace ObvoVan.Model
         /// </summary>
         public double GetExtendedPrice()
         {
-            int num = this.GetQty();
-            this.TotalQty = num.ToString();
+            int qty = this.GetQty();
+            this.TotalQty = qty.ToString();
             double piecePrice = this.GetPiecePrice();
             piecePrice = CurrencyFormat.StripDollarSign(piecePrice);
-            return (piecePrice * num);
+            return (piecePrice * qty);
         }
 
         public double GetPiecePrice()
@@ -771,8 +771,7 @@ namespace ObvoVan.Model
         {
             int colors = int.Parse(this.Color.Split(' ')[0]);
             PrintMarginDto dto = PrintMarginParser.Parse();
-            double num2 = dto.Calculate(this.GetSelectedStylesQty(), colors);
-            return num2;
+            return dto.Calculate(this.GetSelectedStylesQty(), colors);
         }
 
         /// <summary>
@@ -781,8 +780,7 @@ namespace ObvoVan.Model
         public double GetEmbPrice()
         {
             EmbMarginDto dto = EmbMarginParser.Parse();
-            double num = dto.Calculate(this.GetSelectedStylesQty(), 1);
-            return num;
+            return dto.Calculate(this.GetSelectedStylesQty(), 1);
         }
 
         public double GetInventoryPrice()
@@ -798,18 +796,18 @@ namespace ObvoVan.Model
         public double GetInventoryPiecePrice()
         {
             int selectedQty = this.GetSelectedQty();
-            double num = 0.0;
-            num += this.XsPrice.GetPrice(this.Pricing);
-            num += this.SmPrice.GetPrice(this.Pricing);
-            num += this.MedPrice.GetPrice(this.Pricing);
-            num += this.LrgPrice.GetPrice(this.Pricing);
-            num += this.XLPrice.GetPrice(this.Pricing);
-            num += this.XXLPrice.GetPrice(this.Pricing);
-            num += this.XXXLPrice.GetPrice(this.Pricing);
-            num += this.XXXXLPrice.GetPrice(this.Pricing);
-            num += this.XXXXXLPrice.GetPrice(this.Pricing);
-            num += this.OtherPrice.GetPrice(this.Pricing);
-            return (num / ((double) selectedQty));
+            double priceSum = 0.0;
+            priceSum += this.XsPrice.GetPrice(this.Pricing);
+            priceSum += this.SmPrice.GetPrice(this.Pricing);
+            priceSum += this.MedPrice.GetPrice(this.Pricing);
+            priceSum += this.LrgPrice.GetPrice(this.Pricing);
+            priceSum += this.XLPrice.GetPrice(this.Pricing);
+            priceSum += this.XXLPrice.GetPrice(this.Pricing);
+            priceSum += this.XXXLPrice.GetPrice(this.Pricing);
+            priceSum += this.XXXXLPrice.GetPrice(this.Pricing);
+            priceSum += this.XXXXXLPrice.GetPrice(this.Pricing);
+            priceSum += this.OtherPrice.GetPrice(this.Pricing);
+            return (priceSum / selectedQty);
         }
 
         /// <summary>
@@ -1102,7 +1100,7 @@ namespace ObvoVan.Model
             try
             {
                 int stylesQty = 0;
-                double num2;
+                double customExtendedPrice;
                 // With a user-entered print price, only the quantity is refreshed from the styles,
                 // and the stored PiecePrice is multiplied by it.
                 if (this.customPrintPrice)
@@ -1110,9 +1108,9 @@ namespace ObvoVan.Model
                     this.ReconfigureCustomStyleQtys();
                     stylesQty = this.GetSelectedStylesQty();
                     this.TotalQty = stylesQty.ToString();
-                    num2 = this.PiecePrice * stylesQty;
-                    this.ExtendedPrice = num2;
-                    return num2;
+                    customExtendedPrice = this.PiecePrice * stylesQty;
+                    this.ExtendedPrice = customExtendedPrice;
+                    return customExtendedPrice;
                 }
                 // The quantity comes from the styles marked for printing. With CustomConfigQty it
                 // comes from OtherQty instead, and an empty OtherQty leaves it at 0.
@@ -1137,8 +1135,7 @@ namespace ObvoVan.Model
                         price = printDetailDto.Price;
                         // Complexity is a fraction added on top of the matrix price. For example,
                         // 4.00 with Complexity 0.25 gives 5.00.
-                        double num = price * this.im.Complexity;
-                        price += num;
+                        price += price * this.im.Complexity;
                         price = CurrencyFormat.StripDollarSign(price);
                         extendedPrice = stylesQty * price;
                     }
@@ -1169,15 +1166,15 @@ namespace ObvoVan.Model
             try
             {
                 int stylesQty = 0;
-                double num2;
+                double customExtendedPrice;
                 if (this.customEmbPrice)
                 {
                     this.ReconfigureCustomStyleQtys();
                     stylesQty = this.GetSelectedStylesQty();
                     this.TotalQty = stylesQty.ToString();
-                    num2 = this.PiecePrice * stylesQty;
-                    this.ExtendedPrice = num2;
-                    return num2;
+                    customExtendedPrice = this.PiecePrice * stylesQty;
+                    this.ExtendedPrice = customExtendedPrice;
+                    return customExtendedPrice;
                 }
                 if (!this.customConfigQty)
                 {
@@ -1197,13 +1194,12 @@ namespace ObvoVan.Model
                     {
                         EmbDetailDto embDetailDto = EmbMatrixCache.GetEmbDetailDto(this.Style, stylesQty);
                         price = embDetailDto.Price;
-                        EmbMatrixDetailDto dto2 = EmbMatrixCache.GetMatrixDetail(this.Style);
+                        EmbMatrixDetailDto matrixDetail = EmbMatrixCache.GetMatrixDetail(this.Style);
                         // The whole Color value is parsed as a number and scaled by the style's
                         // Divisor. For example, Color "8000", Divisor 1000 and matrix price 2.50
                         // give 8 × 2.50 = 20. A non-numeric Color lands in the catch and yields 0.
-                        price = (double.Parse(this.Color) / dto2.Divisor) * price;
-                        double num = price * this.im.Complexity;
-                        price += num;
+                        price = (double.Parse(this.Color) / matrixDetail.Divisor) * price;
+                        price += price * this.im.Complexity;
                         price = CurrencyFormat.StripDollarSign(price);
                         extendedPrice = stylesQty * price;
                     }
@@ -1236,10 +1232,10 @@ namespace ObvoVan.Model
             {
                 return 0.0;
             }
-            double num = double.Parse(this.TotalQty);
-            double num2 = num * this.PiecePrice;
-            this.ExtendedPrice = num2;
-            return num2;
+            double qty = double.Parse(this.TotalQty);
+            double extendedPrice = qty * this.PiecePrice;
+            this.ExtendedPrice = extendedPrice;
+            return extendedPrice;
         }
 
         /// <summary>
@@ -1345,18 +1341,18 @@ namespace ObvoVan.Model
         /// </summary>
         public double GetMarkup()
         {
-            double num = 0.0;
+            double markup = 0.0;
             if (this.im.TotalInvCount)
             {
-                num = MarkupCache.GetMarkupDto(this.im.GetTtlQty());
-                num += this.catalogItemDto.AddMarkup;
+                markup = MarkupCache.GetMarkupDto(this.im.GetTtlQty());
+                markup += this.catalogItemDto.AddMarkup;
             }
             else
             {
-                num = MarkupCache.GetMarkupDto(this.GetQty());
-                num += this.catalogItemDto.AddMarkup;
+                markup = MarkupCache.GetMarkupDto(this.GetQty());
+                markup += this.catalogItemDto.AddMarkup;
             }
-            return num;
+            return markup;
         }
 
         /// <summary>
@@ -1415,10 +1411,9 @@ namespace ObvoVan.Model
                 int qty = this.GetQty();
                 if (qty > 0)
                 {
-                    priceAvg /= (double) qty;
+                    priceAvg /= qty;
                 }
-                double num4 = priceAvg * this.im.Complexity;
-                priceAvg += num4;
+                priceAvg += priceAvg * this.im.Complexity;
             }
             catch (Exception)
             {
@@ -1524,32 +1519,32 @@ namespace ObvoVan.Model
         /// </summary>
         public double CalcPiecePrice(double piecePrice)
         {
-            double num = 0.0;
+            double markup = 0.0;
             if (!this.CustomMarkup)
             {
-                num = this.GetMarkup();
-                this.Markup = num.ToString();
+                markup = this.GetMarkup();
+                this.Markup = markup.ToString();
             }
             else
             {
                 // A custom markup must be numeric text. An empty Markup throws FormatException
                 // here.
-                num = double.Parse(this.Markup);
+                markup = double.Parse(this.Markup);
             }
             // Called for its side effect as well: unused sizes are zeroed before any prices are
             // read later.
-            int num2 = this.GetSelectedQty();
+            int selectedQty = this.GetSelectedQty();
             if (!this.customPiecePrice)
             {
-                if (num2 > 0)
+                if (selectedQty > 0)
                 {
                     // A matching special replaces the table markup unless the user fixed the
                     // markup. IsSpecial records whether the last size priced hit a special.
                     SpecialDto dto = SpecialCache.IsSpecial(piecePrice);
                     if ((dto != null) && !this.CustomMarkup)
                     {
-                        num = double.Parse(dto.Percent);
-                        this.Markup = num.ToString();
+                        markup = double.Parse(dto.Percent);
+                        this.Markup = markup.ToString();
                         this.isSpecial = true;
                     }
                     else
@@ -1562,9 +1557,9 @@ namespace ObvoVan.Model
                         // For example, base 10, AddDollar 1 and markup 40 give 11 + 4.40 = 15.40.
                         piecePrice += this.catalogItemDto.AddDollar;
                     }
-                    double num3 = piecePrice * (num / 100.0);
-                    num3 = CurrencyFormat.StripDollarSign(num3);
-                    piecePrice = CurrencyFormat.StripDollarSign(piecePrice) + num3;
+                    double markupAmount = piecePrice * (markup / 100.0);
+                    markupAmount = CurrencyFormat.StripDollarSign(markupAmount);
+                    piecePrice = CurrencyFormat.StripDollarSign(piecePrice) + markupAmount;
                 }
                 else
                 {
@@ -1577,9 +1572,9 @@ namespace ObvoVan.Model
                 // A user-entered piece price ignores the catalog price, but the markup is still
                 // added on top. For example, 20 at markup 10 gives 22.
                 piecePrice = this.PiecePrice;
-                double num5 = piecePrice * (num / 100.0);
-                num5 = CurrencyFormat.StripDollarSign(num5);
-                piecePrice += num5;
+                double markupAmount = piecePrice * (markup / 100.0);
+                markupAmount = CurrencyFormat.StripDollarSign(markupAmount);
+                piecePrice += markupAmount;
             }
             // Any zero result, including negative zero, is returned as plain 0.0.
             if (piecePrice == 0.0)
