@@ -867,48 +867,48 @@ namespace ObvoVan.Model
         /// </summary>
         public int GetQty()
         {
-            int num = 0;
+            int qty = 0;
             if (!this.XS.Equals(""))
             {
-                num += int.Parse(this.XS);
+                qty += int.Parse(this.XS);
             }
             if (!this.S.Equals(""))
             {
-                num += int.Parse(this.S);
+                qty += int.Parse(this.S);
             }
             if (!this.M.Equals(""))
             {
-                num += int.Parse(this.M);
+                qty += int.Parse(this.M);
             }
             if (!this.L.Equals(""))
             {
-                num += int.Parse(this.L);
+                qty += int.Parse(this.L);
             }
             if (!this.XL.Equals(""))
             {
-                num += int.Parse(this.XL);
+                qty += int.Parse(this.XL);
             }
             if (!this.XXL.Equals(""))
             {
-                num += int.Parse(this.XXL);
+                qty += int.Parse(this.XXL);
             }
             if (!this.XXXL.Equals(""))
             {
-                num += int.Parse(this.XXXL);
+                qty += int.Parse(this.XXXL);
             }
             if (!this.XXXXL.Equals(""))
             {
-                num += int.Parse(this.XXXXL);
+                qty += int.Parse(this.XXXXL);
             }
             if (!this.XXXXXL.Equals(""))
             {
-                num += int.Parse(this.XXXXXL);
+                qty += int.Parse(this.XXXXXL);
             }
             if (!this.OtherQty.Equals("") && !this.customConfigQty)
             {
-                num += int.Parse(this.OtherQty);
+                qty += int.Parse(this.OtherQty);
             }
-            return num;
+            return qty;
         }
 
         /// <summary>
@@ -918,10 +918,10 @@ namespace ObvoVan.Model
         /// </summary>
         public int GetSelectedQty()
         {
-            int num = 0;
+            int usedSizes = 0;
             if (!this.XS.Equals("") && !this.XS.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -929,7 +929,7 @@ namespace ObvoVan.Model
             }
             if (!this.S.Equals("") && !this.S.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -937,7 +937,7 @@ namespace ObvoVan.Model
             }
             if (!this.M.Equals("") && !this.M.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -945,7 +945,7 @@ namespace ObvoVan.Model
             }
             if (!this.L.Equals("") && !this.L.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -953,7 +953,7 @@ namespace ObvoVan.Model
             }
             if (!this.XL.Equals("") && !this.XL.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -961,7 +961,7 @@ namespace ObvoVan.Model
             }
             if (!this.XXL.Equals("") && !this.XXL.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -969,7 +969,7 @@ namespace ObvoVan.Model
             }
             if (!this.XXXL.Equals("") && !this.XXXL.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -977,7 +977,7 @@ namespace ObvoVan.Model
             }
             if (!this.XXXXL.Equals("") && !this.XXXXL.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -985,7 +985,7 @@ namespace ObvoVan.Model
             }
             if (!this.XXXXXL.Equals("") && !this.XXXXXL.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -995,13 +995,13 @@ namespace ObvoVan.Model
             // GetQty.
             if (!this.OtherQty.Equals("") && !this.OtherQty.Equals("0") && !this.customConfigQty)
             {
-                num++;
+                usedSizes++;
             }
             else
             {
                 this.OtherPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
             }
-            return num;
+            return usedSizes;
         }
 
         /// <summary>
@@ -1271,44 +1271,44 @@ namespace ObvoVan.Model
         private void ReconfigureCustomStyleQtys()
         {
             IList list = this.im.GetSelectedStyles();
-            Hashtable hashtable = new Hashtable();
+            Hashtable invoiceStyles = new Hashtable();
             for (int i = 0; i < list.Count; i++)
             {
                 PrintStyle style = (PrintStyle) list[i];
-                hashtable.Add(style.Id, style);
+                invoiceStyles.Add(style.Id, style);
             }
-            Hashtable hashtable2 = new Hashtable();
+            Hashtable rowStyles = new Hashtable();
             if (null != this.selectedStyles)
             {
                 for (int j = 0; j < this.selectedStyles.Count; j++)
                 {
-                    PrintStyle style2 = (PrintStyle) this.selectedStyles[j];
-                    hashtable2.Add(style2.Id, style2);
-                    PrintStyle style3 = null;
-                    if (hashtable.Contains(style2.Id))
+                    PrintStyle rowStyle = (PrintStyle) this.selectedStyles[j];
+                    rowStyles.Add(rowStyle.Id, rowStyle);
+                    PrintStyle invoiceStyle = null;
+                    if (invoiceStyles.Contains(rowStyle.Id))
                     {
-                        style3 = (PrintStyle) hashtable[style2.Id];
-                        style2.Style = style3.Style;
-                        style2.CatalogColor = style3.CatalogColor;
-                        if (!style2.CustomQty)
+                        invoiceStyle = (PrintStyle) invoiceStyles[rowStyle.Id];
+                        rowStyle.Style = invoiceStyle.Style;
+                        rowStyle.CatalogColor = invoiceStyle.CatalogColor;
+                        if (!rowStyle.CustomQty)
                         {
-                            style3 = (PrintStyle) hashtable[style2.Id];
-                            style2.Qty = style3.Qty;
-                            style2.CatalogColor = style3.CatalogColor;
+                            invoiceStyle = (PrintStyle) invoiceStyles[rowStyle.Id];
+                            rowStyle.Qty = invoiceStyle.Qty;
+                            rowStyle.CatalogColor = invoiceStyle.CatalogColor;
                         }
                     }
                 }
             }
-            IList list2 = new ArrayList(hashtable.Keys);
-            for (int k = 0; k < list2.Count; k++)
+            IList invoiceIds = new ArrayList(invoiceStyles.Keys);
+            for (int k = 0; k < invoiceIds.Count; k++)
             {
                 // When the row has no style list, nothing is added, and the row keeps a null list
                 // with quantity 0.
-                if ((this.selectedStyles != null) && !hashtable2.Contains(list2[k]))
+                if ((this.selectedStyles != null) && !rowStyles.Contains(invoiceIds[k]))
                 {
-                    PrintStyle style4 = (PrintStyle) hashtable[list2[k]];
-                    style4.Print = false;
-                    this.selectedStyles.Add(style4);
+                    PrintStyle invoiceStyle = (PrintStyle) invoiceStyles[invoiceIds[k]];
+                    invoiceStyle.Print = false;
+                    this.selectedStyles.Add(invoiceStyle);
                 }
             }
         }
@@ -1318,20 +1318,20 @@ namespace ObvoVan.Model
         /// </summary>
         public int GetSelectedStylesQty()
         {
-            int num = 0;
+            int qty = 0;
             if (null == this.selectedStyles)
             {
-                return num;
+                return qty;
             }
             for (int i = 0; i < this.selectedStyles.Count; i++)
             {
                 PrintStyle style = (PrintStyle) this.selectedStyles[i];
                 if (style.Print)
                 {
-                    num += style.Qty;
+                    qty += style.Qty;
                 }
             }
-            return num;
+            return qty;
         }
 
         /// <summary>
@@ -1439,75 +1439,75 @@ namespace ObvoVan.Model
             }
             if (!this.S.Equals(""))
             {
-                LiSizeDto dto2 = new LiSizeDto();
-                dto2.Size = "S";
-                dto2.Qty = int.Parse(this.S);
-                dto2.PiecePrice = this.CalcPiecePrice(this.SmPrice.GetPrice(this.Pricing));
-                list.Add(dto2);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "S";
+                dto.Qty = int.Parse(this.S);
+                dto.PiecePrice = this.CalcPiecePrice(this.SmPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.M.Equals(""))
             {
-                LiSizeDto dto3 = new LiSizeDto();
-                dto3.Size = "M";
-                dto3.Qty = int.Parse(this.M);
-                dto3.PiecePrice = this.CalcPiecePrice(this.MedPrice.GetPrice(this.Pricing));
-                list.Add(dto3);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "M";
+                dto.Qty = int.Parse(this.M);
+                dto.PiecePrice = this.CalcPiecePrice(this.MedPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.L.Equals(""))
             {
-                LiSizeDto dto4 = new LiSizeDto();
-                dto4.Size = "L";
-                dto4.Qty = int.Parse(this.L);
-                dto4.PiecePrice = this.CalcPiecePrice(this.LrgPrice.GetPrice(this.Pricing));
-                list.Add(dto4);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "L";
+                dto.Qty = int.Parse(this.L);
+                dto.PiecePrice = this.CalcPiecePrice(this.LrgPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.XL.Equals(""))
             {
-                LiSizeDto dto5 = new LiSizeDto();
-                dto5.Size = "XL";
-                dto5.Qty = int.Parse(this.XL);
-                dto5.PiecePrice = this.CalcPiecePrice(this.XLPrice.GetPrice(this.Pricing));
-                list.Add(dto5);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "XL";
+                dto.Qty = int.Parse(this.XL);
+                dto.PiecePrice = this.CalcPiecePrice(this.XLPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.XXL.Equals(""))
             {
-                LiSizeDto dto6 = new LiSizeDto();
-                dto6.Size = "2XL";
-                dto6.Qty = int.Parse(this.XXL);
-                dto6.PiecePrice = this.CalcPiecePrice(this.XXLPrice.GetPrice(this.Pricing));
-                list.Add(dto6);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "2XL";
+                dto.Qty = int.Parse(this.XXL);
+                dto.PiecePrice = this.CalcPiecePrice(this.XXLPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.XXXL.Equals(""))
             {
-                LiSizeDto dto7 = new LiSizeDto();
-                dto7.Size = "3XL";
-                dto7.Qty = int.Parse(this.XXXL);
-                dto7.PiecePrice = this.CalcPiecePrice(this.XXXLPrice.GetPrice(this.Pricing));
-                list.Add(dto7);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "3XL";
+                dto.Qty = int.Parse(this.XXXL);
+                dto.PiecePrice = this.CalcPiecePrice(this.XXXLPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.XXXXL.Equals(""))
             {
-                LiSizeDto dto8 = new LiSizeDto();
-                dto8.Size = "4XL";
-                dto8.Qty = int.Parse(this.XXXXL);
-                dto8.PiecePrice = this.CalcPiecePrice(this.XXXXLPrice.GetPrice(this.Pricing));
-                list.Add(dto8);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "4XL";
+                dto.Qty = int.Parse(this.XXXXL);
+                dto.PiecePrice = this.CalcPiecePrice(this.XXXXLPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.XXXXXL.Equals(""))
             {
-                LiSizeDto dto9 = new LiSizeDto();
-                dto9.Size = "5XL";
-                dto9.Qty = int.Parse(this.XXXXXL);
-                dto9.PiecePrice = this.CalcPiecePrice(this.XXXXXLPrice.GetPrice(this.Pricing));
-                list.Add(dto9);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "5XL";
+                dto.Qty = int.Parse(this.XXXXXL);
+                dto.PiecePrice = this.CalcPiecePrice(this.XXXXXLPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.OtherQty.Equals(""))
             {
-                LiSizeDto dto10 = new LiSizeDto();
-                dto10.Size = this.Other;
-                dto10.Qty = int.Parse(this.OtherQty);
-                dto10.PiecePrice = this.CalcPiecePrice(this.OtherPrice.GetPrice(this.Pricing));
-                list.Add(dto10);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = this.Other;
+                dto.Qty = int.Parse(this.OtherQty);
+                dto.PiecePrice = this.CalcPiecePrice(this.OtherPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             return list;
         }
