@@ -551,30 +551,30 @@ namespace ObvoVan.Model
 
         public bool HasInventoryItem()
         {
-            bool b = false;
+            bool found = false;
             for (int i = 0; i < Invoice.Count; i++)
             {
                 InvoiceRow row = Invoice[i];
                 if (row.Type.Equals("Inventory"))
                 {
-                    b = true;
+                    found = true;
                 }
             }
-            return b;
+            return found;
         }
 
         public bool HasPrinting()
         {
-            bool b = false;
+            bool found = false;
             for (int i = 0; i < Invoice.Count; i++)
             {
                 InvoiceRow row = Invoice[i];
                 if (row.Type.Equals("Printing"))
                 {
-                    b = true;
+                    found = true;
                 }
             }
-            return b;
+            return found;
         }
 
         /// <summary>
@@ -596,16 +596,16 @@ namespace ObvoVan.Model
 
         public bool HasEmbroidery()
         {
-            bool b = false;
+            bool found = false;
             for (int i = 0; i < Invoice.Count; i++)
             {
                 InvoiceRow row = Invoice[i];
                 if (row.Type.Equals("Embroidery"))
                 {
-                    b = true;
+                    found = true;
                 }
             }
-            return b;
+            return found;
         }
 
         /// <summary>
@@ -627,7 +627,7 @@ namespace ObvoVan.Model
 
         public bool HasImages()
         {
-            bool b = false;
+            bool found = false;
             for (int i = 0; i < Invoice.Count; i++)
             {
                 InvoiceRow row = Invoice[i];
@@ -637,26 +637,26 @@ namespace ObvoVan.Model
                 {
                     if (row.ImagePath != null && !row.ImagePath.Equals(""))
                     {
-                        b = true;
+                        found = true;
                     }
                 }
             }
 
-            return b;
+            return found;
         }
 
         public bool HasOther()
         {
-            bool b = false;
+            bool found = false;
             for (int i = 0; i < Invoice.Count; i++)
             {
                 InvoiceRow row = Invoice[i];
                 if (row.Type.Equals("Other"))
                 {
-                    b = true;
+                    found = true;
                 }
             }
-            return b;
+            return found;
         }
 
         public InvoiceRow AddBlankRow()
@@ -671,8 +671,8 @@ namespace ObvoVan.Model
             int id = 0;
             if (invoiceTable.Rows.Count > 0)
             {
-                InvoiceRow row1 = (InvoiceRow)invoiceTable.Rows[invoiceTable.Rows.Count - 1];
-                id = row1.Id + 1;
+                InvoiceRow lastRow = (InvoiceRow)invoiceTable.Rows[invoiceTable.Rows.Count - 1];
+                id = lastRow.Id + 1;
             }
             else
             {
