@@ -580,7 +580,7 @@ namespace ObvoVan.Model
         /// <summary>
         /// Returns the Ids of all Printing rows, or an empty list if there are none.
         /// </summary>
-        public IList HasPrintingSize()
+        public IList GetPrintingRowIds()
         {
             IList list = new ArrayList();
             for (int i = 0; i < Invoice.Count; i++)
@@ -611,7 +611,7 @@ namespace ObvoVan.Model
         /// <summary>
         /// Returns the Ids of all Embroidery rows, or an empty list if there are none.
         /// </summary>
-        public IList HasEmbroiderySize()
+        public IList GetEmbroideryRowIds()
         {
             IList list = new ArrayList();
             for (int i = 0; i < Invoice.Count; i++)
