@@ -120,28 +120,28 @@ public class ChooserTable : DataTable, IEnumerable {
     }
     
   
-    internal DataColumn Ink {
+    internal DataColumn InkColumn {
       get {
         return this.columnInk;
       }
     }
     
   
-    internal DataColumn ScreenNumber {
+    internal DataColumn ScreenNumberColumn {
       get {
         return this.columnScreenNumber;
       }
     }
     
   
-    internal DataColumn MeshCount {
+    internal DataColumn MeshCountColumn {
       get {
         return this.columnMeshCount;
       }
     }
     
   
-    internal DataColumn Flash {
+    internal DataColumn FlashColumn {
       get {
         return this.columnFlash;
       }
