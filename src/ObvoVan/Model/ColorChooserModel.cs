@@ -38,7 +38,6 @@ namespace ObvoVan.Model
 			// Deletes every row from the last down to index 1, keeping only the first; the
 			// selected argument does not limit it.
 			int rows = this.chooserTable.Rows.Count-1;
-			int diff = rows - selected;
 
 			for(int i=rows; i>0; i--)
 			{
@@ -69,7 +68,6 @@ namespace ObvoVan.Model
 		public void AddChooserRow(ChooserRow nChooserRow)
 		{
 			ChooserRow row = (ChooserRow)chooserTable.NewRow();
-			int counter = chooserTable.Rows.Count+1;
 			row.Chooser = nChooserRow.Chooser;
 			row.Color = nChooserRow.Color;
 			row.Ink = nChooserRow.Ink;
