@@ -166,9 +166,8 @@ namespace ObvoVan.Dto
 		public bool IsImage()
 		{
 			String ext = GetExt();
-			bool isImage = (ext.Equals("jpg") || ext.Equals("jpeg") || ext.Equals("gif") || ext.Equals("bmp") || 
+			return (ext.Equals("jpg") || ext.Equals("jpeg") || ext.Equals("gif") || ext.Equals("bmp") || 
 				ext.Equals("png") || ext.Equals("tif") || ext.Equals("tiff") || ext.Equals("psd"));
-			return isImage;
 		}
 
 		/// <summary>
@@ -177,11 +176,11 @@ namespace ObvoVan.Dto
 		public int[] ImageDim()
 		{
 			Image image = GetImage();
-			int[] arr = new int[2];
-			arr[0] = image.Width;
-			arr[1] = image.Height;
+			int[] dimensions = new int[2];
+			dimensions[0] = image.Width;
+			dimensions[1] = image.Height;
 			image.Dispose();
-			return arr;
+			return dimensions;
 		}
 		
 		

@@ -68,15 +68,15 @@ namespace ObvoVan.Dto
 		/// <summary>
 		/// Determine if item price allows for special percentage to be applied.
 		/// </summary>
-		/// <param name="p">item price</param>
+		/// <param name="itemPrice">item price</param>
 		/// <returns>true if item price allows for special percentage, false otherwise</returns>
-		public bool IsSpecial(double p) {
+		public bool IsSpecial(double itemPrice) {
 			// Both comparisons are strict, so a price equal to the threshold never qualifies. An
 			// op set to 2 through the Op property always gives false, although OpStr still shows
 			// ">".
 			switch(op) {
-				case 0: return p < price;
-				case 1: return p > price;
+				case 0: return itemPrice < price;
+				case 1: return itemPrice > price;
 				default: return false;
 			}
 		}

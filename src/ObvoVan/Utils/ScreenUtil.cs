@@ -18,8 +18,8 @@ namespace ObvoVan.Utils
         {
             // Only the primary monitor is checked, so a wider secondary monitor does not change
             // the result.
-            System.Windows.Forms.Screen sscreen = System.Windows.Forms.Screen.PrimaryScreen;
-            int width = sscreen.Bounds.Width;
+            System.Windows.Forms.Screen screen = System.Windows.Forms.Screen.PrimaryScreen;
+            int width = screen.Bounds.Width;
 
             return width <= 1024;
         }

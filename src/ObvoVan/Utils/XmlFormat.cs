@@ -38,8 +38,8 @@ namespace ObvoVan.Utils {
 			char[] dataArr = str.ToCharArray();
 
 			foreach (char c in dataArr) {
-				foreach (char cat in invalidArr) {
-					if (c == cat) return true;
+				foreach (char invalid in invalidArr) {
+					if (c == invalid) return true;
 				}
 			}
 			return false;
