@@ -298,8 +298,7 @@ namespace ObvoVan.Model
                                             // price. For example, a price of 2.00 with complexity
                                             // 0.25 becomes 2.50, and with style.Qty 10 it adds
                                             // 25.00 to that garment's Extended.
-                                            double complexityTmp = price * complexity;
-                                            price += complexityTmp;
+                                            price += price * complexity;
                                             dto.Extended += CurrencyFormat.StripDollarSign(price) * style.Qty;
                                         }
                                         else
@@ -342,8 +341,7 @@ namespace ObvoVan.Model
                                     {
                                         if (!row.CustomEmbPrice)
                                         {
-                                            double complexityTmp = price * complexity;
-                                            price += complexityTmp;
+                                            price += price * complexity;
                                             dto.Extended += CurrencyFormat.StripDollarSign(price) * style.Qty;
                                         }
                                         else
@@ -360,15 +358,15 @@ namespace ObvoVan.Model
 
             // Copies the entries into a new table with the same Id keys. Each value is the same
             // dto object, not a copy. Dividing Extended by Qty gives the cost per garment.
-            Hashtable htbl = new Hashtable();
+            Hashtable avgById = new Hashtable();
 
             IList list = new ArrayList(itemsAvg.Values);
             foreach (ObvoVan.Dto.InvAvgDto dto in list)
             {
-                htbl.Add(dto.Id, dto);
+                avgById.Add(dto.Id, dto);
             }
 
-            return htbl;
+            return avgById;
         }
 
         /// <summary>
