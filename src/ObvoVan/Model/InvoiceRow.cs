@@ -816,48 +816,48 @@ namespace ObvoVan.Model
         /// </summary>
         public Hashtable GetControlQty()
         {
-            Hashtable hashtable = new Hashtable();
+            Hashtable qtyBySize = new Hashtable();
             if (!this.XS.Equals(""))
             {
-                hashtable.Add("XS", int.Parse(this.XS));
+                qtyBySize.Add("XS", int.Parse(this.XS));
             }
             if (!this.S.Equals(""))
             {
-                hashtable.Add("S", int.Parse(this.S));
+                qtyBySize.Add("S", int.Parse(this.S));
             }
             if (!this.M.Equals(""))
             {
-                hashtable.Add("M", int.Parse(this.M));
+                qtyBySize.Add("M", int.Parse(this.M));
             }
             if (!this.L.Equals(""))
             {
-                hashtable.Add("L", int.Parse(this.L));
+                qtyBySize.Add("L", int.Parse(this.L));
             }
             if (!this.XL.Equals(""))
             {
-                hashtable.Add("XL", int.Parse(this.XL));
+                qtyBySize.Add("XL", int.Parse(this.XL));
             }
             if (!this.XXL.Equals(""))
             {
-                hashtable.Add("2XL", int.Parse(this.XXL));
+                qtyBySize.Add("2XL", int.Parse(this.XXL));
             }
             if (!this.XXXL.Equals(""))
             {
-                hashtable.Add("3XL", int.Parse(this.XXXL));
+                qtyBySize.Add("3XL", int.Parse(this.XXXL));
             }
             if (!this.XXXXL.Equals(""))
             {
-                hashtable.Add("4XL", int.Parse(this.XXXXL));
+                qtyBySize.Add("4XL", int.Parse(this.XXXXL));
             }
             if (!this.XXXXXL.Equals(""))
             {
-                hashtable.Add("5XL", int.Parse(this.XXXXXL));
+                qtyBySize.Add("5XL", int.Parse(this.XXXXXL));
             }
             if (!this.OtherQty.Equals(""))
             {
-                hashtable.Add(this.Other, int.Parse(this.OtherQty));
+                qtyBySize.Add(this.Other, int.Parse(this.OtherQty));
             }
-            return hashtable;
+            return qtyBySize;
         }
 
         /// <summary>
