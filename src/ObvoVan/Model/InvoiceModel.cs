@@ -298,8 +298,7 @@ namespace ObvoVan.Model
                                             // price. For example, a price of 2.00 with complexity
                                             // 0.25 becomes 2.50, and with style.Qty 10 it adds
                                             // 25.00 to that garment's Extended.
-                                            double complexityTmp = price * complexity;
-                                            price += complexityTmp;
+                                            price += price * complexity;
                                             dto.Extended += CurrencyFormat.StripDollarSign(price) * style.Qty;
                                         }
                                         else
@@ -342,8 +341,7 @@ namespace ObvoVan.Model
                                     {
                                         if (!row.CustomEmbPrice)
                                         {
-                                            double complexityTmp = price * complexity;
-                                            price += complexityTmp;
+                                            price += price * complexity;
                                             dto.Extended += CurrencyFormat.StripDollarSign(price) * style.Qty;
                                         }
                                         else
@@ -360,15 +358,15 @@ namespace ObvoVan.Model
 
             // Copies the entries into a new table with the same Id keys. Each value is the same
             // dto object, not a copy. Dividing Extended by Qty gives the cost per garment.
-            Hashtable htbl = new Hashtable();
+            Hashtable avgById = new Hashtable();
 
             IList list = new ArrayList(itemsAvg.Values);
             foreach (ObvoVan.Dto.InvAvgDto dto in list)
             {
-                htbl.Add(dto.Id, dto);
+                avgById.Add(dto.Id, dto);
             }
 
-            return htbl;
+            return avgById;
         }
 
         /// <summary>
@@ -551,36 +549,36 @@ namespace ObvoVan.Model
 
         public bool HasInventoryItem()
         {
-            bool b = false;
+            bool found = false;
             for (int i = 0; i < Invoice.Count; i++)
             {
                 InvoiceRow row = Invoice[i];
                 if (row.Type.Equals("Inventory"))
                 {
-                    b = true;
+                    found = true;
                 }
             }
-            return b;
+            return found;
         }
 
         public bool HasPrinting()
         {
-            bool b = false;
+            bool found = false;
             for (int i = 0; i < Invoice.Count; i++)
             {
                 InvoiceRow row = Invoice[i];
                 if (row.Type.Equals("Printing"))
                 {
-                    b = true;
+                    found = true;
                 }
             }
-            return b;
+            return found;
         }
 
         /// <summary>
         /// Returns the Ids of all Printing rows, or an empty list if there are none.
         /// </summary>
-        public IList HasPrintingSize()
+        public IList GetPrintingRowIds()
         {
             IList list = new ArrayList();
             for (int i = 0; i < Invoice.Count; i++)
@@ -596,22 +594,22 @@ namespace ObvoVan.Model
 
         public bool HasEmbroidery()
         {
-            bool b = false;
+            bool found = false;
             for (int i = 0; i < Invoice.Count; i++)
             {
                 InvoiceRow row = Invoice[i];
                 if (row.Type.Equals("Embroidery"))
                 {
-                    b = true;
+                    found = true;
                 }
             }
-            return b;
+            return found;
         }
 
         /// <summary>
         /// Returns the Ids of all Embroidery rows, or an empty list if there are none.
         /// </summary>
-        public IList HasEmbroiderySize()
+        public IList GetEmbroideryRowIds()
         {
             IList list = new ArrayList();
             for (int i = 0; i < Invoice.Count; i++)
@@ -627,7 +625,7 @@ namespace ObvoVan.Model
 
         public bool HasImages()
         {
-            bool b = false;
+            bool found = false;
             for (int i = 0; i < Invoice.Count; i++)
             {
                 InvoiceRow row = Invoice[i];
@@ -637,26 +635,26 @@ namespace ObvoVan.Model
                 {
                     if (row.ImagePath != null && !row.ImagePath.Equals(""))
                     {
-                        b = true;
+                        found = true;
                     }
                 }
             }
 
-            return b;
+            return found;
         }
 
         public bool HasOther()
         {
-            bool b = false;
+            bool found = false;
             for (int i = 0; i < Invoice.Count; i++)
             {
                 InvoiceRow row = Invoice[i];
                 if (row.Type.Equals("Other"))
                 {
-                    b = true;
+                    found = true;
                 }
             }
-            return b;
+            return found;
         }
 
         public InvoiceRow AddBlankRow()
@@ -671,8 +669,8 @@ namespace ObvoVan.Model
             int id = 0;
             if (invoiceTable.Rows.Count > 0)
             {
-                InvoiceRow row1 = (InvoiceRow)invoiceTable.Rows[invoiceTable.Rows.Count - 1];
-                id = row1.Id + 1;
+                InvoiceRow lastRow = (InvoiceRow)invoiceTable.Rows[invoiceTable.Rows.Count - 1];
+                id = lastRow.Id + 1;
             }
             else
             {

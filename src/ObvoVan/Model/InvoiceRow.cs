@@ -740,9 +740,9 @@ namespace ObvoVan.Model
                 this.TotalQty = "0";
                 this.Style = "-";
             }
-            double num = this.PiecePrice * double.Parse(this.TotalQty);
-            this.ExtendedPrice = num;
-            return num;
+            double extendedPrice = this.PiecePrice * double.Parse(this.TotalQty);
+            this.ExtendedPrice = extendedPrice;
+            return extendedPrice;
         }
 
         /// <summary>
@@ -751,11 +751,11 @@ namespace ObvoVan.Model
         /// </summary>
         public double GetExtendedPrice()
         {
-            int num = this.GetQty();
-            this.TotalQty = num.ToString();
+            int qty = this.GetQty();
+            this.TotalQty = qty.ToString();
             double piecePrice = this.GetPiecePrice();
             piecePrice = CurrencyFormat.StripDollarSign(piecePrice);
-            return (piecePrice * num);
+            return (piecePrice * qty);
         }
 
         public double GetPiecePrice()
@@ -771,8 +771,7 @@ namespace ObvoVan.Model
         {
             int colors = int.Parse(this.Color.Split(' ')[0]);
             PrintMarginDto dto = PrintMarginParser.Parse();
-            double num2 = dto.Calculate(this.GetSelectedStylesQty(), colors);
-            return num2;
+            return dto.Calculate(this.GetSelectedStylesQty(), colors);
         }
 
         /// <summary>
@@ -781,8 +780,7 @@ namespace ObvoVan.Model
         public double GetEmbPrice()
         {
             EmbMarginDto dto = EmbMarginParser.Parse();
-            double num = dto.Calculate(this.GetSelectedStylesQty(), 1);
-            return num;
+            return dto.Calculate(this.GetSelectedStylesQty(), 1);
         }
 
         public double GetInventoryPrice()
@@ -798,18 +796,18 @@ namespace ObvoVan.Model
         public double GetInventoryPiecePrice()
         {
             int selectedQty = this.GetSelectedQty();
-            double num = 0.0;
-            num += this.XsPrice.GetPrice(this.Pricing);
-            num += this.SmPrice.GetPrice(this.Pricing);
-            num += this.MedPrice.GetPrice(this.Pricing);
-            num += this.LrgPrice.GetPrice(this.Pricing);
-            num += this.XLPrice.GetPrice(this.Pricing);
-            num += this.XXLPrice.GetPrice(this.Pricing);
-            num += this.XXXLPrice.GetPrice(this.Pricing);
-            num += this.XXXXLPrice.GetPrice(this.Pricing);
-            num += this.XXXXXLPrice.GetPrice(this.Pricing);
-            num += this.OtherPrice.GetPrice(this.Pricing);
-            return (num / ((double) selectedQty));
+            double priceSum = 0.0;
+            priceSum += this.XsPrice.GetPrice(this.Pricing);
+            priceSum += this.SmPrice.GetPrice(this.Pricing);
+            priceSum += this.MedPrice.GetPrice(this.Pricing);
+            priceSum += this.LrgPrice.GetPrice(this.Pricing);
+            priceSum += this.XLPrice.GetPrice(this.Pricing);
+            priceSum += this.XXLPrice.GetPrice(this.Pricing);
+            priceSum += this.XXXLPrice.GetPrice(this.Pricing);
+            priceSum += this.XXXXLPrice.GetPrice(this.Pricing);
+            priceSum += this.XXXXXLPrice.GetPrice(this.Pricing);
+            priceSum += this.OtherPrice.GetPrice(this.Pricing);
+            return (priceSum / selectedQty);
         }
 
         /// <summary>
@@ -818,48 +816,48 @@ namespace ObvoVan.Model
         /// </summary>
         public Hashtable GetControlQty()
         {
-            Hashtable hashtable = new Hashtable();
+            Hashtable qtyBySize = new Hashtable();
             if (!this.XS.Equals(""))
             {
-                hashtable.Add("XS", int.Parse(this.XS));
+                qtyBySize.Add("XS", int.Parse(this.XS));
             }
             if (!this.S.Equals(""))
             {
-                hashtable.Add("S", int.Parse(this.S));
+                qtyBySize.Add("S", int.Parse(this.S));
             }
             if (!this.M.Equals(""))
             {
-                hashtable.Add("M", int.Parse(this.M));
+                qtyBySize.Add("M", int.Parse(this.M));
             }
             if (!this.L.Equals(""))
             {
-                hashtable.Add("L", int.Parse(this.L));
+                qtyBySize.Add("L", int.Parse(this.L));
             }
             if (!this.XL.Equals(""))
             {
-                hashtable.Add("XL", int.Parse(this.XL));
+                qtyBySize.Add("XL", int.Parse(this.XL));
             }
             if (!this.XXL.Equals(""))
             {
-                hashtable.Add("2XL", int.Parse(this.XXL));
+                qtyBySize.Add("2XL", int.Parse(this.XXL));
             }
             if (!this.XXXL.Equals(""))
             {
-                hashtable.Add("3XL", int.Parse(this.XXXL));
+                qtyBySize.Add("3XL", int.Parse(this.XXXL));
             }
             if (!this.XXXXL.Equals(""))
             {
-                hashtable.Add("4XL", int.Parse(this.XXXXL));
+                qtyBySize.Add("4XL", int.Parse(this.XXXXL));
             }
             if (!this.XXXXXL.Equals(""))
             {
-                hashtable.Add("5XL", int.Parse(this.XXXXXL));
+                qtyBySize.Add("5XL", int.Parse(this.XXXXXL));
             }
             if (!this.OtherQty.Equals(""))
             {
-                hashtable.Add(this.Other, int.Parse(this.OtherQty));
+                qtyBySize.Add(this.Other, int.Parse(this.OtherQty));
             }
-            return hashtable;
+            return qtyBySize;
         }
 
         /// <summary>
@@ -869,48 +867,48 @@ namespace ObvoVan.Model
         /// </summary>
         public int GetQty()
         {
-            int num = 0;
+            int qty = 0;
             if (!this.XS.Equals(""))
             {
-                num += int.Parse(this.XS);
+                qty += int.Parse(this.XS);
             }
             if (!this.S.Equals(""))
             {
-                num += int.Parse(this.S);
+                qty += int.Parse(this.S);
             }
             if (!this.M.Equals(""))
             {
-                num += int.Parse(this.M);
+                qty += int.Parse(this.M);
             }
             if (!this.L.Equals(""))
             {
-                num += int.Parse(this.L);
+                qty += int.Parse(this.L);
             }
             if (!this.XL.Equals(""))
             {
-                num += int.Parse(this.XL);
+                qty += int.Parse(this.XL);
             }
             if (!this.XXL.Equals(""))
             {
-                num += int.Parse(this.XXL);
+                qty += int.Parse(this.XXL);
             }
             if (!this.XXXL.Equals(""))
             {
-                num += int.Parse(this.XXXL);
+                qty += int.Parse(this.XXXL);
             }
             if (!this.XXXXL.Equals(""))
             {
-                num += int.Parse(this.XXXXL);
+                qty += int.Parse(this.XXXXL);
             }
             if (!this.XXXXXL.Equals(""))
             {
-                num += int.Parse(this.XXXXXL);
+                qty += int.Parse(this.XXXXXL);
             }
             if (!this.OtherQty.Equals("") && !this.customConfigQty)
             {
-                num += int.Parse(this.OtherQty);
+                qty += int.Parse(this.OtherQty);
             }
-            return num;
+            return qty;
         }
 
         /// <summary>
@@ -920,10 +918,10 @@ namespace ObvoVan.Model
         /// </summary>
         public int GetSelectedQty()
         {
-            int num = 0;
+            int usedSizes = 0;
             if (!this.XS.Equals("") && !this.XS.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -931,7 +929,7 @@ namespace ObvoVan.Model
             }
             if (!this.S.Equals("") && !this.S.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -939,7 +937,7 @@ namespace ObvoVan.Model
             }
             if (!this.M.Equals("") && !this.M.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -947,7 +945,7 @@ namespace ObvoVan.Model
             }
             if (!this.L.Equals("") && !this.L.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -955,7 +953,7 @@ namespace ObvoVan.Model
             }
             if (!this.XL.Equals("") && !this.XL.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -963,7 +961,7 @@ namespace ObvoVan.Model
             }
             if (!this.XXL.Equals("") && !this.XXL.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -971,7 +969,7 @@ namespace ObvoVan.Model
             }
             if (!this.XXXL.Equals("") && !this.XXXL.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -979,7 +977,7 @@ namespace ObvoVan.Model
             }
             if (!this.XXXXL.Equals("") && !this.XXXXL.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -987,7 +985,7 @@ namespace ObvoVan.Model
             }
             if (!this.XXXXXL.Equals("") && !this.XXXXXL.Equals("0"))
             {
-                num++;
+                usedSizes++;
             }
             else
             {
@@ -997,13 +995,13 @@ namespace ObvoVan.Model
             // GetQty.
             if (!this.OtherQty.Equals("") && !this.OtherQty.Equals("0") && !this.customConfigQty)
             {
-                num++;
+                usedSizes++;
             }
             else
             {
                 this.OtherPrice = new CatalogDetailDto("", "", 0.0, 0.0, 0.0);
             }
-            return num;
+            return usedSizes;
         }
 
         /// <summary>
@@ -1102,7 +1100,7 @@ namespace ObvoVan.Model
             try
             {
                 int stylesQty = 0;
-                double num2;
+                double customExtendedPrice;
                 // With a user-entered print price, only the quantity is refreshed from the styles,
                 // and the stored PiecePrice is multiplied by it.
                 if (this.customPrintPrice)
@@ -1110,9 +1108,9 @@ namespace ObvoVan.Model
                     this.ReconfigureCustomStyleQtys();
                     stylesQty = this.GetSelectedStylesQty();
                     this.TotalQty = stylesQty.ToString();
-                    num2 = this.PiecePrice * stylesQty;
-                    this.ExtendedPrice = num2;
-                    return num2;
+                    customExtendedPrice = this.PiecePrice * stylesQty;
+                    this.ExtendedPrice = customExtendedPrice;
+                    return customExtendedPrice;
                 }
                 // The quantity comes from the styles marked for printing. With CustomConfigQty it
                 // comes from OtherQty instead, and an empty OtherQty leaves it at 0.
@@ -1137,8 +1135,7 @@ namespace ObvoVan.Model
                         price = printDetailDto.Price;
                         // Complexity is a fraction added on top of the matrix price. For example,
                         // 4.00 with Complexity 0.25 gives 5.00.
-                        double num = price * this.im.Complexity;
-                        price += num;
+                        price += price * this.im.Complexity;
                         price = CurrencyFormat.StripDollarSign(price);
                         extendedPrice = stylesQty * price;
                     }
@@ -1169,15 +1166,15 @@ namespace ObvoVan.Model
             try
             {
                 int stylesQty = 0;
-                double num2;
+                double customExtendedPrice;
                 if (this.customEmbPrice)
                 {
                     this.ReconfigureCustomStyleQtys();
                     stylesQty = this.GetSelectedStylesQty();
                     this.TotalQty = stylesQty.ToString();
-                    num2 = this.PiecePrice * stylesQty;
-                    this.ExtendedPrice = num2;
-                    return num2;
+                    customExtendedPrice = this.PiecePrice * stylesQty;
+                    this.ExtendedPrice = customExtendedPrice;
+                    return customExtendedPrice;
                 }
                 if (!this.customConfigQty)
                 {
@@ -1197,13 +1194,12 @@ namespace ObvoVan.Model
                     {
                         EmbDetailDto embDetailDto = EmbMatrixCache.GetEmbDetailDto(this.Style, stylesQty);
                         price = embDetailDto.Price;
-                        EmbMatrixDetailDto dto2 = EmbMatrixCache.GetMatrixDetail(this.Style);
+                        EmbMatrixDetailDto matrixDetail = EmbMatrixCache.GetMatrixDetail(this.Style);
                         // The whole Color value is parsed as a number and scaled by the style's
                         // Divisor. For example, Color "8000", Divisor 1000 and matrix price 2.50
                         // give 8 × 2.50 = 20. A non-numeric Color lands in the catch and yields 0.
-                        price = (double.Parse(this.Color) / dto2.Divisor) * price;
-                        double num = price * this.im.Complexity;
-                        price += num;
+                        price = (double.Parse(this.Color) / matrixDetail.Divisor) * price;
+                        price += price * this.im.Complexity;
                         price = CurrencyFormat.StripDollarSign(price);
                         extendedPrice = stylesQty * price;
                     }
@@ -1236,10 +1232,10 @@ namespace ObvoVan.Model
             {
                 return 0.0;
             }
-            double num = double.Parse(this.TotalQty);
-            double num2 = num * this.PiecePrice;
-            this.ExtendedPrice = num2;
-            return num2;
+            double qty = double.Parse(this.TotalQty);
+            double extendedPrice = qty * this.PiecePrice;
+            this.ExtendedPrice = extendedPrice;
+            return extendedPrice;
         }
 
         /// <summary>
@@ -1275,44 +1271,44 @@ namespace ObvoVan.Model
         private void ReconfigureCustomStyleQtys()
         {
             IList list = this.im.GetSelectedStyles();
-            Hashtable hashtable = new Hashtable();
+            Hashtable invoiceStyles = new Hashtable();
             for (int i = 0; i < list.Count; i++)
             {
                 PrintStyle style = (PrintStyle) list[i];
-                hashtable.Add(style.Id, style);
+                invoiceStyles.Add(style.Id, style);
             }
-            Hashtable hashtable2 = new Hashtable();
+            Hashtable rowStyles = new Hashtable();
             if (null != this.selectedStyles)
             {
                 for (int j = 0; j < this.selectedStyles.Count; j++)
                 {
-                    PrintStyle style2 = (PrintStyle) this.selectedStyles[j];
-                    hashtable2.Add(style2.Id, style2);
-                    PrintStyle style3 = null;
-                    if (hashtable.Contains(style2.Id))
+                    PrintStyle rowStyle = (PrintStyle) this.selectedStyles[j];
+                    rowStyles.Add(rowStyle.Id, rowStyle);
+                    PrintStyle invoiceStyle = null;
+                    if (invoiceStyles.Contains(rowStyle.Id))
                     {
-                        style3 = (PrintStyle) hashtable[style2.Id];
-                        style2.Style = style3.Style;
-                        style2.CatalogColor = style3.CatalogColor;
-                        if (!style2.CustomQty)
+                        invoiceStyle = (PrintStyle) invoiceStyles[rowStyle.Id];
+                        rowStyle.Style = invoiceStyle.Style;
+                        rowStyle.CatalogColor = invoiceStyle.CatalogColor;
+                        if (!rowStyle.CustomQty)
                         {
-                            style3 = (PrintStyle) hashtable[style2.Id];
-                            style2.Qty = style3.Qty;
-                            style2.CatalogColor = style3.CatalogColor;
+                            invoiceStyle = (PrintStyle) invoiceStyles[rowStyle.Id];
+                            rowStyle.Qty = invoiceStyle.Qty;
+                            rowStyle.CatalogColor = invoiceStyle.CatalogColor;
                         }
                     }
                 }
             }
-            IList list2 = new ArrayList(hashtable.Keys);
-            for (int k = 0; k < list2.Count; k++)
+            IList invoiceIds = new ArrayList(invoiceStyles.Keys);
+            for (int k = 0; k < invoiceIds.Count; k++)
             {
                 // When the row has no style list, nothing is added, and the row keeps a null list
                 // with quantity 0.
-                if ((this.selectedStyles != null) && !hashtable2.Contains(list2[k]))
+                if ((this.selectedStyles != null) && !rowStyles.Contains(invoiceIds[k]))
                 {
-                    PrintStyle style4 = (PrintStyle) hashtable[list2[k]];
-                    style4.Print = false;
-                    this.selectedStyles.Add(style4);
+                    PrintStyle invoiceStyle = (PrintStyle) invoiceStyles[invoiceIds[k]];
+                    invoiceStyle.Print = false;
+                    this.selectedStyles.Add(invoiceStyle);
                 }
             }
         }
@@ -1322,20 +1318,20 @@ namespace ObvoVan.Model
         /// </summary>
         public int GetSelectedStylesQty()
         {
-            int num = 0;
+            int qty = 0;
             if (null == this.selectedStyles)
             {
-                return num;
+                return qty;
             }
             for (int i = 0; i < this.selectedStyles.Count; i++)
             {
                 PrintStyle style = (PrintStyle) this.selectedStyles[i];
                 if (style.Print)
                 {
-                    num += style.Qty;
+                    qty += style.Qty;
                 }
             }
-            return num;
+            return qty;
         }
 
         /// <summary>
@@ -1345,18 +1341,18 @@ namespace ObvoVan.Model
         /// </summary>
         public double GetMarkup()
         {
-            double num = 0.0;
+            double markup = 0.0;
             if (this.im.TotalInvCount)
             {
-                num = MarkupCache.GetMarkupDto(this.im.GetTtlQty());
-                num += this.catalogItemDto.AddMarkup;
+                markup = MarkupCache.GetMarkupDto(this.im.GetTtlQty());
+                markup += this.catalogItemDto.AddMarkup;
             }
             else
             {
-                num = MarkupCache.GetMarkupDto(this.GetQty());
-                num += this.catalogItemDto.AddMarkup;
+                markup = MarkupCache.GetMarkupDto(this.GetQty());
+                markup += this.catalogItemDto.AddMarkup;
             }
-            return num;
+            return markup;
         }
 
         /// <summary>
@@ -1415,10 +1411,9 @@ namespace ObvoVan.Model
                 int qty = this.GetQty();
                 if (qty > 0)
                 {
-                    priceAvg /= (double) qty;
+                    priceAvg /= qty;
                 }
-                double num4 = priceAvg * this.im.Complexity;
-                priceAvg += num4;
+                priceAvg += priceAvg * this.im.Complexity;
             }
             catch (Exception)
             {
@@ -1444,75 +1439,75 @@ namespace ObvoVan.Model
             }
             if (!this.S.Equals(""))
             {
-                LiSizeDto dto2 = new LiSizeDto();
-                dto2.Size = "S";
-                dto2.Qty = int.Parse(this.S);
-                dto2.PiecePrice = this.CalcPiecePrice(this.SmPrice.GetPrice(this.Pricing));
-                list.Add(dto2);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "S";
+                dto.Qty = int.Parse(this.S);
+                dto.PiecePrice = this.CalcPiecePrice(this.SmPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.M.Equals(""))
             {
-                LiSizeDto dto3 = new LiSizeDto();
-                dto3.Size = "M";
-                dto3.Qty = int.Parse(this.M);
-                dto3.PiecePrice = this.CalcPiecePrice(this.MedPrice.GetPrice(this.Pricing));
-                list.Add(dto3);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "M";
+                dto.Qty = int.Parse(this.M);
+                dto.PiecePrice = this.CalcPiecePrice(this.MedPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.L.Equals(""))
             {
-                LiSizeDto dto4 = new LiSizeDto();
-                dto4.Size = "L";
-                dto4.Qty = int.Parse(this.L);
-                dto4.PiecePrice = this.CalcPiecePrice(this.LrgPrice.GetPrice(this.Pricing));
-                list.Add(dto4);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "L";
+                dto.Qty = int.Parse(this.L);
+                dto.PiecePrice = this.CalcPiecePrice(this.LrgPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.XL.Equals(""))
             {
-                LiSizeDto dto5 = new LiSizeDto();
-                dto5.Size = "XL";
-                dto5.Qty = int.Parse(this.XL);
-                dto5.PiecePrice = this.CalcPiecePrice(this.XLPrice.GetPrice(this.Pricing));
-                list.Add(dto5);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "XL";
+                dto.Qty = int.Parse(this.XL);
+                dto.PiecePrice = this.CalcPiecePrice(this.XLPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.XXL.Equals(""))
             {
-                LiSizeDto dto6 = new LiSizeDto();
-                dto6.Size = "2XL";
-                dto6.Qty = int.Parse(this.XXL);
-                dto6.PiecePrice = this.CalcPiecePrice(this.XXLPrice.GetPrice(this.Pricing));
-                list.Add(dto6);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "2XL";
+                dto.Qty = int.Parse(this.XXL);
+                dto.PiecePrice = this.CalcPiecePrice(this.XXLPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.XXXL.Equals(""))
             {
-                LiSizeDto dto7 = new LiSizeDto();
-                dto7.Size = "3XL";
-                dto7.Qty = int.Parse(this.XXXL);
-                dto7.PiecePrice = this.CalcPiecePrice(this.XXXLPrice.GetPrice(this.Pricing));
-                list.Add(dto7);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "3XL";
+                dto.Qty = int.Parse(this.XXXL);
+                dto.PiecePrice = this.CalcPiecePrice(this.XXXLPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.XXXXL.Equals(""))
             {
-                LiSizeDto dto8 = new LiSizeDto();
-                dto8.Size = "4XL";
-                dto8.Qty = int.Parse(this.XXXXL);
-                dto8.PiecePrice = this.CalcPiecePrice(this.XXXXLPrice.GetPrice(this.Pricing));
-                list.Add(dto8);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "4XL";
+                dto.Qty = int.Parse(this.XXXXL);
+                dto.PiecePrice = this.CalcPiecePrice(this.XXXXLPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.XXXXXL.Equals(""))
             {
-                LiSizeDto dto9 = new LiSizeDto();
-                dto9.Size = "5XL";
-                dto9.Qty = int.Parse(this.XXXXXL);
-                dto9.PiecePrice = this.CalcPiecePrice(this.XXXXXLPrice.GetPrice(this.Pricing));
-                list.Add(dto9);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = "5XL";
+                dto.Qty = int.Parse(this.XXXXXL);
+                dto.PiecePrice = this.CalcPiecePrice(this.XXXXXLPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             if (!this.OtherQty.Equals(""))
             {
-                LiSizeDto dto10 = new LiSizeDto();
-                dto10.Size = this.Other;
-                dto10.Qty = int.Parse(this.OtherQty);
-                dto10.PiecePrice = this.CalcPiecePrice(this.OtherPrice.GetPrice(this.Pricing));
-                list.Add(dto10);
+                LiSizeDto dto = new LiSizeDto();
+                dto.Size = this.Other;
+                dto.Qty = int.Parse(this.OtherQty);
+                dto.PiecePrice = this.CalcPiecePrice(this.OtherPrice.GetPrice(this.Pricing));
+                list.Add(dto);
             }
             return list;
         }
@@ -1524,32 +1519,32 @@ namespace ObvoVan.Model
         /// </summary>
         public double CalcPiecePrice(double piecePrice)
         {
-            double num = 0.0;
+            double markup = 0.0;
             if (!this.CustomMarkup)
             {
-                num = this.GetMarkup();
-                this.Markup = num.ToString();
+                markup = this.GetMarkup();
+                this.Markup = markup.ToString();
             }
             else
             {
                 // A custom markup must be numeric text. An empty Markup throws FormatException
                 // here.
-                num = double.Parse(this.Markup);
+                markup = double.Parse(this.Markup);
             }
             // Called for its side effect as well: unused sizes are zeroed before any prices are
             // read later.
-            int num2 = this.GetSelectedQty();
+            int selectedQty = this.GetSelectedQty();
             if (!this.customPiecePrice)
             {
-                if (num2 > 0)
+                if (selectedQty > 0)
                 {
                     // A matching special replaces the table markup unless the user fixed the
                     // markup. IsSpecial records whether the last size priced hit a special.
                     SpecialDto dto = SpecialCache.GetSpecial(piecePrice);
                     if ((dto != null) && !this.CustomMarkup)
                     {
-                        num = double.Parse(dto.Percent);
-                        this.Markup = num.ToString();
+                        markup = double.Parse(dto.Percent);
+                        this.Markup = markup.ToString();
                         this.isSpecial = true;
                     }
                     else
@@ -1562,9 +1557,9 @@ namespace ObvoVan.Model
                         // For example, base 10, AddDollar 1 and markup 40 give 11 + 4.40 = 15.40.
                         piecePrice += this.catalogItemDto.AddDollar;
                     }
-                    double num3 = piecePrice * (num / 100.0);
-                    num3 = CurrencyFormat.StripDollarSign(num3);
-                    piecePrice = CurrencyFormat.StripDollarSign(piecePrice) + num3;
+                    double markupAmount = piecePrice * (markup / 100.0);
+                    markupAmount = CurrencyFormat.StripDollarSign(markupAmount);
+                    piecePrice = CurrencyFormat.StripDollarSign(piecePrice) + markupAmount;
                 }
                 else
                 {
@@ -1577,9 +1572,9 @@ namespace ObvoVan.Model
                 // A user-entered piece price ignores the catalog price, but the markup is still
                 // added on top. For example, 20 at markup 10 gives 22.
                 piecePrice = this.PiecePrice;
-                double num5 = piecePrice * (num / 100.0);
-                num5 = CurrencyFormat.StripDollarSign(num5);
-                piecePrice += num5;
+                double markupAmount = piecePrice * (markup / 100.0);
+                markupAmount = CurrencyFormat.StripDollarSign(markupAmount);
+                piecePrice += markupAmount;
             }
             // Any zero result, including negative zero, is returned as plain 0.0.
             if (piecePrice == 0.0)
